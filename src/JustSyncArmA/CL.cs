@@ -1,0 +1,635 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Microsoft.Win32;
+
+namespace A
+{
+
+    internal sealed partial class QB
+    {
+
+        /// <summary>
+        /// Directory holding the configuration files and tools
+        /// </summary>
+        public string SyncDirectory { get; set; }
+
+
+        public bool Initialize(System.Windows.Forms.Form owner)
+        {
+            Process[] processes = null;
+            var singleConfigCopied = false;
+            var configsCopied = false;
+            var parameter = string.Empty;
+            string[] array2 = null;
+            string text2 = null;
+            string text3 = null;
+            string b2 = null;
+            AD passwordFile = null;
+            byte[] archiverBytes = null;
+            string text6 = null;
+            string text7 = null;
+            string text9 = null;
+            string[] array3 = null;
+            ProcessStartInfo counterRepairInfo = null;
+            Process counterRepair = null;
+            RegistryKey registryKey = null;
+            RegistryKey registryKey2 = null;
+            string serverName = null;
+            var mandatory = string.Empty;
+            var flag = false;
+            string text = null;
+            WebClient webClient = null;
+            DD dd = null;
+            var num = 0;
+            long serverCount = 0L;
+            var num2 = 0;
+            DD localConfig = null;
+            VC serverSelection = null;
+            var mirrorIndex = 0;
+            AD mirrorFile = null;
+            Random random = null;
+            Form passwordForm = null;
+            var num4 = 0;
+            var flag2 = false;
+            AD ed2 = null;
+            var num6 = 0;
+            try
+            {
+                // Setting TLS2 Security
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
+                // Check for another running instance
+                processes = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
+                this.eb = owner;
+                if (processes.Length > 1)
+                {
+                    // Alert that the program is already running
+                    DialogResult dialogResult = this.ShowMessage(this.Messages[1], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    Environment.Exit(0);
+                }
+                // Start Progress Window
+                new Thread(new ThreadStart(this.ShowProgress)).Start();
+                Thread.Sleep(500);
+                // Set Success and Failure Boolean Value
+                singleConfigCopied = false;
+                configsCopied = false;
+                // Get System Memory
+                this.MemoryCounter.CategoryName = "Memory";
+                // Get Available Memory on System
+                this.MemoryCounter.CounterName = "Available MBytes";
+                // Check That Enough Memory Exists on System
+                try
+                {
+                    System.Single ManagerMem = this.MemoryCounter.NextValue();
+                }
+                // If PerformanceCounter Missing Create It
+                catch
+                {
+                    try
+                    {
+                        // Write Test File to Program Folder
+                        File.AppendAllText(this.B + "\\JustSyncArmAWriteTest.txt", string.Empty);
+                        // Delete Test File from Program Folder
+                        File.Delete(this.B + "\\JustSyncArmAWriteTest.txt");
+                        // Rebuild the performance counters with lodctr /R
+                        counterRepairInfo = new ProcessStartInfo();
+                        counterRepairInfo.FileName = "\"" + this.B + "\\system32\\lodctr.exe\"";
+                        counterRepairInfo.Arguments = " /R";
+                        counterRepairInfo.WorkingDirectory = this.B + "\\system32";
+                        counterRepairInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                        counterRepair = Process.Start(counterRepairInfo);
+                        counterRepair.WaitForExit();
+                    }
+                    // Alert if Unable to Create PerformanceCounter
+                    catch
+                    {
+                        DialogResult dialogResult2 = this.ShowMessage(this.Messages[3], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        Environment.Exit(0);
+                    }
+                }
+                try
+                {
+                    // Check That Enough Free Memory Is Available
+                    if (this.MemoryCounter.NextValue() < 3072f)
+                    {
+                        DialogResult dialogResult3 = this.ShowMessage(this.Messages[4], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        Environment.Exit(0);
+                    }
+                }
+                // Unable to Check System Memory
+                catch
+                {
+                    DialogResult dialogResult4 = this.ShowMessage(this.Messages[6], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    Environment.Exit(0);
+                }
+                try
+                {
+                    // Write Test File to Program Folder
+                    File.AppendAllText(this.B + "\\JustSyncArmAWriteTest.txt", string.Empty);
+                    // Delete Test File from Program Folder
+                    File.Delete(this.B + "\\JustSyncArmAWriteTest.txt");
+                    // Set Write Access to the Program Folder to True
+                    this.HasWriteAccess = true;
+                }
+                catch
+                {
+                }
+                try
+                {
+                    registryKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\jsa\\shell\\open\\command", true);
+                    if (registryKey != null)
+                    {
+                        registryKey.SetValue(string.Empty, "\"" + Application.ExecutablePath + "\" \"%1\"", RegistryValueKind.String);
+                        registryKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\jsa\\DefaultIcon", true);
+                        registryKey.SetValue(string.Empty, Application.ExecutablePath + ",1", RegistryValueKind.String);
+                    }
+                    else
+                    {
+                        registryKey2 = Registry.CurrentUser.CreateSubKey("Software\\Classes\\jsa\\shell\\open\\command");
+                        registryKey2.SetValue(string.Empty, "\"" + Application.ExecutablePath + "\" \"%1\"", RegistryValueKind.String);
+                        registryKey2 = Registry.CurrentUser.OpenSubKey("Software\\Classes\\jsa", true);
+                        registryKey2.SetValue(string.Empty, "\"URL:JustSyncArmA Protocol\"", RegistryValueKind.String);
+                        registryKey2.SetValue("URL Protocol", string.Empty, RegistryValueKind.String);
+                        registryKey2 = Registry.CurrentUser.CreateSubKey("Software\\Classes\\jsa\\DefaultIcon");
+                        registryKey2.SetValue(string.Empty, Application.ExecutablePath + ",1", RegistryValueKind.String);
+                    }
+                }
+                catch
+                {
+                }
+                // Parameter String
+                parameter = string.Empty;
+                var arguments = Environment.GetCommandLineArgs();
+                // Test the Args and Load a jsa: Link
+                if (arguments.Length > 1)
+                {
+                    if (arguments[1].StartsWith("jsa:", StringComparison.OrdinalIgnoreCase))
+                    {
+                        if (arguments[1].Contains("-http"))
+                        {
+                            mandatory = string.Empty;
+                            flag = true;
+                            // Get Server Name from the Link
+                            serverName = arguments[1].Substring(4, arguments[1].Length - 9).Split('/')[3].Trim();
+                            if (arguments[1].IndexOf("save", StringComparison.OrdinalIgnoreCase) >= 0)
+                            {
+                                // Save Under Application Data Directory
+                                flag = false;
+                                mandatory = arguments[1].Remove(arguments[1].Length - 10, 5);
+                            }
+                            else
+                            {
+                                mandatory = arguments[1];
+                            }
+                            text = this.GetSafeFileName(this.RemoveQuery(mandatory.Split('/').Last(), true));
+                            webClient = new WebClient();
+                            webClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", this.E));
+                            webClient.Encoding = Encoding.UTF8;
+                            webClient.Headers.Add("Accept", "*/*");
+                            // Pull Configuration
+                            try
+                            {
+                                if (flag)
+                                {
+                                    if (File.Exists(this.SyncDirectory + "\\" + text))
+                                    {
+                                        File.Delete(this.SyncDirectory + "\\" + text);
+                                    }
+                                    webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.SyncDirectory + "\\" + text);
+                                }
+                                else
+                                {
+                                    webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.C + "JustSyncArmA\\" + text);
+                                }
+                            }
+                            catch
+                            {
+                            }
+                            if ((!flag && File.Exists(this.C + "JustSyncArmA\\" + text) && new FileInfo(this.C + "JustSyncArmA\\" + text).Length > 0L) || (flag && File.Exists(this.SyncDirectory + "\\" + text) && new FileInfo(this.SyncDirectory + "\\" + text).Length > 0L))
+                            {
+                                if (flag)
+                                {
+                                    parameter = this.SyncDirectory + "\\" + text;
+                                }
+                                else
+                                {
+                                    parameter = this.C + "JustSyncArmA\\" + text;
+                                }
+                            }
+                            else
+                            {
+                                DialogResult dialogResult5 = this.ShowMessage(string.Format(this.Messages[7] + "\n\"{0}\"", mandatory.Substring(4, mandatory.Length - 9)), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                parameter = string.Empty;
+                            }
+                            if (parameter.Length > 0)
+                            {
+                                dd = new DD(this, Path.GetDirectoryName(parameter), Path.GetFileName(parameter));
+                                var loaded = dd.Load();
+                                if (!dd.HasErrors)
+                                {
+                                    if (dd.Servers.Count == 1)
+                                    {
+                                        if (dd.Servers[0].Name == serverName)
+                                        {
+                                            this.dt = dd.Servers[0];
+                                        }
+                                        else
+                                        {
+                                            DialogResult dialogResult6 = this.ShowMessage(this.Messages[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                            parameter = string.Empty;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        if (dd.Servers.Count > 1)
+                                        {
+                                            var servers = dd.Servers;
+                                            var selectedName = serverName;
+                                            Parallel.For(0, servers.Count, new ParallelOptions { MaxDegreeOfParallelism = servers.Count }, delegate (Int32 index)
+                                            {
+                                                if (servers[index].Name == selectedName)
+                                                {
+                                                    this.dt = servers[index];
+                                                }
+                                            });
+                                        }
+
+                                        if (this.dt == null)
+                                        {
+                                            DialogResult dialogResult7 = this.ShowMessage(this.Messages[9], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                            parameter = string.Empty;
+                                        }
+                                    }
+                                }
+                                else
+                                {
+                                    DialogResult dialogResult8 = this.ShowMessage(this.Messages[10], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                    parameter = string.Empty;
+                                }
+                            }
+                        }
+                    }
+                }
+                if (!Directory.Exists(this.SyncDirectory))
+                {
+                    // Create Directory
+                    DirectoryInfo directoryInfo = Directory.CreateDirectory(this.SyncDirectory);
+                }
+                if (!Directory.Exists(this.C + "JustSyncArmA"))
+                {
+                    // Create Directory
+                    DirectoryInfo directoryInfo2 = Directory.CreateDirectory(this.C + "JustSyncArmA");
+                }
+                if (File.Exists(Application.ExecutablePath + ".old"))
+                {
+                    File.Delete(Application.ExecutablePath + ".old");
+                }
+                text2 = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                array2 = Directory.GetFiles(text2, "*.conf", SearchOption.AllDirectories);
+                if (array2.Length > 1)
+                {
+                    num = 0;
+                    while (num < array2.Length)
+                    {
+                        if (File.Exists(this.SyncDirectory + "\\" + Path.GetFileName(array2[num])))
+                        {
+                            File.Delete(this.SyncDirectory + "\\" + Path.GetFileName(array2[num]));
+                        }
+                        File.Copy(array2[num], this.SyncDirectory + "\\" + Path.GetFileName(array2[num]));
+                        num++;
+                    }
+                    configsCopied = true;
+                }
+                else if (array2.Length == 1)
+                {
+                    if (File.Exists(this.SyncDirectory + "\\" + Path.GetFileName(array2[0])))
+                    {
+                        File.Delete(this.SyncDirectory + "\\" + Path.GetFileName(array2[0]));
+                    }
+                    File.Copy(text2 + "\\" + Path.GetFileName(array2[0]), this.SyncDirectory + "\\" + Path.GetFileName(array2[0]));
+                    singleConfigCopied = true;
+                }
+                this.ea.DialogResult = DialogResult.Cancel;
+                if (string.Equals(parameter, string.Empty))
+                {
+                    array2 = Directory.GetFiles(this.SyncDirectory, "*.conf", SearchOption.AllDirectories);
+                    if (array2.Length == 0)
+                    {
+                        DialogResult dialogResult9 = this.ShowMessage(string.Format(this.Messages[11], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        Environment.Exit(0);
+                    }
+                    else
+                    {
+                        serverCount = 0L;
+                        // For Each .CONF File Count Its Servers in Parallel
+                        for (num2 = 0; num2 < array2.Length; num2++)
+                        {
+                            localConfig = new DD(this, Path.GetDirectoryName(array2[num2]), Path.GetFileName(array2[num2]));
+                            var loaded2 = localConfig.Load();
+                            if (!localConfig.HasErrors)
+                            {
+                                var servers = localConfig.Servers;
+                                Parallel.For(0, servers.Count, new ParallelOptions { MaxDegreeOfParallelism = servers.Count }, delegate (Int32 index)
+                                {
+                                    Interlocked.Increment(ref serverCount);
+                                });
+                            }
+                        }
+                        if (serverCount > 0L)
+                        {
+                            // Let the User Pick a Server
+                            serverSelection = new VC(this);
+                            serverSelection.TopMost = true;
+                            serverSelection.ShowInTaskbar = false;
+                            DialogResult dialogResult10 = serverSelection.ShowDialog();
+                        }
+                        else if (serverCount == 0L)
+                        {
+                            DialogResult dialogResult11 = this.ShowMessage(string.Format(this.Messages[12], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            Environment.Exit(0);
+                        }
+                    }
+                }
+                new Thread(new ThreadStart(this.ShowProgress)).Start();
+                this.StatusText[0] = this.Messages[0];
+                var configurationLoaded = this.LoadServerConfiguration();
+                this.StatusText[30] = this.Messages[5];
+                // Check Every Mirror and Drop Those That Fail
+                mirrorIndex = 0;
+                while (mirrorIndex < this.RemoteConfig.Mirrors.Count)
+                {
+                    if (!this.RemoteConfig.Mirrors[mirrorIndex].Contains("/"))
+                    {
+                        this.ea.DialogResult = DialogResult.OK;
+                        if (singleConfigCopied)
+                        {
+                            DialogResult dialogResult12 = this.ShowMessage(string.Format(this.Messages[13], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        }
+                        if (configsCopied)
+                        {
+                            DialogResult dialogResult13 = this.ShowMessage(string.Format(this.Messages[14], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        }
+                        DialogResult dialogResult14 = this.ShowMessage(this.Messages[15], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        Environment.Exit(0);
+                    }
+                    var path = this.C + "JustSyncArmA";
+                    var mirror = this.RemoteConfig.Mirrors[mirrorIndex];
+                    mirrorFile = new AD(path, this.GetSafeFileName(mirror.Split('/').Last()));
+                    mirrorFile.Url = this.RemoteConfig.Mirrors[mirrorIndex];
+                    if (File.Exists(mirrorFile.LocalPath))
+                    {
+                        File.Delete(mirrorFile.LocalPath);
+                    }
+                    if (this.DownloadFile(mirrorFile))
+                    {
+                        if (!File.ReadAllText(mirrorFile.LocalPath).StartsWith("addon", StringComparison.OrdinalIgnoreCase))
+                        {
+                            var mirrors = this.RemoteConfig.Mirrors;
+                            Int32 index = mirrorIndex;
+                            mirrorIndex = index - 1;
+                            mirrors.RemoveAt(index);
+                        }
+                    }
+                    else
+                    {
+                        var mirrors = this.RemoteConfig.Mirrors;
+                        Int32 index = mirrorIndex;
+                        mirrorIndex = index - 1;
+                        mirrors.RemoveAt(index);
+                    }
+                    if (this.RemoteConfig.Mirrors.Count == 0)
+                    {
+                        this.ea.DialogResult = DialogResult.OK;
+                        if (singleConfigCopied)
+                        {
+                            DialogResult dialogResult15 = this.ShowMessage(string.Format(this.Messages[17], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        }
+                        if (configsCopied)
+                        {
+                            DialogResult dialogResult16 = this.ShowMessage(string.Format(this.Messages[18], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        }
+                        DialogResult dialogResult17 = this.ShowMessage(string.Format(this.Messages[16] + "\n\"{0}\"", mirrorFile.LocalPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        Environment.Exit(0);
+                    }
+                    mirrorIndex++;
+                }
+                if (this.RemoteConfig.Mirrors.Count > 1)
+                {
+                    random = new Random();
+                    text3 = this.RemoteConfig.Mirrors[random.Next(this.RemoteConfig.Mirrors.Count)];
+                    b2 = this.GetSafeFileName(text3.Split('/').Last());
+                    this.du = new AD(this.C + "JustSyncArmA", b2);
+                    this.du.Url = text3;
+                    this.Settings.Values[1] = text3.Remove(text3.Length - b2.Length, b2.Length);
+                    this.Settings.Values[23] = b2;
+                }
+                else
+                {
+                    text3 = this.RemoteConfig.Mirrors[0];
+                    b2 = this.GetSafeFileName(text3.Split('/').Last());
+                    this.du = new AD(this.C + "JustSyncArmA", b2);
+                    this.du.Url = text3;
+                    this.Settings.Values[1] = text3.Remove(text3.Length - b2.Length, b2.Length);
+                    this.Settings.Values[23] = b2;
+                }
+                passwordFile = new AD(this.C + "JustSyncArmA", "Password.txt");
+                passwordFile.Url = this.Settings.Values[1] + "Password.txt";
+                if (this.DownloadFile(passwordFile))
+                {
+                    this.Password = File.ReadAllText(passwordFile.LocalPath);
+                    // Ask for the Password When the Server Requires One
+                    if (this.Password.Length > 1)
+                    {
+                        this.ea.DialogResult = DialogResult.OK;
+                        passwordForm = new WC(this);
+                        passwordForm.TopMost = true;
+                        passwordForm.ShowInTaskbar = false;
+                        DialogResult dialogResult18 = passwordForm.ShowDialog();
+                        new Thread(new ThreadStart(this.ShowProgress)).Start();
+                    }
+                }
+                // Install the Archiver Matching the System
+                archiverBytes = Environment.Is64BitOperatingSystem ? Properties.Resources.SevenZip64 : Properties.Resources.SevenZip32;
+                text6 = Environment.Is64BitOperatingSystem ? "E93C0C45D84F328AFBA850E87AC7398C" : "744D0E63BCB20438DD3EFCD764503490";
+                text7 = Path.Combine(this.SyncDirectory, "7za.exe");
+                if (!File.Exists(text7) || !string.Equals(this.ComputeFileHash(text7), text6, StringComparison.OrdinalIgnoreCase))
+                {
+                    if (File.Exists(text7))
+                    {
+                        File.Delete(text7);
+                    }
+                    File.WriteAllBytes(text7, archiverBytes);
+                }
+                if (this.RemoteConfig.LatestVersion != null)
+                {
+                    if (!string.Equals(this.RemoteConfig.LatestVersion, this.E))
+                    {
+                        if (this.RemoteConfig.UpdateUrl != null)
+                        {
+                            this.StatusText[0] = this.Messages[0];
+                            var updated = this.UpdateApplication();
+                        }
+                        else
+                        {
+                            DialogResult dialogResult19 = this.ShowMessage(string.Format(this.Messages[19], this.RemoteConfig.LatestVersion), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            Environment.Exit(0);
+                        }
+                    }
+                }
+                text9 = string.Empty;
+                array3 = this.E.Split(new char[]
+                {
+                    '.'
+                });
+                // Pad Each Version Part with Zeros
+                num4 = 0;
+                while (num4 < array3.Length)
+                {
+                    if (array3[num4].Length == 3)
+                    {
+                        array3[num4] = "0" + array3[num4];
+                    }
+                    else
+                    {
+                        array3[num4] = "00" + array3[num4];
+                    }
+                    text9 += array3[num4];
+                    num4++;
+                }
+                // Client Build is too old to participate
+                if (this.RemoteConfig.MinimumVersion != null)
+                {
+                    if (long.Parse(text9) < long.Parse(this.RemoteConfig.MinimumVersion))
+                    {
+                        if (this.RemoteConfig.UpdateUrl != null)
+                        {
+                            this.StatusText[0] = this.Messages[0];
+                            var updated2 = this.UpdateApplication();
+                        }
+                        else
+                        {
+                            DialogResult dialogResult20 = this.ShowMessage(this.Messages[22], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            Environment.Exit(0);
+                        }
+                    }
+                }
+                // Client Build is too new to participate
+                if (this.RemoteConfig.MaximumVersion != null)
+                {
+                    if (long.Parse(text9) > long.Parse(this.RemoteConfig.MaximumVersion))
+                    {
+                        if (this.RemoteConfig.UpdateUrl != null)
+                        {
+                            this.StatusText[0] = this.Messages[0];
+                            var updated3 = this.UpdateApplication();
+                        }
+                        else
+                        {
+                            DialogResult dialogResult21 = this.ShowMessage(this.Messages[23], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            Environment.Exit(0);
+                        }
+                    }
+                }
+                // Picture Must Be Hosted on One of the Mirrors
+                if (this.RemoteConfig.PictureUrl != null)
+                {
+                    flag2 = false;
+                    num6 = 0;
+                    while (num6 < this.RemoteConfig.Mirrors.Count)
+                    {
+                        if (this.IsSameHost(this.RemoteConfig.PictureUrl, this.RemoteConfig.Mirrors[num6]))
+                        {
+                            flag2 = true;
+                            break;
+                        }
+                        num6++;
+                    }
+                    if (!flag2)
+                    {
+                        DialogResult dialogResult22 = this.ShowMessage(string.Format(this.Messages[24], "ShowPicture"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        var disabled = this.DisablePicture();
+                    }
+                    this.StatusText[0] = this.Messages[0];
+                    var path = this.C + "JustSyncArmA";
+                    var pictureUrl = this.RemoteConfig.PictureUrl;
+                    ed2 = new AD(path, this.GetSafeFileName(pictureUrl.Split('/').Last()));
+                    ed2.Url = this.RemoteConfig.PictureUrl;
+                    if (this.DownloadFile(ed2))
+                    {
+                        this.PictureFile = ed2.LocalPath;
+                    }
+                }
+                // Set Start Command for the Selected Server
+                this.LaunchParameters[1] = string.Format(this.LaunchParameters[2], new object[]
+                {
+                    this.dt.Address,
+                    this.RemoteConfig.LaunchOptions
+                });
+                Parallel.For(0, 6, new ParallelOptions { MaxDegreeOfParallelism = 6 }, this.SyncWorker);
+                this.ea.DialogResult = DialogResult.Abort;
+                if (singleConfigCopied)
+                {
+                    DialogResult dialogResult23 = this.ShowMessage(string.Format(this.Messages[25], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                }
+                if (configsCopied)
+                {
+                    DialogResult dialogResult24 = this.ShowMessage(string.Format(this.Messages[26], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.Write(ex, new object[]
+                {
+                    this,
+                    owner,
+                    processes,
+                    singleConfigCopied,
+                    configsCopied,
+                    parameter,
+                    array2,
+                    text2,
+                    text3,
+                    b2,
+                    passwordFile,
+                    archiverBytes,
+                    text6,
+                    text7,
+                    text9,
+                    array3,
+                    counterRepairInfo,
+                    counterRepair,
+                    registryKey,
+                    registryKey2,
+                    serverName,
+                    mandatory,
+                    flag,
+                    text,
+                    webClient,
+                    dd,
+                    num,
+                    serverCount,
+                    num2,
+                    localConfig,
+                    serverSelection,
+                    mirrorIndex,
+                    mirrorFile,
+                    random,
+                    passwordForm,
+                    num4,
+                    flag2,
+                    ed2,
+                    num6
+                });
+                throw;
+            }
+        }
+    }
+}

@@ -1,0 +1,557 @@
+namespace JustSyncArmA
+{
+	using System;
+	using System.Diagnostics;
+	using System.Globalization;
+	using System.IO;
+	using System.Net;
+	using System.Security.Cryptography;
+	using System.Text;
+	using System.Threading;
+	using System.Threading.Tasks;
+	using System.Windows.Forms;
+
+	internal sealed partial class SyncMethods
+	{
+		public string HomeDirectory { get; set; }
+		public string XmlURL_FolderName { get; }
+		public string XmlURL_SanitizedFolderName { get; }
+		public string SyncPath { get; set; }
+		public string ProductVersion { get; set; }
+
+#region Miscellaneous Methods
+
+		public string RestoreSanitizedText(string PathToText, bool RestoreInvalidChars)
+		{
+			int Index1 = default, Index2 = default;
+			try
+			{
+				if (RestoreInvalidChars == false)
+				{
+					Index1 = 0; while (Index1 < dr.Length)
+					{
+						PathToText = PathToText.Replace(dr[Index1], dr[Index1 + 1]); Index1 += 2;
+					}
+					return PathToText;
+				}
+				else
+				{
+					Index2 = 0; while (Index2 < ds.Length)
+					{
+						PathToText = PathToText.Replace(ds[Index2 + 1], ds[Index2]); Index2 += 2;
+					}
+					return PathToText;
+				}
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, PathToText, RestoreInvalidChars, Index1, Index2); throw; }
+		}
+
+		// Computes MD5 from string
+		public string ComputeStringMD5(string StringToHash)
+		{
+			byte[] Buffer = null;
+			byte[] Hash = null;
+			try
+			{
+				Buffer = Encoding.UTF8.GetBytes(StringToHash);
+				Hash = MD5.Create().ComputeHash(Buffer);
+				return BitConverter.ToString(Hash).Replace("-", string.Empty).ToLower(CultureInfo.InvariantCulture);
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, StringToHash, Buffer, Hash); throw; }
+		}
+
+		// Computes MD5 from binary
+		public string ComputeBinaryMD5(string FilePath)
+		{
+			FileStream FStream = null;
+			byte[] Hash = null;
+			try
+			{
+				FStream = System.IO.File.OpenRead(FilePath);
+				Hash = MD5.Create().ComputeHash(FStream);
+				FStream.Close();
+				return BitConverter.ToString(Hash).Replace("-", string.Empty).ToLower(CultureInfo.InvariantCulture);
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, FilePath, FStream, Hash); throw; }
+		}
+
+		public string SanitizePath(string PathToSanitize)
+		{
+			try
+			{
+				return PathToSanitize.Replace("\\", string.Empty).Replace("/", string.Empty).Replace(":", string.Empty).Replace("*", string.Empty).Replace("?", string.Empty).Replace('"', '\'').Replace("<", string.Empty).Replace(">", string.Empty).Replace("|", string.Empty);
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, PathToSanitize); throw; }
+		}
+
+		public string[] SanitizeInvalidCharachtersInPath(string[] PathParts)
+		{
+			int Index = default;
+			try
+			{
+				Index = 0; while (Index < PathParts.Length)
+				{
+					PathParts[Index] = SanitizePath(PathParts[Index]);
+					Index += 1;
+				}
+				return PathParts;
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, PathParts, Index); throw; }
+		}
+
+		private static string StripQuotes(string Value)
+		{
+			return Value == null ? Value : Value.Replace("\"", string.Empty);
+		}
+#endregion
+
+#region Copy Local Files
+
+		private void CopyLocalFile(LocalFile File)
+		{
+			byte[] Buffer = null;
+			FileStream SourceStream = null, TargetStream = null;
+			int BytesRead = default;
+			FileInfo FileInformation = null;
+			try
+			{
+				if (Directory.Exists(Path.GetDirectoryName(File.GetOSPath())) == false)
+				{
+					DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetOSPath()));
+				}
+
+				if (File.Size < 1048576)
+				{
+					System.IO.File.Copy(File.CopySource.LocalPath, File.GetOSPath(), true);
+					Interlocked.Add(ref cq, File.Size);
+				}
+				else
+				{
+					if (System.IO.File.Exists(File.GetOSPath()))
+					{
+						System.IO.File.Delete(File.GetOSPath());
+					}
+					Buffer = new byte[65536];
+					using (SourceStream = new FileStream(File.CopySource.LocalPath, FileMode.Open, FileAccess.Read))
+					{
+						using (TargetStream = new FileStream(File.GetOSPath(), FileMode.Create, FileAccess.Write))
+						{
+							TargetStream.SetLength(SourceStream.Length);
+							while ((BytesRead = SourceStream.Read(Buffer, 0, Buffer.Length)) > 0)
+							{
+								Interlocked.Add(ref cq, BytesRead);
+								TargetStream.Write(Buffer, 0, BytesRead);
+							}
+						}
+					}
+				}
+
+				if (ComputeBinaryMD5(File.GetOSPath()) == File.MD5)
+				{
+					FileInformation = new FileInfo(File.GetOSPath());
+					bool Registered = dz.RegisterSyncedFile(File.GetOSPath(), File.GetRelativePath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.MD5, File);
+					Interlocked.Increment(ref cu);
+					Interlocked.Increment(ref ct);
+					return;
+				}
+				CopyLocalFile(File);
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, Buffer, SourceStream, TargetStream, BytesRead, FileInformation); throw; }
+		}
+#endregion
+
+#region Check If Valid File
+
+		public bool ValidateFile(SyncItem File)
+		{
+			WebClient NewClient = null;
+			FileInfo FileInformation = null;
+			bool ReturnValue = default;
+			try
+			{
+				NewClient = new WebClient();
+				NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", ProductVersion));
+				NewClient.Headers.Add("Accept", "*/*");
+				NewClient.Proxy = ProxySettings.Proxy;
+
+				try
+				{
+					if (Directory.Exists(File.Directory) == false)
+					{
+						DirectoryInfo Dir = Directory.CreateDirectory(File.Directory);
+					}
+					else if (System.IO.File.Exists(File.LocalPath))
+					{
+						System.IO.File.Delete(File.LocalPath);
+					}
+					NewClient.DownloadFile(new Uri(File.Url), File.LocalPath);
+					if (System.IO.File.Exists(File.LocalPath))
+					{
+						FileInformation = new FileInfo(File.LocalPath);
+						if (FileInformation.Length > 512)
+						{
+							ReturnValue = true;
+							return ReturnValue;
+						}
+					}
+				}
+				catch
+				{
+					NewClient.Dispose();
+				}
+				return false;
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, NewClient, FileInformation, ReturnValue); throw; }
+		}
+#endregion
+
+#region Download Files
+		public void DownloadFile(LocalFile File, Xml_Node Node, bool IsTestingSpeed, bool IsDeltaDownload)
+		{
+			WebClient NewClient = default;
+			long RequiredMemory = default;
+			string FilePath = default;
+			bool ReDownload = default;
+			ProcessStartInfo ExtractionProcessInfo = default;
+			Process ExtractionProcess = default;
+			FileInfo FileInformation = default;
+			Exception ex = default;
+			try
+			{
+				try
+				{
+					if (IsTestingSpeed == false)
+					{
+						if (Directory.Exists(Path.GetDirectoryName(File.GetOSPath())) == false)
+						{
+							DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetOSPath()));
+						}
+					}
+
+					NewClient = new WebClient();
+					NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", ProductVersion));
+					NewClient.Headers.Add("Accept", "*/*");
+					NewClient.Proxy = ProxySettings.Proxy;
+
+					if (IsTestingSpeed == false)
+					{
+						if (File.Size < 1048576 || IsDeltaDownload && File.Size < 5242880)
+						{
+							if (System.IO.File.Exists(File.GetOSPath()))
+							{
+								System.IO.File.Delete(File.GetOSPath());
+							}
+							NewClient.DownloadFile(new Uri(File.DecodedPath), File.GetOSPath());
+							if (ComputeBinaryMD5(File.GetOSPath()) == File.MD5)
+							{
+								Interlocked.Increment(ref cr);
+								return;
+							}
+
+							File.DownloadFailures += 1;
+							if (File.DownloadFailures > 3)
+							{
+								Interlocked.Add(ref cr, 1);
+								DialogResult Result = ShowMessageBox(string.Format(ErrorArray[1], File.DecodedPath), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+								Environment.Exit(0);
+								return;
+							}
+							DownloadFile(File, Node, IsTestingSpeed, IsDeltaDownload);
+							return;
+						}
+					}
+
+					if (IsDeltaDownload)
+					{
+						RequiredMemory = File.Size / 1048576 + 256;
+						if (RequiredMemory >= 2048)
+						{
+							RequiredMemory = 2048;
+						}
+
+						while (AvailableMemoryCounter.NextValue() < RequiredMemory)
+						{
+							Thread.Sleep(1000);
+						}
+
+						FilePath = File.GetOSPath();
+						ReDownload = false;
+
+						File.DownloadedBytes = 0;
+
+						ExtractionProcessInfo = new ProcessStartInfo();
+						ExtractionProcessInfo.FileName = "\"" + HomeDirectory + "\\JustSyncArmA Delta Update Tool.exe\"";
+						ExtractionProcessInfo.Arguments = string.Format(" -DownloadFile -PathToOldFile={0}{1}{0} -URLToNewFile={0}{2}{0} -PathToSignature={0}{3}\\{4}.dus{0}", '"', StripQuotes(FilePath), StripQuotes(File.DecodedPath), StripQuotes(File.SignatureDirectory), StripQuotes(File.FileName));
+						ExtractionProcessInfo.WindowStyle = ProcessWindowStyle.Hidden;
+						ExtractionProcessInfo.CreateNoWindow = true;
+						ExtractionProcessInfo.UseShellExecute = false;
+						ExtractionProcessInfo.RedirectStandardOutput = true;
+						ExtractionProcessInfo.RedirectStandardError = false;
+						ExtractionProcessInfo.RedirectStandardInput = false;
+						ExtractionProcessInfo.WorkingDirectory = HomeDirectory;
+
+						ExtractionProcess = Process.Start(ExtractionProcessInfo);
+						ExtractionProcess.BeginOutputReadLine();
+						ExtractionProcess.OutputDataReceived += (sender, args) => HandlerHandleHex(sender, args, File);
+						ExtractionProcess.WaitForExit();
+						ExtractionProcess.Dispose();
+
+						if (ComputeBinaryMD5(FilePath) == File.MD5)
+						{
+							if (System.IO.File.Exists(File.CompressedOSPath + ".dus"))
+							{
+								System.IO.File.Delete(File.CompressedOSPath + ".dus");
+							}
+							FileInformation = new FileInfo(FilePath);
+							bool Registered = dz.RegisterSyncedFile(FilePath, File.GetRelativePath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.MD5, File);
+							Interlocked.Add(ref cq, File.PartSizes[0] % 1048576);
+							Interlocked.Increment(ref cr);
+						}
+						else
+						{
+							ReDownload = true;
+						}
+
+						if (ReDownload)
+						{
+							File.DownloadFailures += 1;
+							if (File.DownloadFailures > 3)
+							{
+								File.DownloadFailures = 0;
+								System.IO.File.Delete(FilePath);
+
+								DownloadFile(File, Node, false, false);
+							}
+							else
+							{
+								DownloadFile(File, Node, false, true);
+							}
+						}
+					}
+					else
+					{
+						NewClient.DownloadProgressChanged += (sender, args) => HandlerProgressChanged(args, File, Node, IsTestingSpeed);
+						NewClient.DownloadFileCompleted += (sender, args) => HandlerDownloadCompleted(File, Node, IsTestingSpeed);
+
+						if (IsTestingSpeed)
+						{
+							Node.DownloadedBytes = 0;
+							NewClient.DownloadFileAsync(new Uri(Node.Url), Node.LocalPath);
+						}
+						else
+						{
+							File.DownloadedBytes = 0;
+							if (Directory.Exists(Path.GetDirectoryName(File.CompressedOSPath)) == false)
+							{
+								DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.CompressedOSPath));
+							}
+							NewClient.DownloadFileAsync(new Uri(File.FMWRPath), File.CompressedOSPath);
+						}
+					}
+				}
+				catch (Exception ex2)
+				{
+					ex = ex2;
+					if (IsTestingSpeed)
+					{
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + Node.Url);
+					}
+					else if (File.Size < 1048576 || IsDeltaDownload && File.Size < 5242880)
+					{
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.DecodedPath);
+					}
+					else if (IsDeltaDownload && File.Size > 5242880)
+					{
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.DeltaMaxedFMWRPath);
+					}
+					else
+					{
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.FMWRPath);
+					}
+					throw;
+				}
+			}
+			catch (Exception ex3) { Main_CS.DetectPreRelease(ex3, this, File, Node, IsTestingSpeed, IsDeltaDownload, NewClient, RequiredMemory, FilePath, ReDownload, ExtractionProcessInfo, ExtractionProcess, FileInformation, ex); throw; }
+		}
+
+
+		private void HandlerHandleHex(object sender, DataReceivedEventArgs e, LocalFile File)
+		{
+			int NewValue = default;
+			try
+			{
+				if (e.Data != null)
+				{
+					if (e.Data.Contains(" Bytes") == true)
+					{
+						if (e.Data.Contains(" 0 ") == false)
+						{
+							NewValue = int.Parse(e.Data.Split(new string[] { " of " }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { ": " }, StringSplitOptions.RemoveEmptyEntries)[1]);
+							Interlocked.Add(ref cq, NewValue - File.DownloadedBytes);
+							File.DownloadedBytes = NewValue;
+						}
+					}
+				}
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, sender, e, File, NewValue); throw; }
+		}
+
+		private void HandlerProgressChanged(DownloadProgressChangedEventArgs e, LocalFile File, Xml_Node Node, bool IsTestingSpeed)
+		{
+			long NewValue = default, NewValueTestSpeed = default;
+			try
+			{
+				if (IsTestingSpeed)
+				{
+					NewValueTestSpeed = e.BytesReceived;
+					if (NewValueTestSpeed > Node.DownloadedBytes)
+					{
+						Interlocked.Add(ref cq, NewValueTestSpeed - Node.DownloadedBytes);
+					}
+					Node.DownloadedBytes = NewValueTestSpeed;
+					return;
+				}
+
+				NewValue = e.BytesReceived;
+				if (NewValue > File.DownloadedBytes)
+				{
+					Interlocked.Add(ref cq, NewValue - File.DownloadedBytes);
+				}
+				File.DownloadedBytes = NewValue;
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, e, File, Node, IsTestingSpeed, NewValueTestSpeed, NewValue); throw; }
+		}
+
+		private void HandlerDownloadCompleted(LocalFile File, Xml_Node Node, bool IsTestingSpeed)
+		{
+			try
+			{
+				if (IsTestingSpeed)
+				{
+					if (ComputeBinaryMD5(Node.LocalPath) == Node.MD5)
+					{
+						Interlocked.Decrement(ref cs);
+						Interlocked.Increment(ref cr);
+						Node.DownloadFailures = 0;
+						if (Directory.Exists(XmlURL_SanitizedFolderName + "JustSyncArmA\\TS"))
+						{
+							Directory.Delete(XmlURL_SanitizedFolderName + "JustSyncArmA\\TS", true);
+						}
+						DirectoryInfo TestDirectory = Directory.CreateDirectory(XmlURL_SanitizedFolderName + "JustSyncArmA\\TS");
+						bool Extracted = ExtractArchive(Node.LocalPath, XmlURL_SanitizedFolderName + "JustSyncArmA\\TS\\1", File, false, false);
+						return;
+					}
+
+					Node.DownloadFailures += 1;
+					if (Node.DownloadFailures > 3)
+					{
+						Interlocked.Add(ref cr, 1);
+						DialogResult Result = ShowMessageBox(string.Format(ErrorArray[1], Node.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+						Environment.Exit(0);
+						return;
+					}
+					DownloadFile(File, Node, IsTestingSpeed, false);
+					return;
+				}
+
+				if (ComputeBinaryMD5(File.CompressedOSPath) == File.CompressedMD5)
+				{
+					Interlocked.Decrement(ref cs);
+					Interlocked.Increment(ref cr);
+					File.DownloadFailures = 0;
+					if (System.IO.File.Exists(File.GetOSPath()))
+					{
+						System.IO.File.Delete(File.GetOSPath());
+					}
+					bool Extracted = ExtractArchive(File.CompressedOSPath, File.GetOSPath(), File, false, false);
+					return;
+				}
+
+				File.DownloadFailures += 1;
+				if (File.DownloadFailures > 3)
+				{
+					Interlocked.Add(ref cr, 1);
+					DialogResult Result = ShowMessageBox(string.Format(ErrorArray[1], File.FMWRPath), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+					Environment.Exit(0);
+					return;
+				}
+				DownloadFile(File, Node, IsTestingSpeed, false);
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, Node, IsTestingSpeed); throw; }
+		}
+#endregion
+
+#region Speed Test
+		private bool TestWriteSpeed(string SpeedTestDirectory)
+		{
+			string SpeedTestPath = default;
+			bool SpeedTestResult = default;
+			Random Randomizer = default;
+			int Counter = default;
+			Stopwatch Speed = default;
+			FileStream FStream = default;
+			byte[][] Buffer = default;
+			try
+			{
+				try
+				{
+					SpeedTestPath = SpeedTestDirectory + "\\JustSyncArmASpeedTest.temp";
+					SpeedTestResult = true;
+					Randomizer = new Random();
+					Speed = new Stopwatch();
+
+					if (System.IO.File.Exists(SpeedTestPath))
+					{
+						System.IO.File.Delete(SpeedTestPath);
+					}
+
+					Buffer = new byte[100][];
+
+					ParallelOptions parallelOptions1 = new ParallelOptions();
+					parallelOptions1.MaxDegreeOfParallelism = Buffer.Length;
+					var Loop1Result = Parallel.For(0, Buffer.Length, parallelOptions1, (int Index) =>
+					{
+						Buffer[Index] = new byte[1048576];
+						Randomizer.NextBytes(Buffer[Index]);
+					});
+
+					FStream = new FileStream(SpeedTestPath, FileMode.Create, FileAccess.Write, FileShare.None, 4096, FileOptions.SequentialScan);
+					try
+					{
+						FStream.SetLength(104857600);
+						Speed.Start();
+						Counter = 0;
+						while (Counter < Buffer.Length)
+						{
+							if (Speed.ElapsedMilliseconds > 10000)
+							{
+								SpeedTestResult = false;
+								this.RealSpeed = true;
+								break;
+							}
+							FStream.Write(Buffer[Counter], 0, Buffer[Counter].Length);
+							Counter += 1;
+						}
+					}
+					finally
+					{
+						if (FStream != null) { FStream.Close(); }
+					}
+					Speed.Stop();
+
+					System.IO.File.Delete(SpeedTestPath);
+
+					if (SpeedTestResult)
+					{
+						this.RealSpeed = false;
+						return true;
+					}
+				}
+				catch { }
+				return false;
+			}
+			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, SpeedTestDirectory, SpeedTestPath, SpeedTestResult, Randomizer, Counter, Speed, FStream, Buffer); throw; }
+		}
+#endregion
+	}
+}

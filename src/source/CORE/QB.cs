@@ -1,0 +1,316 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using MetroFramework.Controls;
+
+namespace A
+{
+  internal sealed partial class QB
+  {
+    public string Title { get; set; }
+
+    public bool Synchronize(MetroButton button)
+    {
+      cz = false;
+      db = false;
+      ed.Invoke(new Action<string>(text => ed.Text = text), string.Empty);
+      for (int modIndex = 0; modIndex < ec.Count; modIndex++)
+      {
+        B mod = ec[modIndex];
+        if (mod.IsSelected)
+        {
+          ParallelOptions checkOptions = new ParallelOptions();
+          checkOptions.MaxDegreeOfParallelism = Math.Max(1, mod.Files.Count);
+          Parallel.For(0, mod.Files.Count, checkOptions, index => CheckFile(modIndex, index));
+          cq = 0;
+          cu = 0;
+          cp = 0;
+          mod.ComputeSizes();
+          if (mod.DownloadSize + mod.UpdateSize > 0)
+          {
+            cz = true;
+            mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), 0);
+            button.Invoke(new Action<bool>(enabled => button.Enabled = enabled), false);
+            button.Invoke(new Action<string>(text => button.Text = text), dq[30]);
+            for (int fileIndex = 0; fileIndex < mod.Files.Count; fileIndex++)
+            {
+              int currentMod = modIndex;
+              int currentFile = fileIndex;
+              if (mod.Files[fileIndex].NeedsCopy)
+              {
+                Interlocked.Increment(ref ct);
+                new Thread(() => CopyLocalFile(currentMod, currentFile)).Start();
+              }
+              else if (mod.Files[fileIndex].NeedsUpdate)
+              {
+                Interlocked.Increment(ref cr);
+                Interlocked.Increment(ref cu);
+                new Thread(() => UpdateFile(currentMod, currentFile)).Start();
+              }
+              else if (mod.Files[fileIndex].NeedsDownload)
+              {
+                Interlocked.Increment(ref cr);
+                Interlocked.Increment(ref cu);
+                new Thread(() => DownloadFile(currentMod, currentFile)).Start();
+              }
+              while (cr > dt.MaxConnections - 1 || !cw && ct > 0 || cw && ct > 3 || Paused)
+              {
+                try
+                {
+                  ShowFileProgress(mod);
+                }
+                catch
+                {
+                }
+                Thread.Sleep(100);
+              }
+            }
+            while (cr != 0L || cs != 0L || ct != 0L || Paused)
+            {
+              try
+              {
+                if (cr != 0L || ct != 0L)
+                  ShowFileProgress(mod);
+                else
+                  ShowPendingStatus();
+              }
+              catch
+              {
+              }
+              Thread.Sleep(100);
+            }
+          }
+          button.Invoke(new Action<bool>(enabled => button.Enabled = enabled), true);
+          button.Invoke(new Action<string>(text => button.Text = text), dq[33]);
+          if (mod.IsPackage)
+          {
+            int packageMod = modIndex;
+            Interlocked.Increment(ref cr);
+            mod.Package = mod.CreatePackageDownload();
+            new Thread(() => DownloadPackage(packageMod)).Start();
+            while (cr > 0)
+            {
+              long total = mod.Package.TotalBytes;
+              long received = mod.Package.BytesReceived;
+              string text;
+              if (total > 1048576)
+                text = string.Format(dq[34] + " 1/1   {0}MB/{1}MB", received / 1048576, total / 1048576);
+              else
+                text = string.Format(dq[34] + " 1/1   {0}KB/{1}KB", received / 1024, total / 1024);
+              ed.Invoke(new Action<string>(value => ed.Text = value), text);
+              int percent = Convert.ToInt32(Math.Round(100.0 / Convert.ToDouble(total) * received, 0));
+              if (percent <= mod.ProgressBar.Maximum)
+                mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), percent);
+              else
+                mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), mod.ProgressBar.Maximum);
+              Thread.Sleep(100);
+            }
+            while (cs > 0)
+              ShowPendingStatus();
+            string[] pluginFiles = Directory.GetFiles(C + "JustSyncArmA\\TS", "*", SearchOption.AllDirectories);
+            if (pluginFiles.Length != 0)
+            {
+              object syncRoot = new object();
+              bool useTrash = false;
+              if (!string.Equals(dk.Split(':')[0], C.Split(':')[0], StringComparison.OrdinalIgnoreCase))
+              {
+                useTrash = true;
+                bool needsAccess = false;
+                if (Directory.Exists(dk + "\\JustSyncArmATrash"))
+                {
+                  try
+                  {
+                    string[] trashFiles = Directory.GetFiles(dk + "\\JustSyncArmATrash", "*", SearchOption.AllDirectories);
+                    if (trashFiles.Length != 0)
+                    {
+                      ParallelOptions trashOptions = new ParallelOptions();
+                      trashOptions.MaxDegreeOfParallelism = trashFiles.Length;
+                      Parallel.For(0, trashFiles.Length, trashOptions, index => DeleteTrashFile(trashFiles[index]));
+                    }
+                  }
+                  catch
+                  {
+                    needsAccess = true;
+                    dy.Append(dk + "\\JustSyncArmATrash|");
+                  }
+                }
+                else
+                {
+                  try
+                  {
+                    DirectoryInfo trash = Directory.CreateDirectory(dk + "\\JustSyncArmATrash");
+                    trash.Attributes = FileAttributes.Hidden;
+                  }
+                  catch
+                  {
+                    needsAccess = true;
+                    dy.Append(dk + "|");
+                  }
+                }
+                if (needsAccess)
+                  ReportNeededAccess(dq[35]);
+              }
+              if (pluginFiles.Length != 0)
+              {
+                ParallelOptions pluginOptions = new ParallelOptions();
+                pluginOptions.MaxDegreeOfParallelism = pluginFiles.Length;
+                Parallel.For(0, pluginFiles.Length, pluginOptions, index => InstallPluginFile(pluginFiles[index], useTrash, syncRoot));
+              }
+              if (dy.Length > 0)
+                ReportNeededAccess(dq[36]);
+            }
+          }
+          mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Maximum = value), 100);
+          mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), 100);
+          if (mod.ObsoleteFiles.Count > 0)
+          {
+            ParallelOptions cleanupOptions = new ParallelOptions();
+            cleanupOptions.MaxDegreeOfParallelism = mod.ObsoleteFiles.Count;
+            Parallel.For(0, mod.ObsoleteFiles.Count, cleanupOptions, index => DeleteObsoleteFile(modIndex, index));
+          }
+        }
+      }
+      ed.Invoke(new Action<string>(text => ed.Text = text), string.Empty);
+      dz.Load();
+      List<string> missing = new List<string>();
+      for (int i = 0; i < dz.Items.Count; i++)
+      {
+        if (dz.Items[i].IsMissing)
+        {
+          missing.Add(dz.Items[i].Name);
+          dz.Items.Remove(dz.Items[i]);
+          i--;
+        }
+      }
+      if (missing.Count > 0)
+      {
+        YC missingForm = new YC(this, missing);
+        missingForm.TopMost = true;
+        missingForm.ShowInTaskbar = false;
+        missingForm.ShowDialog();
+      }
+      dz.Save();
+      for (int i = 0; i < ec.Count; i++)
+      {
+        if (string.Equals(ec[i].Name, "ace"))
+        {
+          if (ec[i].IsActive && (!ec[i].IsOptional || ec[i].IsRequired) && File.Exists(GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp"))
+          {
+            PC configForm = new PC(this);
+            configForm.TopMost = true;
+            configForm.ShowInTaskbar = false;
+            configForm.ShowDialog();
+            break;
+          }
+        }
+      }
+      if (cz)
+        ShowMessage(Messages[0], MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+      else
+        ShowMessage(Messages[1], MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+      return true;
+    }
+
+    private void ShowFileProgress(B mod)
+    {
+      long total = mod.DownloadSize + mod.UpdateSize;
+      string text;
+      if (total > 1048576)
+        text = string.Format(dq[31] + " {0}/{1}   {2}MB/{3}MB", cu, cp, cq / 1048576, total / 1048576);
+      else
+        text = string.Format(dq[31] + " {0}/{1}   {2}KB/{3}KB", cu, cp, cq / 1024, total / 1024);
+      ed.Invoke(new Action<string>(value => ed.Text = value), text);
+      int percent = Convert.ToInt32(Math.Round(100.0 / Convert.ToDouble(total) * cq, 0));
+      if (percent <= mod.ProgressBar.Maximum)
+        mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), percent);
+      else
+        mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), mod.ProgressBar.Maximum);
+    }
+
+    private void ShowPendingStatus()
+    {
+      ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs));
+      if (cs != 0L)
+      {
+        Thread.Sleep(300);
+        ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs) + ".");
+        if (cs != 0L)
+        {
+          Thread.Sleep(300);
+          ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs) + "..");
+          if (cs != 0L)
+          {
+            Thread.Sleep(300);
+            ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs) + "...");
+            if (cs != 0L)
+              Thread.Sleep(300);
+          }
+        }
+      }
+    }
+
+    private void ReportNeededAccess(string message)
+    {
+      if (!Directory.Exists(D + "\\JustSyncArmA"))
+        Directory.CreateDirectory(D + "\\JustSyncArmA");
+      File.WriteAllText(D + "\\JustSyncArmA\\NeededAccess.txt", dy.Append(DateTime.Now.ToString()).ToString());
+      ShowMessage(message, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
+      Environment.Exit(0);
+    }
+
+    public DialogResult ShowMessage(
+      string text,
+      MessageBoxButtons buttons,
+      MessageBoxIcon icon,
+      MessageBoxDefaultButton defaultButton)
+    {
+      DialogResult result = DialogResult.None;
+      eb.Invoke(new MethodInvoker(() => result = MessageBox.Show(eb, text, eb.Text, buttons, icon, defaultButton)));
+      return result;
+    }
+
+    public string GetProcessPath(string directory)
+    {
+      try
+      {
+        Process[] processes = Process.GetProcesses();
+        for (int i = 0; i < processes.Length; i++)
+        {
+          try
+          {
+            if (processes[i].MainModule.FileName.StartsWith(directory + "\\", StringComparison.OrdinalIgnoreCase))
+              return processes[i].MainModule.FileName;
+          }
+          catch
+          {
+          }
+        }
+      }
+      catch
+      {
+      }
+      return string.Empty;
+    }
+
+    private bool IsSameHost(string first, string second)
+    {
+      string firstHost;
+      string secondHost;
+      if (first.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+        firstHost = first.Split('/')[2];
+      else
+        firstHost = first.Split(':')[0];
+      if (second.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+        secondHost = second.Split('/')[2];
+      else
+        secondHost = second.Split(':')[0];
+      if (string.Equals(firstHost, secondHost))
+        return true;
+      return false;
+    }
+  }
+}
