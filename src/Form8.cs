@@ -8,11 +8,11 @@ using MetroFramework.Components;
 using MetroFramework.Forms;
 using MetroFramework.Controls;
 
-namespace JustSyncArmASetup
+namespace A
 {
     public class Form8 : MetroForm
     {
-        private Main _mainstuff;
+        private QB _mainstuff;
         public bool UserSelectedArmADir;
         public bool ArmAModUsed;
         public bool CustomTextUsed;
@@ -35,7 +35,7 @@ namespace JustSyncArmASetup
         private MetroButton CustomParameterAddButton;
         private MetroButton CustomParameterRemoveButton;
 
-        internal Form8(Main refmain)
+        internal Form8(QB refmain)
         {
             _mainstuff = refmain;
             CustomTextUsed = false;
@@ -51,23 +51,23 @@ namespace JustSyncArmASetup
                 }
                 int locationy = 15;
 
-                Text = _mainstuff.QuestionsFormTitle;
+                Text = _mainstuff.Texts[99];
 
                 if (UserSelectedArmADir == true)
                 {
-                    MetroLabelArmADir.Text = _mainstuff.MetroLabelArmADir;
-                    if (_mainstuff.ArmAPath.Length > 2)
+                    MetroLabelArmADir.Text = _mainstuff.Texts[48];
+                    if (_mainstuff.UserProfile.SelectedShortcutPath.Length > 2)
                     {
                         try
                         {
-                            File.WriteAllText(_mainstuff.ArmAPath + "\\JustSyncArmATest.txt", string.Empty);
-                            File.Delete(_mainstuff.ArmAPath + "\\JustSyncArmATest.txt");
-                            ShortcutPathTextBox.Text = _mainstuff.ArmAPath;
+                            File.WriteAllText(_mainstuff.UserProfile.SelectedShortcutPath + "\\JustSyncArmATest.txt", string.Empty);
+                            File.Delete(_mainstuff.UserProfile.SelectedShortcutPath + "\\JustSyncArmATest.txt");
+                            ShortcutPathTextBox.Text = _mainstuff.UserProfile.SelectedShortcutPath;
                             OKButton.Enabled = true;
                         }
                         catch { }
                     }
-                    ShortcutSearchPathButton.Text = _mainstuff.searchforaplacebutton;
+                    ShortcutSearchPathButton.Text = _mainstuff.Texts[2];
                     locationy += ShortcutSearchPathButton.Location.Y;
                 }
                 else
@@ -80,26 +80,26 @@ namespace JustSyncArmASetup
                 }
                 if (ArmAModUsed == true)
                 {
-                    ArmAModCheckBox.Text = _mainstuff.ArmAModCheckBox;
+                    ArmAModCheckBox.Text = _mainstuff.Texts[68];
 
-                    QuestionLabel2.Text = _mainstuff.MetroLabelArmAMod;
+                    QuestionLabel2.Text = _mainstuff.Texts[58];
                     QuestionLabel2.Font = MetroFonts.Label(MetroLabelSize.Medium, MetroLabelWeight.Light);
                     QuestionLabel2.Location = new System.Drawing.Point(QuestionLabel2.Location.X, (ArmAModCheckBox.Location.Y + ArmAModCheckBox.Height + 5));
 
                     ArmAModPathTextBox.Location = new System.Drawing.Point(ArmAModPathTextBox.Location.X, (QuestionLabel2.Location.Y + QuestionLabel2.Height + 3));
 
-                    ArmAModSearchButton.Text = _mainstuff.searchforaplacebutton;
+                    ArmAModSearchButton.Text = _mainstuff.Texts[2];
                     ArmAModSearchButton.Location = new System.Drawing.Point(ArmAModSearchButton.Location.X, ArmAModPathTextBox.Location.Y);
 
                     CustomParametersCheckBox.Location = new System.Drawing.Point(CustomParametersCheckBox.Location.X, (ArmAModPathTextBox.Location.Y + ArmAModPathTextBox.Height + 10));
                     locationy = ArmAModSearchButton.Location.Y;
 
-                    if (_mainstuff.ArmAModPath.Length > 4)
+                    if (_mainstuff.UserProfile.SelectedModPath.Length > 4)
                     {
                         bool ArmAModvalid = true;
-                        for (int i = 0; i < _mainstuff.matchlist.Length; i++)
+                        for (int i = 0; i < _mainstuff.CurrentConfig.SecondaryEntries.Length; i++)
                         {
-                            if (File.Exists(_mainstuff.ArmAModPath + "\\" + _mainstuff.matchlist[i]))
+                            if (File.Exists(_mainstuff.UserProfile.SelectedModPath + "\\" + _mainstuff.CurrentConfig.SecondaryEntries[i]))
                             {
                                 ArmAModvalid = true;
                             }
@@ -107,13 +107,13 @@ namespace JustSyncArmASetup
                             {
                                 ArmAModvalid = false;
                                 ArmAModUsed = false;
-                                _mainstuff.ArmAModPath = string.Empty;
+                                _mainstuff.UserProfile.SelectedModPath = string.Empty;
                                 break;
                             }
                         }
                         if (ArmAModvalid)
                         {
-                            ArmAModPathTextBox.Text = _mainstuff.ArmAModPath;
+                            ArmAModPathTextBox.Text = _mainstuff.UserProfile.SelectedModPath;
                             ArmAModCheckBox.Checked = true;
                         }
                     }
@@ -123,23 +123,23 @@ namespace JustSyncArmASetup
                     }
                     if (!ArmAModUsed)
                     {
-                        string text = _mainstuff.RegLocationRecursive("SOFTWARE\\Wow6432Node\\Bohemia Interactive Studio", "MAIN", _mainstuff.matchlist, true, true);
+                        string text = _mainstuff.RegLocationRecursive("SOFTWARE\\Wow6432Node\\Bohemia Interactive Studio", "MAIN", _mainstuff.CurrentConfig.SecondaryEntries, true, true);
                         if (text == string.Empty || text == _mainstuff.notfoundText)
                         {
-                            text = _mainstuff.RegLocationRecursive("SOFTWARE\\Wow6432Node\\Bohemia Interactive", "MAIN", _mainstuff.matchlist, true, false);
+                            text = _mainstuff.RegLocationRecursive("SOFTWARE\\Wow6432Node\\Bohemia Interactive", "MAIN", _mainstuff.CurrentConfig.SecondaryEntries, true, false);
                         }
                         if (text == string.Empty || text == _mainstuff.notfoundText)
                         {
-                            text = _mainstuff.RegLocationRecursive("SOFTWARE\\Bohemia Interactive Studio", "MAIN", _mainstuff.matchlist, false, true);
+                            text = _mainstuff.RegLocationRecursive("SOFTWARE\\Bohemia Interactive Studio", "MAIN", _mainstuff.CurrentConfig.SecondaryEntries, false, true);
                         }
                         if (text == string.Empty || text == _mainstuff.notfoundText)
                         {
-                            text = _mainstuff.RegLocationRecursive("SOFTWARE\\Bohemia Interactive", "MAIN", _mainstuff.matchlist, false, false);
+                            text = _mainstuff.RegLocationRecursive("SOFTWARE\\Bohemia Interactive", "MAIN", _mainstuff.CurrentConfig.SecondaryEntries, false, false);
                         }
                         if (text != string.Empty && text != _mainstuff.notfoundText)
                         {
                             ArmAModPathTextBox.Text = text;
-                            _mainstuff.ArmAModPath = text;
+                            _mainstuff.UserProfile.SelectedModPath = text;
                         }
                     }
                 }
@@ -151,22 +151,22 @@ namespace JustSyncArmASetup
                     ArmAModSearchButton.Visible = false;
                     CustomParametersCheckBox.Location = ArmAModCheckBox.Location;
                 }
-                if (_mainstuff.CustomArmAParameters == true)
+                if (_mainstuff.CurrentConfig.AllowCustomParameters == true)
                 {
-                    if (_mainstuff.Example.Count > 0)
+                    if (_mainstuff.UserProfile.CustomGameParameters.Count > 0)
                     {
-                        CustomParameterComboBox.Items.AddRange(_mainstuff.Example.ToArray());
-                        if (_mainstuff.SelectedExampleIndex >= _mainstuff.Example.Count)
+                        CustomParameterComboBox.Items.AddRange(_mainstuff.UserProfile.CustomGameParameters.ToArray());
+                        if (_mainstuff.UserProfile.LastSelectedCustomGameParameterIndex >= _mainstuff.UserProfile.CustomGameParameters.Count)
                         {
-                            _mainstuff.SelectedExampleIndex = 0;
+                            _mainstuff.UserProfile.LastSelectedCustomGameParameterIndex = 0;
                         }
-                        CustomParametersTextbox.Text = _mainstuff.Example[_mainstuff.SelectedExampleIndex];
+                        CustomParametersTextbox.Text = _mainstuff.UserProfile.CustomGameParameters[_mainstuff.UserProfile.LastSelectedCustomGameParameterIndex];
                         CustomParameterComboBox.SelectedItem = CustomParametersTextbox.Text;
                         CustomParametersCheckBox.Checked = true;
                     }
-                    CustomParametersCheckBox.Text = _mainstuff.CustomParametersCheckBox;
+                    CustomParametersCheckBox.Text = _mainstuff.Texts[100];
 
-                    CustomParameterLabel.Text = _mainstuff.MetroLabelCustomParameters;
+                    CustomParameterLabel.Text = _mainstuff.Texts[101];
                     CustomParameterLabel.Font = MetroFonts.Label(MetroLabelSize.Medium, MetroLabelWeight.Light);
                     CustomParameterLabel.Location = new System.Drawing.Point(CustomParameterLabel.Location.X, (CustomParametersCheckBox.Location.Y + CustomParametersCheckBox.Height + 5));
 
@@ -229,21 +229,21 @@ namespace JustSyncArmASetup
         {
             try
             {
-                _mainstuff.CustomParameters = CustomParametersTextbox.Text;
-                if (_mainstuff.CustomParameters.StartsWith(" "))
+                _mainstuff.UserProfile.SelectedEntry = CustomParametersTextbox.Text;
+                if (_mainstuff.UserProfile.SelectedEntry.StartsWith(" "))
                 {
-                    _mainstuff.CustomParameters = _mainstuff.CustomParameters.Remove(0, 1);
+                    _mainstuff.UserProfile.SelectedEntry = _mainstuff.UserProfile.SelectedEntry.Remove(0, 1);
                 }
-                if (_mainstuff.CustomParameters.EndsWith(" "))
+                if (_mainstuff.UserProfile.SelectedEntry.EndsWith(" "))
                 {
-                    _mainstuff.CustomParameters = _mainstuff.CustomParameters.Remove(_mainstuff.CustomParameters.Length - 1, 1);
+                    _mainstuff.UserProfile.SelectedEntry = _mainstuff.UserProfile.SelectedEntry.Remove(_mainstuff.UserProfile.SelectedEntry.Length - 1, 1);
                 }
                 isvalid = true;
                 if (ArmAModCheckBox.Checked)
                 {
                     if (ArmAModPathTextBox.TextLength > 1)
                     {
-                        _mainstuff.ArmAModPath = ArmAModPathTextBox.Text;
+                        _mainstuff.UserProfile.SelectedModPath = ArmAModPathTextBox.Text;
                     }
                 }
                 if (UserSelectedArmADir)
@@ -253,7 +253,7 @@ namespace JustSyncArmASetup
                         isvalid = false;
                     }
                 }
-                _mainstuff.ValidControl();
+                _mainstuff.UserProfile.Save();
                 Close();
             }
             catch (Exception ex)
@@ -326,10 +326,10 @@ namespace JustSyncArmASetup
             try
             {
                 FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-                folderBrowserDialog.Description = _mainstuff.MetroLabelArmADir;
-                if (_mainstuff.ArmAPath != string.Empty && Directory.Exists(_mainstuff.ArmAPath))
+                folderBrowserDialog.Description = _mainstuff.Texts[48];
+                if (_mainstuff.UserProfile.SelectedShortcutPath != string.Empty && Directory.Exists(_mainstuff.UserProfile.SelectedShortcutPath))
                 {
-                    folderBrowserDialog.SelectedPath = _mainstuff.ArmAPath;
+                    folderBrowserDialog.SelectedPath = _mainstuff.UserProfile.SelectedShortcutPath;
                 }
                 else
                 {
@@ -343,7 +343,7 @@ namespace JustSyncArmASetup
                         File.WriteAllText(folderBrowserDialog.SelectedPath + "\\JustSyncArmATest.txt", string.Empty);
                         File.Delete(folderBrowserDialog.SelectedPath + "\\JustSyncArmATest.txt");
                         ShortcutPathTextBox.Text = folderBrowserDialog.SelectedPath;
-                        _mainstuff.ArmAPath = folderBrowserDialog.SelectedPath;
+                        _mainstuff.UserProfile.SelectedShortcutPath = folderBrowserDialog.SelectedPath;
                         OKButton.Enabled = true;
                     }
                     catch { }
@@ -361,9 +361,9 @@ namespace JustSyncArmASetup
             {
                 FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
                 folderBrowserDialog.Description = string.Empty;
-                if (_mainstuff.ArmAModPath != string.Empty && Directory.Exists(_mainstuff.ArmAModPath))
+                if (_mainstuff.UserProfile.SelectedModPath != string.Empty && Directory.Exists(_mainstuff.UserProfile.SelectedModPath))
                 {
-                    folderBrowserDialog.SelectedPath = _mainstuff.ArmAModPath;
+                    folderBrowserDialog.SelectedPath = _mainstuff.UserProfile.SelectedModPath;
                 }
                 else
                 {
@@ -375,28 +375,28 @@ namespace JustSyncArmASetup
                     bool ArmAModvalid = true;
                     if (_mainstuff.notfoundText != folderBrowserDialog.SelectedPath)
                     {
-                        for (int i = 0; i < _mainstuff.matchlist.Length; i++)
+                        for (int i = 0; i < _mainstuff.CurrentConfig.SecondaryEntries.Length; i++)
                         {
-                            if (File.Exists(folderBrowserDialog.SelectedPath + "\\" + _mainstuff.matchlist[i]))
+                            if (File.Exists(folderBrowserDialog.SelectedPath + "\\" + _mainstuff.CurrentConfig.SecondaryEntries[i]))
                             {
                                 ArmAModvalid = true;
                             }
                             else
                             {
                                 ArmAModvalid = false;
-                                MetroMessageBox.Show(this, _mainstuff.MessageBoxFolderMissing + _mainstuff.matchlist[i], _mainstuff.MessageBoxMessageBoxInvalidInput);
-                                i = _mainstuff.matchlist.Length;
+                                MetroMessageBox.Show(this, string.Format(_mainstuff.Texts[62], _mainstuff.CurrentConfig.SecondaryEntries[i]), _mainstuff.Texts[61]);
+                                i = _mainstuff.CurrentConfig.SecondaryEntries.Length;
                             }
                         }
                         if (ArmAModvalid)
                         {
                             ArmAModPathTextBox.Text = folderBrowserDialog.SelectedPath;
-                            _mainstuff.ArmAModPath = folderBrowserDialog.SelectedPath;
+                            _mainstuff.UserProfile.SelectedModPath = folderBrowserDialog.SelectedPath;
                         }
                     }
                     else
                     {
-                        MetroMessageBox.Show(this, _mainstuff.MessageBoxFolderMissing + _mainstuff.matchlist[0], _mainstuff.MessageBoxMessageBoxInvalidInput);
+                        MetroMessageBox.Show(this, string.Format(_mainstuff.Texts[62], _mainstuff.CurrentConfig.SecondaryEntries[0]), _mainstuff.Texts[61]);
                     }
                 }
             }
@@ -413,7 +413,7 @@ namespace JustSyncArmASetup
         private void CustomParameterComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             CustomParametersTextbox.Text = CustomParameterComboBox.SelectedItem.ToString();
-            _mainstuff.SelectedExampleIndex = CustomParameterComboBox.SelectedIndex;
+            _mainstuff.UserProfile.LastSelectedCustomGameParameterIndex = CustomParameterComboBox.SelectedIndex;
         }
         private void CustomParameterAddButton_Click(object sender, EventArgs e)
         {
@@ -434,13 +434,13 @@ namespace JustSyncArmASetup
                 }
                 CustomParameterComboBox.Items.Add(CustomParametersTextbox.Text);
                 CustomParameterComboBox.SelectedItem = CustomParametersTextbox.Text;
-                _mainstuff.Example.Add(CustomParametersTextbox.Text);
+                _mainstuff.UserProfile.CustomGameParameters.Add(CustomParametersTextbox.Text);
             }
         }
 
         private void CustomParameterRemoveButton_Click(object sender, EventArgs e)
         {
-            _mainstuff.Example.Remove(CustomParameterComboBox.SelectedItem.ToString());
+            _mainstuff.UserProfile.CustomGameParameters.Remove(CustomParameterComboBox.SelectedItem.ToString());
             CustomParameterComboBox.Items.Remove(CustomParameterComboBox.SelectedItem);
             if (CustomParameterComboBox.Items.Count == 0)
             {

@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using File = System.IO.File;
 
-namespace JustSyncArmA
+namespace A
 {
   public class JC : MetroForm
   {
@@ -141,10 +141,10 @@ namespace JustSyncArmA
     {
       if (this.separateInstall.Checked)
       {
-        this.sync.A = true;
+        this.sync.SeparateInstall = true;
         return;
       }
-      this.sync.A = false;
+      this.sync.SeparateInstall = false;
     }
 
     private void AddonCheckBox_CheckedChanged(object sender, EventArgs e)
@@ -152,52 +152,52 @@ namespace JustSyncArmA
       try
       {
         int num = 0;
-        while (num < this.sync.A.Count)
+        while (num < this.sync.Items.Count)
         {
-          if (this.sync.A[num].A.Checked)
+          if (this.sync.Items[num].CheckBox.Checked)
           {
-            if (this.sync.A[num].ace)
+            if (this.sync.Items[num].IsPackage)
             {
               if (this.comPathSet)
               {
-                this.sync.A[num].D = true;
+                this.sync.Items[num].IsSelected = true;
                 int i = 0;
-                while (i < this.sync.A.Count)
+                while (i < this.sync.Items.Count)
                 {
-                  if (num != i && this.sync.A[i].acs != 0 && this.sync.A[i].D && this.sync.A[num].acs == this.sync.A[i].acs)
+                  if (num != i && this.sync.Items[i].Group != 0 && this.sync.Items[i].IsSelected && this.sync.Items[num].Group == this.sync.Items[i].Group)
                   {
-                    this.sync.A[i].D = false;
-                    this.sync.A[i].A.Checked = false;
+                    this.sync.Items[i].IsSelected = false;
+                    this.sync.Items[i].CheckBox.Checked = false;
                   }
                   i++;
                 }
               }
               else
               {
-                this.sync.A[num].D = false;
-                this.sync.A[num].A.Checked = false;
-                DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.A[363], this.sync.A.L));
+                this.sync.Items[num].IsSelected = false;
+                this.sync.Items[num].CheckBox.Checked = false;
+                DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
                 ToolTip toolTipForm = new ToolTip();
                 toolTipForm.IsBalloon = true;
                 toolTipForm.UseAnimation = true;
                 toolTipForm.ToolTipIcon = ToolTipIcon.Warning;
-                toolTipForm.ToolTipTitle = string.Format(this.sync.A[356], this.sync.A.L);
+                toolTipForm.ToolTipTitle = string.Format(this.sync.Texts[20], this.sync.CurrentConfig.ComName);
                 toolTipForm.AutoPopDelay = 15000;
                 this.toolTip = toolTipForm;
-                this.toolTip.SetToolTip(this.comPathText, string.Format(this.sync.A[364], this.sync.A.C));
-                this.toolTip.Show(string.Format(this.sync.A[364], this.sync.A.C), this.comPathText, 15000);
+                this.toolTip.SetToolTip(this.comPathText, string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables));
+                this.toolTip.Show(string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables), this.comPathText, 15000);
               }
             }
             else
             {
-              this.sync.A[num].D = true;
+              this.sync.Items[num].IsSelected = true;
               int j = 0;
-              while (j < this.sync.A.Count)
+              while (j < this.sync.Items.Count)
               {
-                if (num != j && this.sync.A[j].acs != 0 && this.sync.A[j].D && this.sync.A[num].acs == this.sync.A[j].acs)
+                if (num != j && this.sync.Items[j].Group != 0 && this.sync.Items[j].IsSelected && this.sync.Items[num].Group == this.sync.Items[j].Group)
                 {
-                  this.sync.A[j].D = false;
-                  this.sync.A[j].A.Checked = false;
+                  this.sync.Items[j].IsSelected = false;
+                  this.sync.Items[j].CheckBox.Checked = false;
                 }
                 j++;
               }
@@ -205,7 +205,7 @@ namespace JustSyncArmA
           }
           else
           {
-            this.sync.A[num].D = false;
+            this.sync.Items[num].IsSelected = false;
           }
           num++;
         }
@@ -233,7 +233,7 @@ namespace JustSyncArmA
             toolTipForm.AutoPopDelay = 15000;
             toolTipForm.UseFading = true;
             this.toolTip = toolTipForm;
-            this.toolTip.Show(this.sync.A[337], checkBox, 15000);
+            this.toolTip.Show(this.sync.Texts[52], checkBox, 15000);
           }
         }
       }
@@ -265,8 +265,8 @@ namespace JustSyncArmA
       try
       {
         FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-        folderBrowserDialog.Description = string.Format(this.sync.A[348], this.sync.A.K);
-        string text = this.sync.A.n_;
+        folderBrowserDialog.Description = string.Format(this.sync.Texts[28], this.sync.CurrentConfig.GameName);
+        string text = this.sync.UserProfile.SelectedGamePath;
         if (text != string.Empty && Directory.Exists(text))
         {
           folderBrowserDialog.SelectedPath = text;
@@ -279,20 +279,20 @@ namespace JustSyncArmA
         DialogResult dialogResult = folderBrowserDialog.ShowDialog(this);
         if (dialogResult == DialogResult.OK)
         {
-          this.sync.A.n_ = folderBrowserDialog.SelectedPath;
-          bool saved = this.sync.A.A();
-          this.sync.c_ = folderBrowserDialog.SelectedPath;
+          this.sync.UserProfile.SelectedGamePath = folderBrowserDialog.SelectedPath;
+          bool saved = this.sync.UserProfile.Save();
+          this.sync.GameDirectory = folderBrowserDialog.SelectedPath;
           this.gamePathText.Text = folderBrowserDialog.SelectedPath;
           int num = 0;
-          while (num < this.sync.A.A.Length)
+          while (num < this.sync.CurrentConfig.PrimaryEntries.Length)
           {
-            if (File.Exists(this.sync.c_ + "\\" + this.sync.A.A[num]))
+            if (File.Exists(this.sync.GameDirectory + "\\" + this.sync.CurrentConfig.PrimaryEntries[num]))
             {
               try
               {
-                File.WriteAllText(this.sync.c_ + "\\JustSyncArmATest.txt", string.Empty);
-                File.Delete(this.sync.c_ + "\\JustSyncArmATest.txt");
-                if (!this.sync.A.A)
+                File.WriteAllText(this.sync.GameDirectory + "\\JustSyncArmATest.txt", string.Empty);
+                File.Delete(this.sync.GameDirectory + "\\JustSyncArmATest.txt");
+                if (!this.sync.CurrentConfig.NoShortcut)
                 {
                   this.createShortcutButton.Enabled = true;
                 }
@@ -313,7 +313,7 @@ namespace JustSyncArmA
           this.versionsButton.Enabled = true;
           if (!string.Equals(previousPath, this.gamePathText.Text, StringComparison.OrdinalIgnoreCase))
           {
-            this.sync.A(false);
+            this.sync.OnGameDirectoryChanged(false);
           }
         }
       }
@@ -329,8 +329,8 @@ namespace JustSyncArmA
       try
       {
         FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-        folderBrowserDialog.Description = string.Format(this.sync.A[349], this.sync.A.L);
-        string text = this.sync.A.C;
+        folderBrowserDialog.Description = string.Format(this.sync.Texts[22], this.sync.CurrentConfig.ComName);
+        string text = this.sync.UserProfile.SelectedComPath;
         if (text != string.Empty && Directory.Exists(text))
         {
           folderBrowserDialog.SelectedPath = text;
@@ -344,29 +344,29 @@ namespace JustSyncArmA
         {
           string selectedPath = folderBrowserDialog.SelectedPath;
           this.comPathText.Text = selectedPath;
-          if (File.Exists(selectedPath + "\\" + this.sync.A.C[0]) || File.Exists(selectedPath + "\\" + this.sync.A.C[1]))
+          if (File.Exists(selectedPath + "\\" + this.sync.CurrentConfig.ComExecutables[0]) || File.Exists(selectedPath + "\\" + this.sync.CurrentConfig.ComExecutables[1]))
           {
-            this.sync.A.C = selectedPath;
-            bool saved = this.sync.A.A();
+            this.sync.UserProfile.SelectedComPath = selectedPath;
+            bool saved = this.sync.UserProfile.Save();
             this.comPathSet = true;
             this.installButton.Enabled = true;
-            this.sync.e_ = selectedPath;
+            this.sync.ComPath = selectedPath;
           }
           else
           {
             this.comPathSet = false;
             this.installButton.Enabled = false;
             this.comPathText.Text = string.Empty;
-            DialogResult errorResult = MessageBox.Show(string.Format(this.sync.A[350], this.sync.A.L));
+            DialogResult errorResult = MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
             ToolTip toolTipForm = new ToolTip();
             toolTipForm.IsBalloon = true;
             toolTipForm.UseAnimation = true;
             toolTipForm.ToolTipIcon = ToolTipIcon.Warning;
-            toolTipForm.ToolTipTitle = string.Format(this.sync.A[356], this.sync.A.L);
+            toolTipForm.ToolTipTitle = string.Format(this.sync.Texts[20], this.sync.CurrentConfig.ComName);
             toolTipForm.AutoPopDelay = 15000;
             this.toolTip = toolTipForm;
-            this.toolTip.SetToolTip(this.comPathText, string.Format(this.sync.A[364], this.sync.A.C));
-            this.toolTip.Show(string.Format(this.sync.A[364], this.sync.A.C), this.comPathText, 15000);
+            this.toolTip.SetToolTip(this.comPathText, string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables));
+            this.toolTip.Show(string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables), this.comPathText, 15000);
           }
         }
       }
@@ -451,7 +451,7 @@ namespace JustSyncArmA
 
     private void LoadAddons()
     {
-      string text = this.sync.M();
+      string text = this.sync.DownloadAddonList();
       int height = 575;
       string[] array = text.Split(new char[]
       {
@@ -465,7 +465,7 @@ namespace JustSyncArmA
         {
           bool optional = false;
           bool preselected = false;
-          int index = this.sync.A.Count;
+          int index = this.sync.Items.Count;
           int group = index;
           height += 25;
           if (array[i].EndsWith("+"))
@@ -476,7 +476,7 @@ namespace JustSyncArmA
           }
           if (array.Length - 1 < i + 4 || array[i + 1].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase) || array[i + 4].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase))
           {
-            DialogResult dialogResult = this.sync.A(this.sync.A[353], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            DialogResult dialogResult = this.sync.ShowMessage(this.sync.Texts[29], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             Environment.Exit(-1);
           }
           else if (!optional)
@@ -484,7 +484,7 @@ namespace JustSyncArmA
             bool.TryParse(array[i + 1], out preselected);
             int.TryParse(array[i + 3], out group);
           }
-          this.sync.A.Add(new B(this.sync, this.addonCheckBoxes[index], this.addonNameLabels[index], this.addonVersionLabels[index], this.addonProgressBars[index], array[i + 2], array[i], array[i + 4], optional, preselected, group));
+          this.sync.Items.Add(new B(this.sync, this.addonCheckBoxes[index], this.addonNameLabels[index], this.addonVersionLabels[index], this.addonProgressBars[index], array[i + 2], array[i], array[i + 4], optional, preselected, group));
         }
         i++;
       }
@@ -492,54 +492,54 @@ namespace JustSyncArmA
       this.Invoke(new Action<bool>(value => this.Enabled = value), new object[] { true });
       this.separateInstall.Invoke(new Action<bool>(value => this.separateInstall.Visible = value), new object[] { true });
       ParallelOptions showOptions = new ParallelOptions();
-      showOptions.MaxDegreeOfParallelism = this.sync.A.Count;
-      Parallel.For(0, this.sync.A.Count, showOptions, new Action<int>(this.ShowAddon));
+      showOptions.MaxDegreeOfParallelism = this.sync.Items.Count;
+      Parallel.For(0, this.sync.Items.Count, showOptions, new Action<int>(this.ShowAddon));
       int degree = 2;
-      if (this.sync.A.A > this.sync.A.Count)
+      if (this.sync.CurrentConfig.ThreadCount > this.sync.Items.Count)
       {
-        degree = this.sync.A.Count;
+        degree = this.sync.Items.Count;
       }
       else
       {
-        degree = this.sync.A.A;
+        degree = this.sync.CurrentConfig.ThreadCount;
       }
       ParallelOptions downloadOptions = new ParallelOptions();
       downloadOptions.MaxDegreeOfParallelism = degree;
-      Parallel.For(0, this.sync.A.Count, downloadOptions, new Action<int>(this.DownloadChecksums));
+      Parallel.For(0, this.sync.Items.Count, downloadOptions, new Action<int>(this.DownloadChecksums));
       ParallelOptions parseOptions = new ParallelOptions();
-      parseOptions.MaxDegreeOfParallelism = this.sync.A.Count;
-      Parallel.For(0, this.sync.A.Count, parseOptions, new Action<int>(this.ParseChecksums));
+      parseOptions.MaxDegreeOfParallelism = this.sync.Items.Count;
+      Parallel.For(0, this.sync.Items.Count, parseOptions, new Action<int>(this.ParseChecksums));
       this.UpdateLayoutTexts();
-      bool refreshed = this.sync.I();
+      bool refreshed = this.sync.LoadUpdateCache();
       int num4 = 0;
-      while (num4 < this.sync.A.Count)
+      while (num4 < this.sync.Items.Count)
       {
-        if (this.sync.A[num4].ace && !this.comPathSet)
+        if (this.sync.Items[num4].IsPackage && !this.comPathSet)
         {
-          this.sync.A[num4].D = false;
-          MetroCheckBox checkBox = this.sync.A[num4].A;
+          this.sync.Items[num4].IsSelected = false;
+          MetroCheckBox checkBox = this.sync.Items[num4].CheckBox;
           checkBox.Invoke(new Action<bool>(value => checkBox.Checked = value), new object[] { false });
           checkBox.Invoke(new Action<bool>(value => checkBox.Enabled = value), new object[] { false });
-          DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.A[354], this.sync.A.L));
+          DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
         }
         num4++;
       }
-      this.actionText.Invoke(new Action<string>(value => this.actionText.Text = value), new object[] { this.sync.A[359] });
-      this.connectButton.Invoke(new Action<string>(value => this.connectButton.Text = value), new object[] { this.sync.A[355] });
+      this.actionText.Invoke(new Action<string>(value => this.actionText.Text = value), new object[] { this.sync.Texts[1] });
+      this.connectButton.Invoke(new Action<string>(value => this.connectButton.Text = value), new object[] { this.sync.Texts[79] });
       this.gameSearch.Invoke(new Action<bool>(value => this.gameSearch.Enabled = value), new object[] { true });
       this.comSearch.Invoke(new Action<bool>(value => this.comSearch.Enabled = value), new object[] { true });
       this.gamePathText.Invoke(new Action<bool>(value => this.gamePathText.Enabled = value), new object[] { true });
       this.comPathText.Invoke(new Action<bool>(value => this.comPathText.Enabled = value), new object[] { true });
-      if (this.sync.c_.Length > 0)
+      if (this.sync.GameDirectory.Length > 0)
       {
         this.installButton.Invoke(new Action<bool>(value => this.installButton.Enabled = value), new object[] { true });
         this.separateInstall.Invoke(new Action<bool>(value => this.separateInstall.Enabled = value), new object[] { true });
         this.versionsButton.Invoke(new Action<bool>(value => this.versionsButton.Enabled = value), new object[] { true });
         bool gameFilesFound = true;
         int num5 = 0;
-        while (num5 < this.sync.A.A.Length)
+        while (num5 < this.sync.CurrentConfig.PrimaryEntries.Length)
         {
-          if (!File.Exists(this.sync.c_ + "\\" + this.sync.A.A[num5]))
+          if (!File.Exists(this.sync.GameDirectory + "\\" + this.sync.CurrentConfig.PrimaryEntries[num5]))
           {
             gameFilesFound = false;
             break;
@@ -549,7 +549,7 @@ namespace JustSyncArmA
         if (gameFilesFound)
         {
           this.connectButton.Invoke(new Action<bool>(value => this.connectButton.Enabled = value), new object[] { true });
-          if (!this.sync.A.A)
+          if (!this.sync.CurrentConfig.NoShortcut)
           {
             this.createShortcutButton.Invoke(new Action<bool>(value => this.createShortcutButton.Enabled = value), new object[] { true });
           }
@@ -562,93 +562,93 @@ namespace JustSyncArmA
     {
       try
       {
-        if (string.Equals(this.connectButton.Text, this.sync.A[355]))
+        if (string.Equals(this.connectButton.Text, this.sync.Texts[5]))
         {
           this.connectButton.Enabled = false;
           this.Enabled = false;
-          if (Directory.Exists(this.sync.C + "JustSyncArmA"))
+          if (Directory.Exists(this.sync.TempPath + "JustSyncArmA"))
           {
-            Directory.Delete(this.sync.C + "JustSyncArmA", true);
+            Directory.Delete(this.sync.TempPath + "JustSyncArmA", true);
           }
-          DirectoryInfo directoryInfo = Directory.CreateDirectory(this.sync.C + "JustSyncArmA");
+          DirectoryInfo directoryInfo = Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA");
           new Thread(new ThreadStart(this.LoadAddons)).Start();
         }
-        else if (!this.sync.C || MessageBox.Show(this, this.sync.A[365], string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+        else if (!this.sync.HasWriteAccess || MessageBox.Show(this, this.sync.Texts[33], string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
         {
-          ZC startDialog = new ZC(this.sync);
+          Form8 startDialog = new Form8(this.sync);
           startDialog.MinimizeBox = false;
           startDialog.TopMost = true;
-          startDialog.lx = false;
-          startDialog.lu = true;
-          if (this.sync.A.B != null)
+          startDialog.isvalid = false;
+          startDialog.UserSelectedArmADir = true;
+          if (this.sync.CurrentConfig.SecondaryEntries == null)
           {
-            startDialog.lv = false;
+            startDialog.ArmAModUsed = false;
           }
           else
           {
-            startDialog.lv = true;
+            startDialog.ArmAModUsed = true;
           }
-          if (this.sync.A.B != null || this.sync.A.B)
+          if (this.sync.CurrentConfig.SecondaryEntries != null || this.sync.CurrentConfig.AllowCustomParameters)
           {
             DialogResult dialogResult = startDialog.ShowDialog();
           }
           else
           {
-            startDialog.lx = false;
+            startDialog.isvalid = true;
           }
-          if (startDialog.lx)
+          if (startDialog.isvalid)
           {
             List<string> mods = new List<string>();
             string text = string.Empty;
-            if (startDialog.lw)
+            if (startDialog.CustomTextUsed)
             {
-              if (this.sync.A.F.Length > 0)
+              if (this.sync.UserProfile.SelectedEntry.Length > 0)
               {
-                text = this.sync.A.F + " ";
+                text = this.sync.UserProfile.SelectedEntry + " ";
               }
             }
             int num = 1;
             int num2 = 0;
-            while (num2 < this.sync.A.A.Length)
+            while (num2 < this.sync.CurrentConfig.BetaFolders.Length)
             {
-              char c = this.sync.A.A[num2];
+              char c = this.sync.CurrentConfig.BetaFolders[num2];
               if (c == '\\')
               {
                 num++;
               }
               num2++;
             }
-            string text2 = this.sync.A.H + " " + text + "\"-mod=" + this.sync.A.A;
-            if (startDialog.lv)
+            string text2 = this.sync.CurrentConfig.LaunchOptions + " " + text + "\"-mod=" + this.sync.CurrentConfig.BetaFolders;
+            if (startDialog.ArmAModUsed)
             {
               text2 = string.Concat(new string[]
               {
-                this.sync.A.H,
+                this.sync.CurrentConfig.LaunchOptions,
                 " ",
                 text,
                 "\"-mod=",
-                this.sync.A.D,
+                this.sync.UserProfile.SelectedModPath,
                 ";EXPANSION;ca;",
-                this.sync.A.A
+                this.sync.CurrentConfig.BetaFolders
               });
             }
             int addonIndex = 0;
-            while (addonIndex < this.sync.A.Count)
+            while (addonIndex < this.sync.Items.Count)
             {
-              if (this.sync.A[addonIndex].D && this.sync.A[addonIndex].atg.Count > 0)
+              if (this.sync.Items[addonIndex].IsSelected && this.sync.Items[addonIndex].ModFolders.Count > 0)
               {
-                B addon = this.sync.A[addonIndex];
+                B addon = this.sync.Items[addonIndex];
                 ParallelOptions options = new ParallelOptions();
-                options.MaxDegreeOfParallelism = addon.atg.Count;
-                Parallel.For(0, addon.atg.Count, options, delegate(int folderIndex)
+                options.MaxDegreeOfParallelism = addon.ModFolders.Count;
+                Parallel.For(0, addon.ModFolders.Count, options, delegate(int folderIndex)
                 {
-                  if (addon.atg[folderIndex].cn().StartsWith("@"))
+                  if (addon.ModFolders[folderIndex].GetModName().StartsWith("@"))
                   {
                     lock (this.syncRoot)
                     {
-                      if (!mods.Contains(addon.atg[folderIndex].cn()))
+                      if (!mods.Contains(addon.ModFolders[folderIndex].GetModName()))
                       {
-                        mods.Add(addon.atg[folderIndex].cn());
+                        mods.Add(addon.ModFolders[folderIndex].GetModName());
                       }
                     }
                   }
@@ -668,33 +668,33 @@ namespace JustSyncArmA
             {
               processStartInfo.FileName = string.Concat(new string[]
               {
-                this.sync.c_,
+                this.sync.GameDirectory,
                 "\\",
-                this.sync.A.A.Replace(";", string.Empty),
+                this.sync.CurrentConfig.BetaFolders.Replace(";", string.Empty),
                 "\\",
-                this.sync.A.A[0]
+                this.sync.CurrentConfig.PrimaryEntries[0]
               });
             }
             else if (num > 1)
             {
               processStartInfo.FileName = string.Concat(new string[]
               {
-                this.sync.c_,
+                this.sync.GameDirectory,
                 "\\",
-                this.sync.A.A.Split(new char[]
+                this.sync.CurrentConfig.BetaFolders.Split(new char[]
                 {
                   '\\'
                 }).First<string>(),
                 "\\",
-                this.sync.A.A[0]
+                this.sync.CurrentConfig.PrimaryEntries[0]
               });
             }
             else
             {
-              processStartInfo.FileName = this.sync.c_ + "\\" + this.sync.A.A[0];
+              processStartInfo.FileName = this.sync.GameDirectory + "\\" + this.sync.CurrentConfig.PrimaryEntries[0];
             }
             processStartInfo.Arguments = text2;
-            processStartInfo.WorkingDirectory = this.sync.c_;
+            processStartInfo.WorkingDirectory = this.sync.GameDirectory;
             processStartInfo.UseShellExecute = false;
             Process process = Process.Start(processStartInfo);
           }
@@ -716,67 +716,67 @@ namespace JustSyncArmA
     {
       try
       {
-        ZC startDialog = new ZC(this.sync);
+        Form8 startDialog = new Form8(this.sync);
         startDialog.MinimizeBox = false;
         startDialog.TopMost = true;
-        startDialog.lx = false;
-        startDialog.lu = true;
-        if (this.sync.A.B != null)
+        startDialog.isvalid = false;
+        startDialog.UserSelectedArmADir = true;
+        if (this.sync.CurrentConfig.SecondaryEntries == null)
         {
-          startDialog.lv = false;
+          startDialog.ArmAModUsed = false;
         }
         else
         {
-          startDialog.lv = true;
+          startDialog.ArmAModUsed = true;
         }
         DialogResult dialogResult = startDialog.ShowDialog();
-        if (startDialog.lx)
+        if (startDialog.isvalid)
         {
           List<string> mods = new List<string>();
           string text = string.Empty;
-          if (startDialog.lw)
+          if (startDialog.CustomTextUsed)
           {
-            if (this.sync.A.F.Length > 0)
+            if (this.sync.UserProfile.SelectedEntry.Length > 0)
             {
-              text = this.sync.A.F + " ";
+              text = this.sync.UserProfile.SelectedEntry + " ";
             }
           }
           int num = 1;
           int num2 = 0;
-          while (num2 < this.sync.A.A.Length)
+          while (num2 < this.sync.CurrentConfig.BetaFolders.Length)
           {
-            char c = this.sync.A.A[num2];
+            char c = this.sync.CurrentConfig.BetaFolders[num2];
             if (c == '\\')
             {
               num++;
             }
             num2++;
           }
-          string text2 = this.sync.A.H + " " + text + "\"-mod=" + this.sync.A.A;
-          if (startDialog.lv)
+          string text2 = this.sync.CurrentConfig.LaunchOptions + " " + text + "\"-mod=" + this.sync.CurrentConfig.BetaFolders;
+          if (startDialog.ArmAModUsed)
           {
             text2 = string.Concat(new string[]
             {
-              this.sync.A.H,
+              this.sync.CurrentConfig.LaunchOptions,
               " ",
               text,
               "\"-mod=",
-              this.sync.A.D,
+              this.sync.UserProfile.SelectedModPath,
               ";EXPANSION;ca;",
-              this.sync.A.A
+              this.sync.CurrentConfig.BetaFolders
             });
           }
           int addonIndex = 0;
-          while (addonIndex < this.sync.A.Count)
+          while (addonIndex < this.sync.Items.Count)
           {
-            if (this.sync.A[addonIndex].D && this.sync.A[addonIndex].atg.Count > 0)
+            if (this.sync.Items[addonIndex].IsSelected && this.sync.Items[addonIndex].ModFolders.Count > 0)
             {
-              B addon = this.sync.A[addonIndex];
+              B addon = this.sync.Items[addonIndex];
               ParallelOptions options = new ParallelOptions();
-              options.MaxDegreeOfParallelism = addon.atg.Count;
-              Parallel.For(0, addon.atg.Count, options, delegate(int folderIndex)
+              options.MaxDegreeOfParallelism = addon.ModFolders.Count;
+              Parallel.For(0, addon.ModFolders.Count, options, delegate(int folderIndex)
               {
-                string mod = addon.atg[folderIndex].cn();
+                string mod = addon.ModFolders[folderIndex].GetModName();
                 if (mod.StartsWith("@") && mod.IndexOf('"') < 0)
                 {
                   lock (this.syncRoot)
@@ -798,55 +798,55 @@ namespace JustSyncArmA
             num3++;
           }
           text2 += "\"";
-          int num4 = (this.sync.c_ + "\\" + this.sync.A.A[0]).Length + text2.Length;
+          int num4 = (this.sync.GameDirectory + "\\" + this.sync.CurrentConfig.PrimaryEntries[0]).Length + text2.Length;
           if (num == 1)
           {
             num4 = string.Concat(new string[]
             {
-              this.sync.c_,
+              this.sync.GameDirectory,
               "\\",
-              this.sync.A.A.Replace(";", string.Empty),
+              this.sync.CurrentConfig.BetaFolders.Replace(";", string.Empty),
               "\\",
-              this.sync.A.A[0]
+              this.sync.CurrentConfig.PrimaryEntries[0]
             }).Length + text2.Length;
           }
           else if (num > 1)
           {
             num4 = string.Concat(new string[]
             {
-              this.sync.c_,
+              this.sync.GameDirectory,
               "\\",
-              this.sync.A.A.Split(new char[]
+              this.sync.CurrentConfig.BetaFolders.Split(new char[]
               {
                 '\\'
               }).First<string>(),
               "\\",
-              this.sync.A.A[0]
+              this.sync.CurrentConfig.PrimaryEntries[0]
             }).Length + text2.Length;
           }
           if (num4 > 254)
           {
             try
             {
-              if (File.Exists(this.sync.A.E + "\\" + this.sync.A.I + ".bat"))
+              if (File.Exists(this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".bat"))
               {
-                File.Delete(this.sync.A.E + "\\" + this.sync.A.I + ".bat");
+                File.Delete(this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".bat");
               }
             }
             catch
             {
             }
-            StreamWriter streamWriter = File.CreateText(this.sync.A.E + "\\" + this.sync.A.I + ".bat");
+            StreamWriter streamWriter = File.CreateText(this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".bat");
             if (num == 1)
             {
               streamWriter.WriteLine(string.Concat(new string[]
               {
                 "start \"ArmA\" /D \"",
-                this.sync.c_,
+                this.sync.GameDirectory,
                 "\" \"",
-                this.sync.A.A.Replace(";", string.Empty),
+                this.sync.CurrentConfig.BetaFolders.Replace(";", string.Empty),
                 "\\",
-                this.sync.A.A[0],
+                this.sync.CurrentConfig.PrimaryEntries[0],
                 "\"",
                 text2
               }));
@@ -856,26 +856,26 @@ namespace JustSyncArmA
               streamWriter.WriteLine(string.Concat(new string[]
               {
                 "start \"ArmA\" /D \"",
-                this.sync.c_,
+                this.sync.GameDirectory,
                 "\" \"",
-                this.sync.A.A.Split(new char[]
+                this.sync.CurrentConfig.BetaFolders.Split(new char[]
                 {
                   '\\'
                 }).First<string>(),
                 "\\",
-                this.sync.A.A[0],
+                this.sync.CurrentConfig.PrimaryEntries[0],
                 "\"",
                 text2
               }));
             }
             else
             {
-              streamWriter.WriteLine("start \"ArmA\" /D \"" + this.sync.c_ + "\" \"" + this.sync.A.A[0] + "\"" + text2);
+              streamWriter.WriteLine("start \"ArmA\" /D \"" + this.sync.GameDirectory + "\" \"" + this.sync.CurrentConfig.PrimaryEntries[0] + "\"" + text2);
             }
             try
             {
               streamWriter.Close();
-              DialogResult savedResult = MessageBox.Show(this.sync.A[358]);
+              DialogResult savedResult = MessageBox.Show(this.sync.Texts[59]);
             }
             catch
             {
@@ -883,7 +883,7 @@ namespace JustSyncArmA
           }
           else
           {
-            string text3 = this.sync.A.E + "\\" + this.sync.A.I + ".lnk";
+            string text3 = this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".lnk";
             WshShell wshShell = new WshShell();
             IWshShortcut wshShortcut = (IWshShortcut)wshShell.CreateShortcut(text3);
             wshShortcut.Arguments = text2;
@@ -891,43 +891,43 @@ namespace JustSyncArmA
             {
               wshShortcut.TargetPath = string.Concat(new string[]
               {
-                this.sync.c_,
+                this.sync.GameDirectory,
                 "\\",
-                this.sync.A.A.Replace(";", string.Empty),
+                this.sync.CurrentConfig.BetaFolders.Replace(";", string.Empty),
                 "\\",
-                this.sync.A.A[0]
+                this.sync.CurrentConfig.PrimaryEntries[0]
               });
-              wshShortcut.WorkingDirectory = this.sync.c_;
+              wshShortcut.WorkingDirectory = this.sync.GameDirectory;
             }
             else if (num > 1)
             {
               wshShortcut.TargetPath = string.Concat(new string[]
               {
-                this.sync.c_,
+                this.sync.GameDirectory,
                 "\\",
-                this.sync.A.A.Split(new char[]
+                this.sync.CurrentConfig.BetaFolders.Split(new char[]
                 {
                   '\\'
                 }).First<string>(),
                 "\\",
-                this.sync.A.A[0]
+                this.sync.CurrentConfig.PrimaryEntries[0]
               });
-              wshShortcut.WorkingDirectory = this.sync.c_;
+              wshShortcut.WorkingDirectory = this.sync.GameDirectory;
             }
             else
             {
-              wshShortcut.TargetPath = this.sync.c_ + "\\" + this.sync.A.A[0];
-              wshShortcut.WorkingDirectory = this.sync.c_;
+              wshShortcut.TargetPath = this.sync.GameDirectory + "\\" + this.sync.CurrentConfig.PrimaryEntries[0];
+              wshShortcut.WorkingDirectory = this.sync.GameDirectory;
             }
             wshShortcut.IconLocation = string.Empty;
             try
             {
-              if (File.Exists(this.sync.A.E + "\\" + this.sync.A.I + ".lnk"))
+              if (File.Exists(this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".lnk"))
               {
-                File.Delete(this.sync.A.E + "\\" + this.sync.A.I + ".lnk");
+                File.Delete(this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".lnk");
               }
               wshShortcut.Save();
-              DialogResult dialogResult2 = MessageBox.Show(this.sync.A[358]);
+              DialogResult dialogResult2 = MessageBox.Show(this.sync.Texts[49]);
             }
             catch
             {
@@ -970,49 +970,49 @@ namespace JustSyncArmA
         case 0:
           this.gameTitle.Invoke(new Action<string>(value => this.gameTitle.Text = value), new object[]
           {
-            this.sync.A(this.gameTitle, null, this.gamePathText.Location.X - this.gameTitle.Location.X, false)
+            this.sync.FitText(this.gameTitle, null, this.gamePathText.Location.X - this.gameTitle.Location.X, false)
           });
           return;
         case 1:
           this.comTitle.Invoke(new Action<string>(value => this.comTitle.Text = value), new object[]
           {
-            this.sync.A(this.comTitle, null, this.comPathText.Location.X - this.comTitle.Location.X, false)
+            this.sync.FitText(this.comTitle, null, this.comPathText.Location.X - this.comTitle.Location.X, false)
           });
           return;
         case 2:
           this.gameSearch.Invoke(new Action<string>(value => this.gameSearch.Text = value), new object[]
           {
-            this.sync.A(null, this.gameSearch, this.gameSearch.Size.Width, false)
+            this.sync.FitText(null, this.gameSearch, this.gameSearch.Size.Width, true)
           });
           return;
         case 3:
           this.comSearch.Invoke(new Action<string>(value => this.comSearch.Text = value), new object[]
           {
-            this.sync.A(null, this.comSearch, this.comSearch.Size.Width, false)
+            this.sync.FitText(null, this.comSearch, this.comSearch.Size.Width, true)
           });
           return;
         case 4:
           this.installButton.Invoke(new Action<string>(value => this.installButton.Text = value), new object[]
           {
-            this.sync.A(null, this.installButton, this.installButton.Size.Width, false)
+            this.sync.FitText(null, this.installButton, this.installButton.Size.Width, true)
           });
           return;
         case 5:
           this.connectButton.Invoke(new Action<string>(value => this.connectButton.Text = value), new object[]
           {
-            this.sync.A(null, this.connectButton, this.connectButton.Size.Width, false)
+            this.sync.FitText(null, this.connectButton, this.connectButton.Size.Width, true)
           });
           return;
         case 6:
           this.versionsButton.Invoke(new Action<string>(value => this.versionsButton.Text = value), new object[]
           {
-            this.sync.A(null, this.versionsButton, this.versionsButton.Size.Width, false)
+            this.sync.FitText(null, this.versionsButton, this.versionsButton.Size.Width, true)
           });
           return;
         case 7:
           this.restartButton.Invoke(new Action<string>(value => this.restartButton.Text = value), new object[]
           {
-            this.sync.A(null, this.restartButton, this.restartButton.Size.Width, false)
+            this.sync.FitText(null, this.restartButton, this.restartButton.Size.Width, true)
           });
           return;
         default:
@@ -1039,21 +1039,21 @@ namespace JustSyncArmA
     {
       try
       {
-        if (string.Equals(this.installButton.Text, this.sync.A[351]))
+        if (string.Equals(this.installButton.Text, this.sync.Texts[55]))
         {
-          this.installButton.Text = this.sync.A[352];
-          this.sync.D = true;
+          this.installButton.Text = this.sync.Texts[23];
+          this.sync.Paused = true;
           this.installButton.Enabled = false;
           new Thread(new ThreadStart(this.WaitForDownloads)).Start();
         }
-        else if (string.Equals(this.installButton.Text, this.sync.A[345]))
+        else if (string.Equals(this.installButton.Text, this.sync.Texts[56]))
         {
-          this.installButton.Text = this.sync.A[351];
-          this.sync.D = false;
+          this.installButton.Text = this.sync.Texts[55];
+          this.sync.Paused = false;
         }
-        else if (string.Equals(this.installButton.Text, this.sync.A[344]))
+        else if (string.Equals(this.installButton.Text, this.sync.Texts[7]))
         {
-          string text = this.sync.A(this.sync.c_);
+          string text = this.sync.GetProcessPath(this.sync.GameDirectory);
           if (text.Length == 0)
           {
             this.installButton.Enabled = false;
@@ -1066,23 +1066,23 @@ namespace JustSyncArmA
             this.separateInstall.Enabled = false;
             this.versionsButton.Enabled = false;
             int num = 0;
-            while (num < this.sync.A.Count)
+            while (num < this.sync.Items.Count)
             {
-              if (this.sync.A[num].A.Enabled)
+              if (this.sync.Items[num].CheckBox.Enabled)
               {
-                this.sync.A[num].A.Enabled = false;
+                this.sync.Items[num].CheckBox.Enabled = false;
               }
               num++;
             }
             new Thread(new ThreadStart(this.InstallAddons)).Start();
           }
-          else if (string.Equals(text, this.sync.b_))
+          else if (string.Equals(text, this.sync.AssemblyLocation))
           {
-            DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.A[348], this.sync.A.K));
+            DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[105], this.sync.CurrentConfig.GameName));
           }
           else
           {
-            DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.A[346], text));
+            DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[60], text));
           }
         }
       }
@@ -1097,7 +1097,7 @@ namespace JustSyncArmA
     {
       try
       {
-        bool loaded = this.sync.F();
+        bool loaded = this.sync.LoadLanguage();
         this.addonCheckBoxes[0] = this.checkBox1;
         this.addonCheckBoxes[1] = this.checkBox2;
         this.addonCheckBoxes[2] = this.checkBox3;
@@ -1178,31 +1178,31 @@ namespace JustSyncArmA
         this.addonProgressBars[17] = this.progressBar18;
         this.addonProgressBars[18] = this.progressBar19;
         this.addonProgressBars[19] = this.progressBar20;
-        bool visible = this.sync.A((Form)this);
+        bool visible = this.sync.Initialize((Form)this);
         bool translated = this.ApplyTranslations();
         this.UpdateLayoutTexts();
-        this.separateInstall.Text = string.Format(this.sync.A[357], this.sync.A.G);
-        if (this.sync.g_.Length > 0)
+        this.separateInstall.Text = string.Format(this.sync.Texts[3], this.sync.CurrentConfig.FolderSuffix);
+        if (this.sync.PictureFile.Length > 0)
         {
-          FileStream stream = File.Open(this.sync.g_, FileMode.Open, FileAccess.Read);
+          FileStream stream = File.Open(this.sync.PictureFile, FileMode.Open, FileAccess.Read);
           using (Image image = Image.FromStream(stream))
           {
             this.pictureBox.Image = new Bitmap(image);
           }
           stream.Close();
         }
-        if (this.sync.e_.Length > 0)
+        if (this.sync.ComPath.Length > 0)
         {
-          this.comPathText.Text = this.sync.e_;
+          this.comPathText.Text = this.sync.ComPath;
           this.comPathSet = true;
         }
         else
         {
           this.comPathSet = false;
         }
-        if (this.sync.c_.Length > 0)
+        if (this.sync.GameDirectory.Length > 0)
         {
-          this.gamePathText.Text = this.sync.c_;
+          this.gamePathText.Text = this.sync.GameDirectory;
         }
         this.ResizeHeight(35);
         int num = 0;
@@ -1225,22 +1225,22 @@ namespace JustSyncArmA
 
     private bool ApplyTranslations()
     {
-      this.gameTitle.Text = string.Format(this.sync.A[348], this.sync.A.K);
-      this.comTitle.Text = string.Format(this.sync.A[349], this.sync.A.L);
-      this.gameSearch.Text = this.sync.A[353];
-      this.comSearch.Text = this.sync.A[353];
-      this.separateInstall.Text = string.Format(this.sync.A[357], "_s");
-      this.actionTitle.Text = this.sync.A[346];
-      this.createShortcutButton.Text = this.sync.A[360];
-      this.installButton.Text = this.sync.A[351];
-      this.versionsButton.Text = this.sync.A[343];
-      this.restartButton.Text = this.sync.A[352];
+      this.gameTitle.Text = string.Format(this.sync.Texts[0], this.sync.CurrentConfig.GameName);
+      this.comTitle.Text = string.Format(this.sync.Texts[0], this.sync.CurrentConfig.ComName);
+      this.gameSearch.Text = this.sync.Texts[2];
+      this.comSearch.Text = this.sync.Texts[2];
+      this.separateInstall.Text = string.Format(this.sync.Texts[3], "_s");
+      this.actionTitle.Text = this.sync.Texts[4];
+      this.createShortcutButton.Text = this.sync.Texts[6];
+      this.installButton.Text = this.sync.Texts[7];
+      this.versionsButton.Text = this.sync.Texts[64];
+      this.restartButton.Text = this.sync.Texts[81];
       return false;
     }
 
     private void Restart_Click(object sender, EventArgs e)
     {
-      bool restarted = this.sync.J();
+      bool restarted = this.sync.Restart();
     }
 
     protected override void Dispose(bool disposing)
@@ -2363,38 +2363,38 @@ namespace JustSyncArmA
 
     private void ShowAddon(int index)
     {
-      B addon = this.sync.A[index];
-      MetroLabel nameLabel = addon.A;
+      B addon = this.sync.Items[index];
+      MetroLabel nameLabel = addon.NameLabel;
       nameLabel.Invoke(new Action<bool>(value => nameLabel.Visible = value), new object[] { true });
-      nameLabel.Invoke(new Action<string>(value => nameLabel.Text = value), new object[] { addon.A });
-      MetroLabel versionLabel = addon.atf;
+      nameLabel.Invoke(new Action<string>(value => nameLabel.Text = value), new object[] { addon.Name });
+      MetroLabel versionLabel = addon.VersionLabel;
       versionLabel.Invoke(new Action<bool>(value => versionLabel.Visible = value), new object[] { true });
-      versionLabel.Invoke(new Action<string>(value => versionLabel.Text = value), new object[] { addon.D });
-      MetroProgressBar progressBar = addon.A;
+      versionLabel.Invoke(new Action<string>(value => versionLabel.Text = value), new object[] { addon.Version });
+      MetroProgressBar progressBar = addon.ProgressBar;
       progressBar.Invoke(new Action<bool>(value => progressBar.Visible = value), new object[] { true });
-      MetroCheckBox checkBox = addon.A;
+      MetroCheckBox checkBox = addon.CheckBox;
       checkBox.Invoke(new Action<bool>(value => checkBox.Visible = value), new object[] { true });
-      checkBox.Invoke(new Action<bool>(value => checkBox.Checked = value), new object[] { addon.D });
+      checkBox.Invoke(new Action<bool>(value => checkBox.Checked = value), new object[] { addon.IsSelected });
     }
 
     private void DownloadChecksums(int index)
     {
-      B addon = this.sync.A[index];
-      DirectoryInfo directory = Directory.CreateDirectory(this.sync.C + "JustSyncArmA\\" + addon.C);
-      AD download = new AD(this.sync.C + "JustSyncArmA\\" + addon.C, "MD5.7z");
-      download.D = this.sync.A.D[0] + addon.C + "/MD5.7z";
-      if (this.sync.A(download))
+      B addon = this.sync.Items[index];
+      DirectoryInfo directory = Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder);
+      FileDescriptor download = new FileDescriptor(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, "MD5.7z");
+      download.Url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/MD5.7z";
+      if (this.sync.DownloadFile(download))
       {
-        bool extracted = this.sync.A(download.E, download.E, (BD)null, true, false);
+        bool extracted = this.sync.ExtractArchive(download.AbsolutePath, download.AbsolutePath, (FileDescriptorInt)null, true, false);
         return;
       }
-      DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.A[347], download.D));
+      DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[54], download.Url));
     }
 
     private void ParseChecksums(int index)
     {
-      B addon = this.sync.A[index];
-      string content = File.ReadAllText(this.sync.C + "JustSyncArmA\\" + addon.C + "\\MD5.txt");
+      B addon = this.sync.Items[index];
+      string content = File.ReadAllText(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder + "\\MD5.txt");
       string[] lines = content.Split(new char[]
       {
         '\n'
@@ -2405,7 +2405,7 @@ namespace JustSyncArmA
       while (i < lines.Length)
       {
         lines[i] = lines[i].Replace("\r\n", string.Empty);
-        if (!lines[i].EndsWith(".j7z", StringComparison.OrdinalIgnoreCase))
+        if (!lines[i + 1].EndsWith(".j7z", StringComparison.OrdinalIgnoreCase))
         {
           files.Add(new string[]
           {
@@ -2453,7 +2453,7 @@ namespace JustSyncArmA
           this.ProcessFile(addonIndex, files, archives, fileIndex);
         });
         int entry = 0;
-        while (entry < this.sync.A[addonIndex].A.Count)
+        while (entry < this.sync.Items[addonIndex].Files.Count)
         {
           int entryIndex = entry;
           ParallelOptions folderOptions = new ParallelOptions();
@@ -2479,21 +2479,21 @@ namespace JustSyncArmA
 
     private void ProcessFile(int addonIndex, List<string[]> files, List<string[]> archives, int fileIndex)
     {
-      B addon = this.sync.A[addonIndex];
+      B addon = this.sync.Items[addonIndex];
       long size = long.Parse(files[fileIndex][2]);
       if (size < 524288000L)
       {
-        string url = this.sync.A.D[0] + addon.C + this.sync.L((files[fileIndex][0] + "/" + files[fileIndex][1]).Replace("\\", "/"), true);
+        string url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + this.sync.RestoreSanitizedText((files[fileIndex][0] + "/" + files[fileIndex][1]).Replace("\\", "/"), true);
         string localPath = string.Concat(new string[]
         {
-          this.sync.C,
+          this.sync.TempPath,
           "JustSyncArmA\\",
-          addon.C,
+          addon.ServerFolder,
           files[fileIndex][0],
           "\\",
           files[fileIndex][1]
         });
-        bool added = addon.A(new BD(files[fileIndex][1], string.Empty, this.sync, size, 0L, url, localPath, files[fileIndex][3], files[fileIndex][2]));
+        bool added = addon.AddFile(new FileDescriptorInt(files[fileIndex][3], string.Empty, this.sync, size, 0L, url, localPath, files[fileIndex][0], files[fileIndex][1]));
         return;
       }
       if (archives.Count > 0)
@@ -2509,16 +2509,16 @@ namespace JustSyncArmA
 
     private void ProcessArchive(int addonIndex, List<string[]> archives, int archiveIndex)
     {
-      B addon = this.sync.A[addonIndex];
+      B addon = this.sync.Items[addonIndex];
       string[] archive = archives[archiveIndex];
       if (string.Equals(archive[1], "TS332.j7z", StringComparison.OrdinalIgnoreCase) || string.Equals(archive[1], "Com32.j7z", StringComparison.OrdinalIgnoreCase))
       {
-        bool added = addon.A(new CD(long.Parse(archive[2]), archive[1], this.sync.A.D[0] + addon.C + "/" + archive[1], "32Bit", this.sync.C + "JustSyncArmA\\" + addon.C, archive[3]));
+        bool added = addon.SetPackage(new CD(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "32Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
         return;
       }
       if (string.Equals(archive[1], "TS364.j7z", StringComparison.OrdinalIgnoreCase) || string.Equals(archive[1], "Com64.j7z", StringComparison.OrdinalIgnoreCase))
       {
-        bool added = addon.A(new CD(long.Parse(archive[2]), archive[1], this.sync.A.D[0] + addon.C + "/" + archive[1], "64Bit", this.sync.C + "JustSyncArmA\\" + addon.C, archive[3]));
+        bool added = addon.SetPackage(new CD(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "64Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
       }
     }
 
@@ -2530,26 +2530,26 @@ namespace JustSyncArmA
       {
         if (string.Equals(archive[0], file[0]))
         {
-          B addon = this.sync.A[addonIndex];
-          string url = this.sync.A.D[0] + addon.C + this.sync.L((file[0] + "/" + file[1]).Replace("\\", "/"), true);
+          B addon = this.sync.Items[addonIndex];
+          string url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + this.sync.RestoreSanitizedText((file[0] + "/" + file[1]).Replace("\\", "/"), true);
           string localPath = string.Concat(new string[]
           {
-            this.sync.C,
+            this.sync.TempPath,
             "JustSyncArmA\\",
-            addon.C,
+            addon.ServerFolder,
             file[0],
             "\\",
             file[1],
             ".j7z"
           });
-          bool added = addon.A(new BD(file[1], archive[1], this.sync, size, long.Parse(archive[2]), url, localPath, file[3], file[2]));
+          bool added = addon.AddFile(new FileDescriptorInt(file[3], archive[3], this.sync, size, long.Parse(archive[2]), url, localPath, file[0], file[1]));
         }
       }
     }
 
     private void RegisterFolder(int addonIndex, int entryIndex, int part)
     {
-      B addon = this.sync.A[addonIndex];
+      B addon = this.sync.Items[addonIndex];
       bool found = false;
       if (part != 0)
       {
@@ -2560,16 +2560,16 @@ namespace JustSyncArmA
       }
       else
       {
-        if (!((AD)addon.A[entryIndex]).A.EndsWith("\\"))
+        if (!((FileDescriptor)addon.Files[entryIndex]).RelativePath.StartsWith("\\"))
         {
           return;
         }
-        if (addon.atg.Count > 0)
+        if (addon.ModFolders.Count > 0)
         {
           int num = 0;
-          while (num < addon.atg.Count)
+          while (num < addon.ModFolders.Count)
           {
-            if (string.Equals(addon.atg[num].A, ((AD)addon.A[entryIndex]).A.Split(new char[]
+            if (string.Equals(addon.ModFolders[num].Folder, ((FileDescriptor)addon.Files[entryIndex]).RelativePath.Substring(1).Split(new char[]
             {
               '\\'
             })[0]))
@@ -2584,32 +2584,32 @@ namespace JustSyncArmA
         {
           return;
         }
-        if (string.Equals(((AD)addon.A[entryIndex]).A.Split(new char[]
+        if (string.Equals(((FileDescriptor)addon.Files[entryIndex]).RelativePath.Substring(1).Split(new char[]
         {
           '\\'
         })[0], "userconfig", StringComparison.OrdinalIgnoreCase))
         {
           return;
         }
-        string folder = ((AD)addon.A[entryIndex]).A.Split(new char[]
+        string folder = ((FileDescriptor)addon.Files[entryIndex]).RelativePath.Substring(1).Split(new char[]
         {
           '\\'
         })[0];
-        string localFolder = addon.A[entryIndex].H.Split(new char[]
+        string localFolder = addon.Files[entryIndex].NormalizedPath.Substring(1).Split(new char[]
         {
           '\\'
         })[0];
-        bool registered = addon.cf(new C(this.sync, folder, localFolder, addon.A[entryIndex]));
+        bool registered = addon.AddModFolder(new C(this.sync, folder, localFolder, addon.Files[entryIndex]));
         return;
       }
-      if (addon.A.Count > 0)
+      if (addon.Folders.Count > 0)
       {
         int num2 = 0;
-        while (num2 < addon.A.Count)
+        while (num2 < addon.Folders.Count)
         {
-          if (string.Equals(addon.A[num2].A, ((AD)addon.A[entryIndex]).A, StringComparison.OrdinalIgnoreCase))
+          if (string.Equals(addon.Folders[num2].Folder, ((FileDescriptor)addon.Files[entryIndex]).RelativePath, StringComparison.OrdinalIgnoreCase))
           {
-            bool merged = addon.A[num2].A(addon.A[entryIndex]);
+            bool merged = addon.Folders[num2].AddFile(addon.Files[entryIndex]);
             found = true;
             break;
           }
@@ -2618,45 +2618,45 @@ namespace JustSyncArmA
       }
       if (!found)
       {
-        bool added = addon.A(new C(this.sync, ((AD)addon.A[entryIndex]).A, addon.A[entryIndex].H, addon.A[entryIndex]));
+        bool added = addon.AddFolder(new C(this.sync, ((FileDescriptor)addon.Files[entryIndex]).RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
       }
     }
 
     private void LayoutAddons()
     {
-      if (this.sync.A.Count > 0)
+      if (this.sync.Items.Count > 0)
       {
         ParallelOptions options = new ParallelOptions();
-        options.MaxDegreeOfParallelism = this.sync.A.Count;
-        Parallel.For(0, this.sync.A.Count, options, new Action<int>(this.LayoutAddon));
+        options.MaxDegreeOfParallelism = this.sync.Items.Count;
+        Parallel.For(0, this.sync.Items.Count, options, new Action<int>(this.LayoutAddon));
       }
     }
 
     private void LayoutAddon(int index)
     {
-      B addon = this.sync.A[index];
-      MetroLabel nameLabel = addon.A;
+      B addon = this.sync.Items[index];
+      MetroLabel nameLabel = addon.NameLabel;
       nameLabel.Invoke(new Action<string>(value => nameLabel.Text = value), new object[]
       {
-        this.sync.A(addon.A, (MetroButton)null, addon.A.Location.X - addon.A.Location.X - 10, false)
+        this.sync.FitText(addon.NameLabel, (MetroButton)null, addon.VersionLabel.Location.X - addon.NameLabel.Location.X - 10, false)
       });
-      MetroLabel versionLabel = addon.atf;
+      MetroLabel versionLabel = addon.VersionLabel;
       versionLabel.Invoke(new Action<string>(value => versionLabel.Text = value), new object[]
       {
-        this.sync.A(addon.atf, (MetroButton)null, this.Size.Width - addon.atf.Location.X, false)
+        this.sync.FitText(addon.VersionLabel, (MetroButton)null, this.Size.Width - addon.VersionLabel.Location.X, false)
       });
-      if (addon.A.FontSize == MetroLabelSize.Small)
+      if (addon.NameLabel.FontSize == MetroLabelSize.Small)
       {
         nameLabel.Invoke(new Action<Point>(value => nameLabel.Location = value), new object[]
         {
-          new Point(addon.A.Location.X, addon.A.Location.Y + (addon.A.Size.Height - addon.A.Size.Height))
+          new Point(addon.NameLabel.Location.X, addon.NameLabel.Location.Y + (addon.ProgressBar.Size.Height - addon.NameLabel.Size.Height))
         });
       }
-      if (addon.atf.FontSize == MetroLabelSize.Small)
+      if (addon.VersionLabel.FontSize == MetroLabelSize.Small)
       {
         versionLabel.Invoke(new Action<Point>(value => versionLabel.Location = value), new object[]
         {
-          new Point(addon.atf.Location.X, addon.A.Location.Y)
+          new Point(addon.VersionLabel.Location.X, addon.NameLabel.Location.Y)
         });
       }
     }
@@ -2667,7 +2667,7 @@ namespace JustSyncArmA
       {
         Thread.Sleep(5000);
       }
-      this.installButton.Invoke(new Action<string>(value => this.installButton.Text = value), new object[] { this.sync.A[344] });
+      this.installButton.Invoke(new Action<string>(value => this.installButton.Text = value), new object[] { this.sync.Texts[56] });
       this.installButton.Invoke(new Action<bool>(value => this.installButton.Enabled = value), new object[] { true });
     }
 
@@ -2675,22 +2675,22 @@ namespace JustSyncArmA
     {
       int selected = 0;
       ParallelOptions options = new ParallelOptions();
-      options.MaxDegreeOfParallelism = this.sync.A.Count;
-      Parallel.For(0, this.sync.A.Count, options, delegate(int index)
+      options.MaxDegreeOfParallelism = this.sync.Items.Count;
+      Parallel.For(0, this.sync.Items.Count, options, delegate(int index)
       {
-        if (this.sync.A[index].D)
+        if (this.sync.Items[index].IsSelected)
         {
           Interlocked.Increment(ref selected);
         }
       });
       if (selected > 0)
       {
-        bool downloaded = this.sync.B((Form)this);
-        bool installed = this.sync.C((Form)this);
-        bool finished = this.sync.A(this.installButton);
+        bool downloaded = this.sync.CheckUserconfig((Form)this);
+        bool installed = this.sync.ScanLocalFiles((Form)this);
+        bool finished = this.sync.Synchronize(this.installButton);
         this.installButton.Invoke(new Action<bool>(value => this.installButton.Enabled = value), new object[] { true });
         this.connectButton.Invoke(new Action<bool>(value => this.connectButton.Enabled = value), new object[] { true });
-        if (!this.sync.A.A)
+        if (!this.sync.CurrentConfig.NoShortcut)
         {
           this.createShortcutButton.Invoke(new Action<bool>(value => this.createShortcutButton.Enabled = value), new object[] { true });
         }
@@ -2701,18 +2701,18 @@ namespace JustSyncArmA
         this.separateInstall.Invoke(new Action<bool>(value => this.separateInstall.Enabled = value), new object[] { true });
         this.versionsButton.Invoke(new Action<bool>(value => this.versionsButton.Enabled = value), new object[] { true });
         int num = 0;
-        while (num < this.sync.A.Count)
+        while (num < this.sync.Items.Count)
         {
-          if (!this.sync.A[num].ate)
+          if (!this.sync.Items[num].IsRequired)
           {
-            MetroCheckBox checkBox = this.sync.A[num].A;
+            MetroCheckBox checkBox = this.sync.Items[num].CheckBox;
             checkBox.Invoke(new Action<bool>(value => checkBox.Enabled = value), new object[] { true });
           }
           num++;
         }
         return;
       }
-      DialogResult dialogResult = MessageBox.Show(this.sync.A[362]);
+      DialogResult dialogResult = MessageBox.Show(this.sync.Texts[37]);
     }
   }
 }

@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 using Microsoft.Win32;
 
 
-namespace JustSyncArmA
+namespace A
 {
 	internal sealed partial class QB
 	{
@@ -95,6 +95,7 @@ namespace JustSyncArmA
 											}
 											else
 											{
+												subFound = MAB.A; // any-file mode: only a folder holding one of the files counts
 												j = VD.A(53448);
 
 												while (j < (int)CAB.A(vc))
@@ -150,6 +151,7 @@ namespace JustSyncArmA
 								}
 								else
 								{
+									found = MAB.A; // any-file mode: only a folder holding one of the files counts
 									otherIndex = VD.A(53424);
 
 									while (otherIndex < (int)CAB.A(vc))
@@ -344,7 +346,7 @@ namespace JustSyncArmA
 			}
 		}
 
-		public List<UB> i_
+		public List<UB> Items
 		{
 			get
 			{
@@ -361,16 +363,16 @@ namespace JustSyncArmA
 			}
 		}
 
-		internal bool A()
+		internal bool MatchAll()
 		{
 			try
 			{
 				if (IK.A(entries) > VD.A(5840))
 				{
 					int from = VD.A(5844);
-					int to = IK.A(i_);
+					int to = IK.A(Items);
 					ParallelOptions options = RG.A();
-					QG.A(options, IK.A(i_));
+					QG.A(options, IK.A(Items));
 
 					ParallelLoopResult result = PG.A(from, to, options, new Action<int>(UpdateEntry));
 
@@ -387,7 +389,7 @@ namespace JustSyncArmA
 			}
 		}
 
-		public bool B()
+		public bool Cleanup()
 		{
 			int index = 0;
 
@@ -399,7 +401,7 @@ namespace JustSyncArmA
 
 					while (index < IK.A(entries))
 					{
-						if (!RM.A(KK.A(entries, index).B, owner.d_) || !FF.A(KK.A(entries, index).FilePath))
+						if (!RM.A(KK.A(entries, index).B, owner.ConvertedText) || !FF.A(KK.A(entries, index).FilePath))
 						{
 							bool removed = this.A(KK.A(entries, index));
 							index -= VD.A(5864);
@@ -419,7 +421,7 @@ namespace JustSyncArmA
 			}
 		}
 
-		public bool A(string filePath, long size, string checksum, string stamp, BD definition, bool useOwnerGroups)
+		public bool A(string filePath, long size, string checksum, string stamp, FileDescriptorInt definition, bool useOwnerGroups)
 		{
 			object lockObject = null;
 			bool lockTaken = false;
@@ -435,15 +437,15 @@ namespace JustSyncArmA
 
 					IN.A(entries, new UB(filePath, size, checksum, stamp));
 
-					if (!HN.A(owner.d_))
+					if (!HN.A(owner.ConvertedText))
 					{
 						if (useOwnerGroups)
 						{
-							bool matched = entries.Last().A(owner.A, owner.d_);
+							bool matched = entries.Last().A(owner.Items, owner.ConvertedText);
 						}
 						else
 						{
-							bool matched = entries.Last().A(definition, owner.d_);
+							bool matched = entries.Last().A(definition, owner.ConvertedText);
 						}
 
 						GN.A(this, VD.A(5880) != 0);
@@ -504,29 +506,29 @@ namespace JustSyncArmA
 		}
 
 
-		public bool A(string filePath, string folder, long size, string checksum, string stamp, BD definition)
+		public bool RegisterSyncedFile(string filePath, string folder, long size, string checksum, string stamp, FileDescriptorInt definition)
 		{
 			try
 			{
-				if (EF.A(folder, definition.J))
+				if (EF.A(folder, definition.RecordingArchivePath))
 				{
-					if (definition.A[VD.A(5896)] != null)
+					if (definition.ThreadStates[VD.A(5896)] != null)
 					{
-						definition.A[VD.A(5900)].Size = size;
-						definition.A[VD.A(5904)].D = checksum;
-						definition.A[VD.A(5908)].C = stamp;
+						definition.ThreadStates[VD.A(5900)].Size = size;
+						definition.ThreadStates[VD.A(5904)].Fingerprint = checksum;
+						definition.ThreadStates[VD.A(5908)].Md5 = stamp;
 
 						return VD.A(5912) != 0;
 					}
 				}
 
-				if (EF.A(folder, definition.K))
+				if (EF.A(folder, definition.RecordingNormalizedArchivePath))
 				{
-					if (definition.A[VD.A(5916)] != null)
+					if (definition.ThreadStates[VD.A(5916)] != null)
 					{
-						definition.A[VD.A(5920)].Size = size;
-						definition.A[VD.A(5924)].D = checksum;
-						definition.A[VD.A(5928)].C = stamp;
+						definition.ThreadStates[VD.A(5920)].Size = size;
+						definition.ThreadStates[VD.A(5924)].Fingerprint = checksum;
+						definition.ThreadStates[VD.A(5928)].Md5 = stamp;
 
 						return VD.A(5932) != 0;
 					}
@@ -544,7 +546,7 @@ namespace JustSyncArmA
 			}
 		}
 
-		public bool C()
+		public bool Save()
 		{
 			StringBuilder builder = null;
 			int index = 0;
@@ -563,9 +565,9 @@ namespace JustSyncArmA
 						parts[VD.A(5960)] = "|";
 						parts[VD.A(5964)] = KK.A(entries, index).Size;
 						parts[VD.A(5968)] = "|";
-						parts[VD.A(5972)] = KK.A(entries, index).D;
+						parts[VD.A(5972)] = KK.A(entries, index).Fingerprint;
 						parts[VD.A(5976)] = "|";
-						parts[VD.A(5980)] = KK.A(entries, index).C;
+						parts[VD.A(5980)] = KK.A(entries, index).Md5;
 						parts[VD.A(5984)] = "|\r\n";
 
 						StringBuilder appended = VJ.A(builder, MJ.A(parts));
@@ -591,12 +593,50 @@ namespace JustSyncArmA
 			}
 		}
 
+		/// <summary>
+		/// Reads the update cache of the selected server (AppDataPath\UpdateCache\<hash>.txt, written by Save)
+		/// into the entries. Lines: FilePath|Size|Fingerprint|Md5|
+		/// </summary>
+		public bool Load()
+		{
+			string cacheFolder = owner.AppDataPath + "\\UpdateCache";
+			if (!Directory.Exists(cacheFolder))
+			{
+				Directory.CreateDirectory(cacheFolder);
+			}
+
+			string cacheFile = CacheFilePath(VD.A(5992), VD.A(5996), VD.A(6000), VD.A(6004));
+
+			lock (syncRoot)
+			{
+				entries.Clear();
+
+				if (!File.Exists(cacheFile))
+				{
+					return false;
+				}
+
+				foreach (string line in File.ReadAllLines(cacheFile))
+				{
+					string[] parts = line.Split('|');
+					long size;
+
+					if (parts.Length >= 4 && long.TryParse(parts[1], out size))
+					{
+						entries.Add(new UB(parts[0], size, parts[2], parts[3]));
+					}
+				}
+			}
+
+			return true;
+		}
+
 		private string CacheFilePath(int separatorCount, int separatorSlot, int separator, int partIndex)
 		{
 			char[] separators = BAB.A(separatorCount);
 			separators[separatorSlot] = (char)separator;
 
-			return ZF.A(owner.A, "\\UpdateCache\\", owner.B(SJ.A(NF.A(((AD)owner.A).B, separators)[partIndex], (object)owner.A.B)), ".txt");
+			return ZF.A(owner.AppDataPath, "\\UpdateCache\\", owner.ComputeStringMD5(SJ.A(NF.A(owner.CurrentConfig.FileName, separators)[partIndex], (object)owner.CurrentConfig.Id)), ".txt");
 		}
 
 		public void atj()
@@ -617,7 +657,7 @@ namespace JustSyncArmA
 		{
 			try
 			{
-				bool matched = KK.A(entries, index).A(owner.A, owner.d_);
+				bool matched = KK.A(entries, index).A(owner.Items, owner.ConvertedText);
 			}
 
 			catch (Exception ex)
@@ -1063,7 +1103,7 @@ namespace JustSyncArmA
 
 		private bool matched;
 
-		private BD matchedDefinition;
+		private FileDescriptorInt matchedDefinition;
 
 		internal UB(string filePath, long size, string checksum, string stamp)
 		{
@@ -1141,7 +1181,7 @@ namespace JustSyncArmA
 			}
 		}
 
-		public string C
+		public string Md5
 		{
 			get
 			{
@@ -1175,7 +1215,7 @@ namespace JustSyncArmA
 			}
 		}
 
-		public string D
+		public string Fingerprint
 		{
 			get
 			{
@@ -1240,26 +1280,26 @@ namespace JustSyncArmA
 			}
 		}
 
-		public bool A(BD definition, string folder)
+		public bool A(FileDescriptorInt definition, string folder)
 		{
 			try
 			{
 				if (RM.A(folderKey, folder))
 				{
-					if (EF.A(definition.J, folderKey))
+					if (EF.A(definition.RecordingArchivePath, folderKey))
 					{
 						matchedDefinition = definition;
 
-						bool added = definition.A(this, VD.A(6064) != 0);
+						bool added = definition.SetState(this, VD.A(6064) != 0);
 
 						Matched = VD.A(6068) != 0;
 					}
 
-					if (EF.A(definition.K, folderKey))
+					if (EF.A(definition.RecordingNormalizedArchivePath, folderKey))
 					{
 						matchedDefinition = definition;
 
-						bool added = definition.A(this, VD.A(6072) != 0);
+						bool added = definition.SetState(this, VD.A(6072) != 0);
 
 						Matched = VD.A(6076) != 0;
 					}
@@ -1291,28 +1331,28 @@ namespace JustSyncArmA
 						try
 						{
 							int first = VD.A(53460);
-							int count = LF.A(FK.A(groups, groupIndex).A);
+							int count = LF.A(FK.A(groups, groupIndex).Files);
 							ParallelOptions innerOptions = RG.A();
-							QG.A(innerOptions, LF.A(FK.A(groups, groupIndex).A));
+							QG.A(innerOptions, LF.A(FK.A(groups, groupIndex).Files));
 
 							ParallelLoopResult innerResult = PG.A(first, count, innerOptions, new Action<int>(delegate(int index)
 							{
 								try
 								{
-									if (EF.A(OF.A(FK.A(groups, groupIndex).A, index).J, folderKey))
+									if (EF.A(OF.A(FK.A(groups, groupIndex).Files, index).RecordingArchivePath, folderKey))
 									{
-										matchedDefinition = OF.A(FK.A(groups, groupIndex).A, index);
+										matchedDefinition = OF.A(FK.A(groups, groupIndex).Files, index);
 
-										bool added = OF.A(FK.A(groups, groupIndex).A, index).A(this, VD.A(53464) != 0);
+										bool added = OF.A(FK.A(groups, groupIndex).Files, index).SetState(this, VD.A(53464) != 0);
 
 										Matched = VD.A(53468) != 0;
 									}
 
-									if (EF.A(OF.A(FK.A(groups, groupIndex).A, index).K, folderKey))
+									if (EF.A(OF.A(FK.A(groups, groupIndex).Files, index).RecordingNormalizedArchivePath, folderKey))
 									{
-										matchedDefinition = OF.A(FK.A(groups, groupIndex).A, index);
+										matchedDefinition = OF.A(FK.A(groups, groupIndex).Files, index);
 
-										bool added = OF.A(FK.A(groups, groupIndex).A, index).A(this, VD.A(53472) != 0);
+										bool added = OF.A(FK.A(groups, groupIndex).Files, index).SetState(this, VD.A(53472) != 0);
 
 										Matched = VD.A(53476) != 0;
 									}

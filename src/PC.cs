@@ -1,4 +1,4 @@
-namespace JustSyncArmA
+namespace A
 {
     using MetroFramework;
     using MetroFramework.Components;
@@ -17,9 +17,9 @@ namespace JustSyncArmA
             {
                 if (disposing)
                 {
-                    if (jo != null)
+                    if (components != null)
                     {
-                        IDisposable component = jo;
+                        IDisposable component = components;
                         component.Dispose();
                     }
                 }
@@ -37,75 +37,75 @@ namespace JustSyncArmA
             ComponentResourceManager resources = null;
             try
             {
-                this.jo = new Container();
+                this.components = new Container();
                 resources = new ComponentResourceManager(typeof(PC));
-                this.jp = new TextBox();
-                this.jq = new MetroStyleManager(this.jo);
-                this.jr = new MetroStyleExtender(this.jo);
-                this.jt = new MetroButton();
-                this.ju = new MetroLabel();
-                this.jv = new MetroLabel();
-                this.js = new MetroButton();
-                this.jw = new MetroComboBox();
-                ((ISupportInitialize)this.jq).BeginInit();
+                this.nameTextBox = new TextBox();
+                this.styleManager = new MetroStyleManager(this.components);
+                this.styleExtender = new MetroStyleExtender(this.components);
+                this.infoButton = new MetroButton();
+                this.nameLabel = new MetroLabel();
+                this.titleLabel = new MetroLabel();
+                this.okButton = new MetroButton();
+                this.profileComboBox = new MetroComboBox();
+                ((ISupportInitialize)this.styleManager).BeginInit();
                 this.SuspendLayout();
-                RR.A(this.jp, SR.A());
-                this.jp.Location = new Point(VD.A(48252), VD.A(48256));
-                this.jp.Name = "textBox1";
-                this.jp.Size = new Size(VD.A(48260), VD.A(48264));
-                this.jp.TabIndex = VD.A(48268);
-                this.jq.Owner = this;
-                this.jq.Style = (MetroColorStyle)VD.A(48272);
-                this.jr.Theme = (MetroThemeStyle)VD.A(48276);
-                this.jt.Location = new Point(VD.A(48280), VD.A(48284));
-                this.jt.Name = "button1";
-                this.jt.Size = new Size(VD.A(48288), VD.A(48292));
-                this.jt.TabIndex = VD.A(48296);
-                this.jt.Text = "Info";
-                this.jt.UseSelectable = VD.A(48300) != 0;
-                this.jt.Click += new EventHandler(this.A);
-                this.ju.AutoSize = VD.A(48304) != 0;
-                this.ju.Location = new Point(VD.A(48308), VD.A(48312));
-                this.ju.Name = "label1";
-                this.ju.Size = new Size(VD.A(48316), VD.A(48320));
-                this.ju.TabIndex = VD.A(48324);
-                this.ju.Text = "ACE-Profilname:";
-                this.ju.TextAlign = (ContentAlignment)VD.A(48328);
-                this.jv.AutoSize = VD.A(48332) != 0;
-                this.jv.Location = new Point(VD.A(48336), VD.A(48340));
-                this.jv.Name = "label2";
-                this.jv.Size = new Size(VD.A(48344), VD.A(48348));
-                this.jv.TabIndex = VD.A(48352);
-                this.jv.Text = "oder wählen Sie ein vorhandenen\r\nArmA-Profilnamen als ACE-Profilnamen aus:";
-                this.jv.TextAlign = (ContentAlignment)VD.A(48356);
-                this.js.Location = new Point(VD.A(48360), VD.A(48364));
-                this.js.Name = "button2";
-                this.js.Size = new Size(VD.A(48368), VD.A(48372));
-                this.js.TabIndex = VD.A(48376);
-                this.js.Text = "OK";
-                this.js.UseSelectable = VD.A(48380) != 0;
-                this.js.Click += new EventHandler(this.B);
-                RR.A(this.jw, SR.A());
-                NT.A(this.jw, VD.A(48384));
-                this.jw.FlatStyle = (FlatStyle)VD.A(48388);
-                this.jw.FontSize = (MetroComboBoxSize)VD.A(48392);
-                this.jw.FormattingEnabled = VD.A(48396) != 0;
-                this.jw.IntegralHeight = VD.A(48400) != 0;
-                this.jw.ItemHeight = VD.A(48404);
-                this.jw.Location = new Point(VD.A(48408), VD.A(48412));
-                this.jw.Name = "comboBox1";
-                this.jw.Size = new Size(VD.A(48416), VD.A(48420));
-                this.jw.TabIndex = VD.A(48424);
-                this.jw.UseSelectable = VD.A(48428) != 0;
+                RR.A(this.nameTextBox, SR.A());
+                this.nameTextBox.Location = new Point(VD.A(48252), VD.A(48256));
+                this.nameTextBox.Name = "textBox1";
+                this.nameTextBox.Size = new Size(VD.A(48260), VD.A(48264));
+                this.nameTextBox.TabIndex = VD.A(48268);
+                this.styleManager.Owner = this;
+                this.styleManager.Style = (MetroColorStyle)VD.A(48272);
+                this.styleExtender.Theme = (MetroThemeStyle)VD.A(48276);
+                this.infoButton.Location = new Point(VD.A(48280), VD.A(48284));
+                this.infoButton.Name = "button1";
+                this.infoButton.Size = new Size(VD.A(48288), VD.A(48292));
+                this.infoButton.TabIndex = VD.A(48296);
+                this.infoButton.Text = "Info";
+                this.infoButton.UseSelectable = VD.A(48300) != 0;
+                this.infoButton.Click += new EventHandler(this.infoButton_Click);
+                this.nameLabel.AutoSize = VD.A(48304) != 0;
+                this.nameLabel.Location = new Point(VD.A(48308), VD.A(48312));
+                this.nameLabel.Name = "label1";
+                this.nameLabel.Size = new Size(VD.A(48316), VD.A(48320));
+                this.nameLabel.TabIndex = VD.A(48324);
+                this.nameLabel.Text = "ACE-Profilname:";
+                this.nameLabel.TextAlign = (ContentAlignment)VD.A(48328);
+                this.titleLabel.AutoSize = VD.A(48332) != 0;
+                this.titleLabel.Location = new Point(VD.A(48336), VD.A(48340));
+                this.titleLabel.Name = "label2";
+                this.titleLabel.Size = new Size(VD.A(48344), VD.A(48348));
+                this.titleLabel.TabIndex = VD.A(48352);
+                this.titleLabel.Text = "oder wählen Sie ein vorhandenen\r\nArmA-Profilnamen als ACE-Profilnamen aus:";
+                this.titleLabel.TextAlign = (ContentAlignment)VD.A(48356);
+                this.okButton.Location = new Point(VD.A(48360), VD.A(48364));
+                this.okButton.Name = "button2";
+                this.okButton.Size = new Size(VD.A(48368), VD.A(48372));
+                this.okButton.TabIndex = VD.A(48376);
+                this.okButton.Text = "OK";
+                this.okButton.UseSelectable = VD.A(48380) != 0;
+                this.okButton.Click += new EventHandler(this.okButton_Click);
+                RR.A(this.profileComboBox, SR.A());
+                NT.A(this.profileComboBox, VD.A(48384));
+                this.profileComboBox.FlatStyle = (FlatStyle)VD.A(48388);
+                this.profileComboBox.FontSize = (MetroComboBoxSize)VD.A(48392);
+                this.profileComboBox.FormattingEnabled = VD.A(48396) != 0;
+                this.profileComboBox.IntegralHeight = VD.A(48400) != 0;
+                this.profileComboBox.ItemHeight = VD.A(48404);
+                this.profileComboBox.Location = new Point(VD.A(48408), VD.A(48412));
+                this.profileComboBox.Name = "comboBox1";
+                this.profileComboBox.Size = new Size(VD.A(48416), VD.A(48420));
+                this.profileComboBox.TabIndex = VD.A(48424);
+                this.profileComboBox.UseSelectable = VD.A(48428) != 0;
                 this.AutoScaleDimensions = new SizeF(VD.atu(48432), VD.atu(48436));
                 this.AutoScaleMode = (AutoScaleMode)VD.A(48440);
                 this.ClientSize = new Size(VD.A(48444), VD.A(48448));
-                this.Controls.Add(this.jw);
-                this.Controls.Add(this.js);
-                this.Controls.Add(this.jt);
-                this.Controls.Add(this.jp);
-                this.Controls.Add(this.ju);
-                this.Controls.Add(this.jv);
+                this.Controls.Add(this.profileComboBox);
+                this.Controls.Add(this.okButton);
+                this.Controls.Add(this.infoButton);
+                this.Controls.Add(this.nameTextBox);
+                this.Controls.Add(this.nameLabel);
+                this.Controls.Add(this.titleLabel);
                 GT.A(this, VD.A(48452) != 0);
                 this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");
                 this.MaximizeBox = VD.A(48456) != 0;
@@ -115,9 +115,9 @@ namespace JustSyncArmA
                 this.ShadowType = (MetroFormShadowType)VD.A(48480);
                 this.Style = (MetroColorStyle)VD.A(48484);
                 this.Text = "ACE-Profilname";
-                this.Load += new EventHandler(this.C);
-                ZP.A(this, new EventHandler(PC.D));
-                ((ISupportInitialize)this.jq).EndInit();
+                this.Load += new EventHandler(this.PC_Load);
+                ZP.A(this, new EventHandler(this.PC_Shown));
+                ((ISupportInitialize)this.styleManager).EndInit();
                 this.ResumeLayout(VD.A(48488) != 0);
                 this.PerformLayout();
             }
@@ -132,7 +132,7 @@ namespace JustSyncArmA
         {
             try
             {
-                this.ju.Text = text;
+                this.nameLabel.Text = text;
             }
             catch (Exception exception)
             {
@@ -145,7 +145,7 @@ namespace JustSyncArmA
         {
             try
             {
-                this.jt.Text = text;
+                this.infoButton.Text = text;
             }
             catch (Exception exception)
             {
@@ -158,7 +158,7 @@ namespace JustSyncArmA
         {
             try
             {
-                this.jv.FontSize = size;
+                this.titleLabel.FontSize = size;
             }
             catch (Exception exception)
             {

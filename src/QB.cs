@@ -14,17 +14,19 @@ using System.Xml.XPath;
 using MetroFramework.Controls;
 using System.Xml.Serialization;
 
-namespace JSA
+namespace A
 {
     internal sealed partial class QB
     {
         private sealed partial class g
         {
+            public DD sa;
+            public QB.h sb;
             internal void A(int A)
             {
                 try
                 {
-                    if(HH.A(this.sa.A, A).B == this.sb.A) { this.sb.sc.A = HH.A(this.sa.A, A); }
+                    if(HH.A(this.sa.Configs, A).Id == this.sb.A) { this.sb.sc.CurrentConfig = HH.A(this.sa.Configs, A); }
                 }
                 catch(Exception @is)
                 {
@@ -46,7 +48,7 @@ namespace JSA
             {
                 try
                 {
-                    if(!((DD)HH.A(this.sd.A, A)).A) { long @do = XF.A(ref this.se.A); this.se.sf.A = HH.A(this.sd.A, A); }
+                    if(!((DD)HH.A(this.sd.Configs, A)).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
                 }
                 catch(Exception on)
                 {
@@ -76,7 +78,7 @@ namespace JSA
 
                 try
                 {
-                    if(OF.A(FK.A(this.sj.sg.ec, this.sj.A).A, A).D) { if(FF.A(OF.A(FK.A(this.sj.sg.ec, this.sj.A).A, A).O())) { try { if(!EF.A(this.sj.sg.C(OF.A(FK.A(this.sj.sg.ec, this.sj.A).A, A).O()), OF.A(FK.A(this.sj.sg.ec, this.sj.A).A, A).B))
+                    if(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).BypassValidation) { if(FF.A(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath())) { try { if(!EF.A(this.sj.sg.ComputeBinaryMD5(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath()), OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).Hash))
                                 {
                                     e = this.sh; @as = VD.A(53080) != 0; try { CF.A(e, ref @as); this.si = VD.A(53084) != 0; }
                                     finally { if(@as) { AF.A(e); } }
@@ -98,8 +100,8 @@ namespace JSA
             {
                 try
                 {
-                    if(HI.A(KF.A(this.sk, A))) { bool @if = this.sm.ss.N(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
-                    else if(FF.A(KF.A(this.sk, A))) { bool @add = this.sm.ss.M(KF.A(this.sk, A), this.sl); }
+                    if(HI.A(KF.A(this.sk, A))) { bool @if = this.sm.ss.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
+                    else if(FF.A(KF.A(this.sk, A))) { bool @add = this.sm.ss.GrantFileAccess(KF.A(this.sk, A), this.sl); }
                 }
                 catch(Exception @and)
                 {
@@ -116,8 +118,8 @@ namespace JSA
             {
                 try
                 {
-                    if(HI.A(MS.A(FK.A(this.so.ss.ec, this.sn).A, A).D())) { bool @and = this.so.ss.N(MS.A(FK.A(this.so.ss.ec, this.sn).A, A).D(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
-                    if(EF.A(MS.A(FK.A(this.so.ss.ec, this.sn).A, A).E(), this.so.ss.dj)) { int aux = PK.A(ref this.so.sp); }
+                    if(HI.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath())) { bool @and = this.so.ss.GrantDirectoryAccess(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
+                    if(EF.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.so.ss.ConvertedText)) { int aux = PK.A(ref this.so.sp); }
                 }
                 catch(Exception auy)
                 {
@@ -130,7 +132,7 @@ namespace JSA
         {
             public int sp;
             public List<string> sq;
-            public List<GD> sr;
+            public List<SyncEntry> sr;
             public QB ss;
             internal void A(int A)
             {
@@ -142,9 +144,9 @@ namespace JSA
                     e.tc = this;
                     e.tb = A;
                     int @as = VD.A(53128);
-                    int @do = UJ.A(this.ss.A);
+                    int @do = UJ.A(this.ss.Items);
                     ParallelOptions @if = RG.A();
-                    QG.A(@if, UJ.A(this.ss.A));
+                    QG.A(@if, UJ.A(this.ss.Items));
                     ParallelLoopResult @or = PG.A(@as, @do, @if, new Action<int>(e.A));
                 }
                 catch(Exception @add)
@@ -163,15 +165,15 @@ namespace JSA
                     e.tg = this;
                     e.tf = A;
                     int aut = VD.A(53132);
-                    int auv = UJ.A(this.ss.A);
+                    int auv = UJ.A(this.ss.Items);
                     ParallelOptions auw = RG.A();
-                    QG.A(auw, UJ.A(this.ss.A));
-                    ParallelLoopResult ava = PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).A)
+                    QG.A(auw, UJ.A(this.ss.Items));
+                    ParallelLoopResult ava = PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
                     {
-                        try { @as = JI.A(JX.A(this.sr, e.tf).A); if(JX.A(this.sr, e.tf).A >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).A); by += VD.A(53148)) { @do = ((AD)OF.A(JX.A(this.sr, e.tf).A, by)).A; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).A, by).D = this.ss.B(created + DL.A(ref @in)); ((AD)OF.A(JX.A(this.sr, e.tf).A, by)).A = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).A, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).A, JX.A(this.sr, e.tf).A + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).A + ".JSAAccessTest", JX.A(this.sr, e.tf).A); }
-                        catch { if(!this.ss.M(JX.A(this.sr, e.tf).A, MAB.A)) { @is = this.ss.dx; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.dy, JX.A(this.sr, e.tf).A + "|"); } finally { if(on) { AF.A(@is); } } } }
+                        try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
+                        catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @is = this.ss.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
                     }
-                    else if(JX.A(this.sr, e.tf).A > VD.A(53160)) { try { @or = JI.A(JX.A(this.sr, e.tf).A); ZK.A(LL.A(JX.A(this.sr, e.tf).A, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.ss.M(JX.A(this.sr, e.tf).A, MAB.A)) { @add = this.ss.dx; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.ss.dy, JX.A(this.sr, e.tf).A + "|"); } finally { if(@and) { AF.A(@add); } } } } }
+                    else if(JX.A(this.sr, e.tf).Counter > VD.A(53160)) { try { @or = JI.A(JX.A(this.sr, e.tf).Source); ZK.A(LL.A(JX.A(this.sr, e.tf).Source, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @add = this.ss.syncRoot; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(@and) { AF.A(@add); } } } } }
                 }
                 catch(Exception axt)
                 {
@@ -191,7 +193,7 @@ namespace JSA
 
                 try
                 {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.c_)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = (int)CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, (int)CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = (int)CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, (int)CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
                 }
                 catch(Exception auz)
                 {
@@ -211,7 +213,7 @@ namespace JSA
                 try
                 {
                     if(RI.A(this.sv[A], "issions", (StringComparison)VD.A(53240))) { string @do = this.sv[A]; char[] @if = BAB.A(VD.A(53244)); @if[VD.A(53248)] = (char)VD.A(53252); if(!RF.A(System.Linq.Enumerable.Last<string>(NF.A(@do, @if)), "@")) { return; } }
-                    try { bool @or = this.sw.su.ss.N(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.dx; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
+                    try { bool @or = this.sw.su.ss.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
                 }
                 catch(Exception auu)
                 {
@@ -228,7 +230,7 @@ namespace JSA
             {
                 try
                 {
-                    OF.A(FK.A(this.sy.ec, this.sx).A, A).A = QAB.A; WW.A(OF.A(FK.A(this.sy.ec, this.sx).A, A).A);
+                    OF.A(FK.A(this.sy.Items, this.sx).Files, A).CopySource = QAB.A; WW.A(OF.A(FK.A(this.sy.Items, this.sx).Files, A).SubFiles);
                 }
                 catch(Exception on)
                 {
@@ -243,11 +245,11 @@ namespace JSA
             public QB.t ta;
             internal void A(int A)
             {
-                AD e = default; int @as = default;
+                FileDescriptor e = default; int @as = default;
 
                 try
                 {
-                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.A, this.sz).A, A).A, JX.A(this.ta.tc.sr, this.ta.tb).C)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).B, OF.A(FK.A(this.ta.tc.ss.A, this.sz).A, A).Q())) { e = new AD(JX.A(this.ta.tc.sr, this.ta.tb).E, JX.A(this.ta.tc.sr, this.ta.tb).D); bool avh = OF.A(FK.A(this.ta.tc.ss.A, this.sz).A, A).A(e); GD avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.A; avi.A = @as + VD.A(53280); return; } bool avp = JX.A(this.ta.tc.sr, this.ta.tb).A(OF.A(FK.A(this.ta.tc.ss.A, this.sz).A, A)); JX.A(this.ta.tc.sr, this.ta.tb).A = VD.A(53284); }
+                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.sr, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.sr, this.ta.tb).Parent, JX.A(this.ta.tc.sr, this.ta.tb).Name); bool avh = OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } bool avp = JX.A(this.ta.tc.sr, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A)); JX.A(this.ta.tc.sr, this.ta.tb).Counter = VD.A(53284); }
                 }
                 catch(Exception avr)
                 {
@@ -270,9 +272,9 @@ namespace JSA
                     e.ta = this;
                     e.sz = A;
                     int @as = VD.A(53288);
-                    int @in = LF.A(FK.A(this.tc.ss.A, e.sz).A);
+                    int @in = LF.A(FK.A(this.tc.ss.Items, e.sz).Files);
                     ParallelOptions @is = RG.A();
-                    QG.A(@is, LF.A(FK.A(this.tc.ss.A, e.sz).A));
+                    QG.A(@is, LF.A(FK.A(this.tc.ss.Items, e.sz).Files));
                     ParallelLoopResult aut = PG.A(@as, @in, @is, new Action<int>(e.A));
                 }
                 catch(Exception auu)
@@ -290,7 +292,7 @@ namespace JSA
             {
                 try
                 {
-                    if(EF.A(MS.A(FK.A(this.te.tg.ss.A, this.td).A, A).E(), JX.A(this.te.tg.sr, this.te.tf).F)) { JX.A(this.te.tg.sr, this.te.tf).A = VD.A(53292) != 0; }
+                    if(EF.A(MS.A(FK.A(this.te.tg.ss.Items, this.td).Folders, A).GetAbsolutePathKey(), JX.A(this.te.tg.sr, this.te.tf).ParentKey)) { JX.A(this.te.tg.sr, this.te.tf).Finished = VD.A(53292) != 0; }
                 }
                 catch(Exception @add)
                 {
@@ -312,7 +314,7 @@ namespace JSA
                     e = new QB.u();
                     e.te = this;
                     e.td = A;
-                    if(FK.A(this.tg.ss.A, e.td).D) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.A, e.td).A); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.A, e.td).A)); ParallelLoopResult auw = PG.A(@if, @or, @add, new Action<int>(e.A)); }
+                    if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); ParallelLoopResult auw = PG.A(@if, @or, @add, new Action<int>(e.A)); }
                 }
                 catch(Exception aux)
                 {
@@ -335,7 +337,7 @@ namespace JSA
                     e = new QB.y();
                     e.tr = this;
                     e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.ti.tx.ec, this.th).A, e.A).E(), this.ti.tx.dj)) { if(HI.A(MS.A(FK.A(this.ti.tx.ec, this.th).A, e.A).D())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.ec, this.th).A, @as.tq.A).D(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = (int)CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, (int)CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = (int)CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, (int)CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
                 }
                 catch(Exception avh)
                 {
@@ -347,7 +349,7 @@ namespace JSA
             {
                 try
                 {
-                    EV.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -359,7 +361,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -371,7 +373,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -383,7 +385,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -395,7 +397,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -407,7 +409,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -419,7 +421,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -431,7 +433,7 @@ namespace JSA
             {
                 try
                 {
-                    EV.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -443,7 +445,7 @@ namespace JSA
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.ec, this.th).A, A);
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -457,8 +459,8 @@ namespace JSA
 
                 try
                 {
-                    e = GF.A(this.ti.tx.di, "\\", MS.A(FK.A(this.ti.tx.ec, this.th).atg, A).cn()); if(FF.A(JF.A(e, "\\jsa_version.txt"))) { JH.A(JF.A(e, "\\jsa_version.txt")); }
-                    IH.A(JF.A(e, "\\jsa_version.txt"), FK.A(this.ti.tx.ec, this.th).D);
+                    e = GF.A(this.ti.tx.GameDirectory, "\\", MS.A(FK.A(this.ti.tx.Items, this.th).ModFolders, A).GetModName()); if(FF.A(JF.A(e, "\\jsa_version.txt"))) { JH.A(JF.A(e, "\\jsa_version.txt")); }
+                    IH.A(JF.A(e, "\\jsa_version.txt"), FK.A(this.ti.tx.Items, this.th).Version);
                 }
                 catch(Exception auv)
                 {
@@ -480,15 +482,15 @@ namespace JSA
                     e = new QB.z();
                     e.ts = this;
                     e.A = A;
-                    if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.tq.tr.ti.tx.dj, (StringComparison)VD.A(53308))) { return; } }
+                    if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.tq.tr.ti.tx.ConvertedText, (StringComparison)VD.A(53308))) { return; } }
                     @as = new QB.aa();
                     @as.tv = e;
                     @as.tu = VD.A(53312) != 0;
                     @as.tt = FN.A();
                     int @add = VD.A(53316);
-                    int auv = LF.A(MS.A(FK.A(this.tq.tr.ti.tx.ec, this.tq.tr.th).A, this.tq.A).A);
+                    int auv = LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files);
                     ParallelOptions auw = RG.A();
-                    QG.A(auw, LF.A(MS.A(FK.A(this.tq.tr.ti.tx.ec, this.tq.tr.th).A, this.tq.A).A));
+                    QG.A(auw, LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files));
                     ParallelLoopResult avd = PG.A(@add, auv, auw, new Action<int>(@as.A)); if(!@as.tu) { JH.A(this.tp[@as.tv.A]); }
                 }
                 catch(Exception ave)
@@ -519,7 +521,7 @@ namespace JSA
 
                 try
                 {
-                    if(TH.A(this.tv.ts.tp[this.tv.A], OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.ec, this.tv.ts.tq.tr.th).A, this.tv.ts.tq.A).A, A).Q(), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
+                    if(TH.A(this.tv.ts.tp[this.tv.A], OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.Items, this.tv.ts.tq.tr.th).Folders, this.tv.ts.tq.A).Files, A).GetOutgoingPath(), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
                 }
                 catch(Exception @and)
                 {
@@ -591,7 +593,7 @@ namespace JSA
             {
                 try
                 {
-                    this.ud.ti.tx.A(OF.A(FK.A(this.ud.ti.tx.ec, this.uc).A, this.B));
+                    this.ud.ti.tx.CopyLocalFile(OF.A(FK.A(this.ud.ti.tx.Items, this.uc).Files, this.B));
                 }
                 catch(Exception @if)
                 {
@@ -609,7 +611,7 @@ namespace JSA
             {
                 try
                 {
-                    this.uf.ti.tx.A(OF.A(FK.A(this.uf.ti.tx.ec, this.ue).A, this.B), (CD)null, VD.A(53332) != 0, VD.A(53336) != 0);
+                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), (CD)null, VD.A(53332) != 0, VD.A(53336) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -627,7 +629,7 @@ namespace JSA
             {
                 try
                 {
-                    this.uh.ti.tx.A(OF.A(FK.A(this.uh.ti.tx.ec, this.ug).A, this.B), (CD)null, VD.A(53340) != 0, VD.A(53344) != 0);
+                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), (CD)null, VD.A(53340) != 0, VD.A(53344) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -645,7 +647,7 @@ namespace JSA
             {
                 try
                 {
-                    this.uk.ti.tx.A((BD)null, FK.A(this.uk.ti.tx.ec, this.ui).A, VD.A(53348) != 0, VD.A(53352) != 0);
+                    this.uk.ti.tx.DownloadFile((FileDescriptorInt)null, FK.A(this.uk.ti.tx.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
                 }
                 catch(Exception @do)
                 {
@@ -680,12 +682,12 @@ namespace JSA
                 bool e = default; double @as = default; object by = default; bool @do = default;
 
                 try {
-                    this.uo.uj[A] = SG.A(this.uo.uj[A], JF.A(this.uo.uk.ti.tx.C, "JustSyncArmA\\TS"), string.Empty);
+                    this.uo.uj[A] = SG.A(this.uo.uj[A], JF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS"), string.Empty);
                     e = VD.A(53356)!=0;
-                    if(FF.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]))) { try { if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]), this.uo.uk.ti.tx.dk + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.B(KX.A(ref @as)), VD.A(53360), VD.A(53364))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.C, CH.A(this.uo.uk.ti.tx.B(KX.A(ref @as)), VD.A(53368), VD.A(53372)))); } } catch { if(!this.uo.uk.ti.tx.M(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]), MAB.A)) { VJ.A(this.uo.uk.ti.tx.dy, this.uo.uk.ti.tx.dk + this.uo.uj[A] + "|"); e = VD.A(53376)!=0; } else if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]), this.uo.uk.ti.tx.dk + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.B(KX.A(ref @as)), VD.A(53380), VD.A(53384))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.C, CH.A(this.uo.uk.ti.tx.B(KX.A(ref @as)), VD.A(53388), VD.A(53392)))); } } }
-                    by = this.uo.uk.ti.tx.dx; @do = VD.A(53396)!=0; try { CF.A(by, ref @do); if(!HI.A(WG.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A])))) { try { GI.A(WG.A(JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A]))); } catch { VJ.A(this.uo.uk.ti.tx.dy, this.uo.uk.ti.tx.dk + "|"); e = VD.A(53400)!=0; } } }
+                    if(FF.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))) { try { if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53360), VD.A(53364))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53368), VD.A(53372)))); } } catch { if(!this.uo.uk.ti.tx.GrantFileAccess(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), MAB.A)) { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + this.uo.uj[A] + "|"); e = VD.A(53376)!=0; } else if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53380), VD.A(53384))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53388), VD.A(53392)))); } } }
+                    by = this.uo.uk.ti.tx.syncRoot; @do = VD.A(53396)!=0; try { CF.A(by, ref @do); if(!HI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])))) { try { GI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))); } catch { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + "|"); e = VD.A(53400)!=0; } } }
                     finally { if(@do) { AF.A(by); } }
-                    if(!e) { EI.A(GF.A(this.uo.uk.ti.tx.C, "JustSyncArmA\\TS", this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.dk, this.uo.uj[A])); }
+                    if(!e) { EI.A(GF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS", this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])); }
                 }
                 catch(Exception awv)
                 {
@@ -706,7 +708,7 @@ namespace JSA
             {
                 try
                 {
-                    this.up = VO.A(this.uu.eb, this.uq, string.Empty, this.ur, this.us, this.ut);
+                    this.up = VO.A(this.uu.form, this.uq, string.Empty, this.ur, this.us, this.ut);
                 }
                 catch(Exception @by)
                 {
@@ -717,7 +719,7 @@ namespace JSA
         }
         private sealed class KB
         {
-            public BD uv;
+            public FileDescriptorInt uv;
             public CD uw;
             public bool ux;
             public QB uy;
@@ -725,7 +727,7 @@ namespace JSA
             {
                 try
                 {
-                    this.uy.A(A, B, this.uv);
+                    this.uy.HandlerHandleHex(A, B, this.uv);
                 }
                 catch(Exception e)
                 {
@@ -737,7 +739,7 @@ namespace JSA
             {
                 try
                 {
-                    this.uy.A(B, this.uv, this.uw, this.ux);
+                    this.uy.HandlerProgressChanged(B, this.uv, this.uw, this.ux);
                 }
                 catch(Exception e)
                 {
@@ -749,7 +751,7 @@ namespace JSA
             {
                 try
                 {
-                    this.uy.A(this.uv, this.uw, this.ux);
+                    this.uy.HandlerDownloadCompleted(this.uv, this.uw, this.ux);
                 }
                 catch(Exception e)
                 {

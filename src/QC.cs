@@ -1,4 +1,4 @@
-namespace JustSyncArmA
+namespace A
 {
     using MetroFramework;
     using MetroFramework.Components;
@@ -33,8 +33,8 @@ namespace JustSyncArmA
             {
                 try
                 {
-                    this.label2.Text = this.startupInfo.A[VD.A(48492)];
-                    this.label1.Text = this.startupInfo.A[VD.A(48496)];
+                    this.label2.Text = this.startupInfo.Texts[VD.A(48492)];
+                    this.label1.Text = this.startupInfo.Texts[VD.A(48496)];
                     this.FitLabelsToWindow();
                 }
                 catch (Exception exception2)
@@ -115,7 +115,7 @@ namespace JustSyncArmA
                     int num8 = num7;
                     point = this.label1.Location;
                     kc.Location = new Point(num8, point.Y);
-                    this.label1.Text = this.startupInfo.A[VD.A(48552)];
+                    this.label1.Text = this.startupInfo.Texts[VD.A(48552)];
                     this.FitLabelsToWindow();
                 }
                 catch

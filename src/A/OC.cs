@@ -123,13 +123,13 @@ namespace A
         {
             try
             {
-                this.Text = this.core.A[VD.A(12300)] + "  v" + this.core.E;
-                this.label61.Text = this.core.A[VD.A(12304)];
-                this.oldVersionTitle.Text = this.core.A[VD.A(12308)];
-                this.newVersionTitle.Text = this.core.A[VD.A(12312)];
-                this.declarationLabel.Text = this.core.A[VD.A(12316)] + "=";
-                this.updateSizeButton.Text = this.core.A[VD.A(12320)];
-                this.userconfigResetButton.Text = this.core.A[VD.A(12324)];
+                this.Text = this.core.Texts[VD.A(12300)] + "  v" + this.core.AssemblyVersionText;
+                this.label61.Text = this.core.Texts[VD.A(12304)];
+                this.oldVersionTitle.Text = this.core.Texts[VD.A(12308)];
+                this.newVersionTitle.Text = this.core.Texts[VD.A(12312)];
+                this.declarationLabel.Text = string.Format(this.core.Texts[VD.A(12316)], "=");
+                this.updateSizeButton.Text = this.core.Texts[VD.A(12320)];
+                this.userconfigResetButton.Text = this.core.Texts[VD.A(12324)];
                 bool flag = this.StartTextFitting();
             }
             catch (Exception ex)
@@ -227,17 +227,17 @@ namespace A
                 this.sizeLabels[VD.A(12644)] = this.label63;
                 this.LoadTexts();
                 num = VD.A(12648);
-                while (num < this.core.A.Length)
+                while (num < this.core.Items.Count)
                 {
-                    this.addonLabels[num].Text = this.core.A[num].A;
-                    this.currentVersionLabels[num].Text = this.core.A[num].D;
-                    this.installedVersionLabels[num].Text = this.core.A[VD.A(12652)];
-                    if (this.core.A[num].atg.Length > VD.A(12656))
+                    this.addonLabels[num].Text = this.core.Items[num].Name;
+                    this.currentVersionLabels[num].Text = this.core.Items[num].Version;
+                    this.installedVersionLabels[num].Text = this.core.Texts[VD.A(12652)];
+                    if (this.core.Items[num].ModFolders.Count > VD.A(12656))
                     {
                         num2 = VD.A(12660);
-                        while (num2 < this.core.A[num].atg.Length)
+                        while (num2 < this.core.Items[num].ModFolders.Count)
                         {
-                            text = this.core.c_ + "\\" + this.core.A[num].atg[num2].cn();
+                            text = this.core.GameDirectory + "\\" + this.core.Items[num].ModFolders[num2].GetModName();
                             if (File.Exists(text + "\\jsa_version.txt"))
                             {
                                 try
@@ -258,7 +258,7 @@ namespace A
                     this.sizeLabels[num].Location = new Point(this.updateSizeButton.Location.X + this.updateSizeButton.Width / VD.A(12684) - this.sizeLabels[num].Width / VD.A(12688), this.sizeLabels[num].Location.Y);
                     num += VD.A(12692);
                 }
-                this.Size = new Size(this.Size.Width, this.addonLabels[this.core.A.Length - VD.A(12696)].Location.Y + this.addonLabels[this.core.A.Length - VD.A(12700)].Size.Height + VD.A(12704) + this.userconfigResetButton.Size.Height);
+                this.Size = new Size(this.Size.Width, this.addonLabels[this.core.Items.Count - VD.A(12696)].Location.Y + this.addonLabels[this.core.Items.Count - VD.A(12700)].Size.Height + VD.A(12704) + this.userconfigResetButton.Size.Height);
                 this.userconfigResetButton.Location = new Point(VD.A(12708), this.Size.Height - this.userconfigResetButton.Height - VD.A(12712));
                 this.declarationLabel.Location = new Point(this.Size.Width - this.declarationLabel.Width, this.Size.Height - this.declarationLabel.Height);
             }
@@ -273,7 +273,7 @@ namespace A
             string text = null;
             try
             {
-                text = this.core.A(this.core.c_);
+                text = this.core.GetProcessPath(this.core.GameDirectory);
                 if (text.Length == 0)
                 {
                     this.updateSizeButton.Enabled = VD.A(12716) != 0;
@@ -289,7 +289,7 @@ namespace A
                         totalLabels[VD.A(12732)].Text = "________________________";
                         totalLabels[VD.A(12736)].AutoSize = VD.A(12740) != 0;
                         totalLabels[VD.A(12744)].TextAlign = (ContentAlignment)VD.A(12748);
-                        Point location = this.sizeLabels[this.core.A.Length - VD.A(12752)].Location;
+                        Point location = this.sizeLabels[this.core.Items.Count - VD.A(12752)].Location;
                         totalLabels[VD.A(12756)].Location = new Point(location.X, location.Y + VD.A(12760));
                         totalLabels[VD.A(12764)] = new MetroLabel();
                         totalLabels[VD.A(12768)].AutoSize = VD.A(12772) != 0;
@@ -303,7 +303,7 @@ namespace A
                 }
                 else
                 {
-                    DialogResult dialogResult = MessageBox.Show(this.core.A[VD.A(12816)] + text);
+                    DialogResult dialogResult = MessageBox.Show(string.Format(this.core.Texts[VD.A(12816)], text));
                 }
             }
             catch (Exception ex)
@@ -322,31 +322,31 @@ namespace A
                 {
                     "0%"
                 });
-                bool flag = this.core.C(this);
-                this.core.A.Invoke(new Action<string>(this.SetStatusText), new object[]
+                bool flag = this.core.ScanLocalFiles(this);
+                this.core.StatusLabel.Invoke(new Action<string>(this.SetStatusText), new object[]
                 {
                     string.Empty
                 });
                 int index = VD.A(12848);
-                while (index < this.core.A.Length)
+                while (index < this.core.Items.Count)
                 {
-                    if (this.core.A[index].D)
+                    if (this.core.Items[index].IsSelected)
                     {
-                        this.core.E = VD.A(12852) != 0;
-                        this.core.h_ = "0%";
+                        this.core.CalculatingSizes = VD.A(12852) != 0;
+                        this.core.AdditionalText = "0%";
                         int addonIndex = index;
                         new Thread(new ThreadStart(delegate
                         {
-                            long[] sizes = this.core.A[addonIndex].A();
+                            long[] sizes = this.core.Items[addonIndex].ComputeSizes();
                         })).Start();
-                        while (this.core.E)
+                        while (this.core.CalculatingSizes)
                         {
                             this.sizeLabels[index].Invoke(new Action<string>(delegate(string value)
                             {
                                 this.sizeLabels[index].Text = value;
                             }), new object[]
                             {
-                                this.core.h_
+                                this.core.AdditionalText
                             });
                             this.sizeLabels[index].Invoke(new Action<Point>(delegate(Point value)
                             {
@@ -357,9 +357,9 @@ namespace A
                             });
                             Thread.Sleep(VD.A(12880));
                         }
-                        num += this.core.A[index].atd;
-                        num2 += this.core.A[index].A;
-                        bool flag2 = this.ShowSizes(this.sizeLabels[index], this.core.A[index].atd, this.core.A[index].A);
+                        num += this.core.Items[index].DownloadSize;
+                        num2 += this.core.Items[index].UpdateSize;
+                        bool flag2 = this.ShowSizes(this.sizeLabels[index], this.core.Items[index].DownloadSize, this.core.Items[index].UpdateSize);
                         bool flag3 = this.ShowSizes(((MetroLabel[])this.updateSizeButton.Tag)[VD.A(12884)], num, num2);
                     }
                     else
@@ -405,16 +405,16 @@ namespace A
                     if (downloadSize > VD.A(12960) || downloadSize < VD.A(12964))
                     {
                         num = downloadSize / VD.A(12968);
-                        text = num.ToString() + " MB" + this.core.A[VD.A(12972)];
+                        text = num.ToString() + " MB" + this.core.Texts[VD.A(12972)];
                     }
                     else if (downloadSize > VD.A(12976) || downloadSize < VD.A(12980))
                     {
                         num = downloadSize / VD.A(12984);
-                        text = num.ToString() + " KB" + this.core.A[VD.A(12988)];
+                        text = num.ToString() + " KB" + this.core.Texts[VD.A(12988)];
                     }
                     else
                     {
-                        text = downloadSize.ToString() + " B" + this.core.A[VD.A(12992)];
+                        text = downloadSize.ToString() + " B" + this.core.Texts[VD.A(12992)];
                     }
                 }
                 else
@@ -430,16 +430,16 @@ namespace A
                     if (copySize > VD.A(13004) || copySize < VD.A(13008))
                     {
                         num = copySize / VD.A(13012);
-                        text = text + num.ToString() + " MB" + this.core.A[VD.A(13016)];
+                        text = text + num.ToString() + " MB" + this.core.Texts[VD.A(13016)];
                     }
                     else if (copySize > VD.A(13020) || copySize < VD.A(13024))
                     {
                         num = copySize / VD.A(13028);
-                        text = text + num.ToString() + " KB" + this.core.A[VD.A(13032)];
+                        text = text + num.ToString() + " KB" + this.core.Texts[VD.A(13032)];
                     }
                     else
                     {
-                        text = text + copySize.ToString() + " B" + this.core.A[VD.A(13036)];
+                        text = text + copySize.ToString() + " B" + this.core.Texts[VD.A(13036)];
                     }
                 }
                 if (copySize + downloadSize > VD.A(13040))
@@ -489,13 +489,13 @@ namespace A
         }
         private void ResetButton_Click(object sender, EventArgs e)
         {
-            if (File.Exists(this.core.A + "\\Userprofile\\Userprofile.conf"))
+            if (File.Exists(this.core.AppDataPath + "\\Userprofile\\Userprofile.conf"))
             {
                 this.userconfigResetButton.Enabled = VD.A(13068) != 0;
                 try
                 {
-                    File.Delete(this.core.A + "\\Userprofile\\Userprofile.conf");
-                    DialogResult dialogResult = MessageBox.Show(this.core.A[VD.A(13072)]);
+                    File.Delete(this.core.AppDataPath + "\\Userprofile\\Userprofile.conf");
+                    DialogResult dialogResult = MessageBox.Show(this.core.Texts[VD.A(13072)]);
                 }
                 catch (Exception ex)
                 {
@@ -1406,7 +1406,7 @@ namespace A
         }
         private void SetStatusText(string text)
         {
-            this.core.A.Text = text;
+            this.core.StatusLabel.Text = text;
         }
         private void SetTotalLabelLocation(Point location)
         {
@@ -1431,21 +1431,21 @@ namespace A
                 this.addonLabels[index].Text = value;
             }), new object[]
             {
-                this.core.A(this.addonLabels[index], null, this.installedVersionLabels[index].Location.X - this.addonLabels[index].Location.X, VD.A(15868) != 0)
+                this.core.FitText(this.addonLabels[index], null, this.installedVersionLabels[index].Location.X - this.addonLabels[index].Location.X, VD.A(15868) != 0)
             });
             this.installedVersionLabels[index].Invoke(new Action<string>(delegate(string value)
             {
                 this.installedVersionLabels[index].Text = value;
             }), new object[]
             {
-                this.core.A(this.installedVersionLabels[index], null, this.currentVersionLabels[index].Location.X - this.installedVersionLabels[index].Location.X, VD.A(15880) != 0)
+                this.core.FitText(this.installedVersionLabels[index], null, this.currentVersionLabels[index].Location.X - this.installedVersionLabels[index].Location.X, VD.A(15880) != 0)
             });
             this.currentVersionLabels[index].Invoke(new Action<string>(delegate(string value)
             {
                 this.currentVersionLabels[index].Text = value;
             }), new object[]
             {
-                this.core.A(this.currentVersionLabels[index], null, this.currentVersionLabels[index].Location.X - this.installedVersionLabels[index].Location.X, VD.A(15892) != 0)
+                this.core.FitText(this.currentVersionLabels[index], null, this.currentVersionLabels[index].Location.X - this.installedVersionLabels[index].Location.X, VD.A(15892) != 0)
             });
             if (this.addonLabels[index].FontSize == MetroLabelSize.Small)
             {
@@ -1482,7 +1482,7 @@ namespace A
         {
             this.label61.Invoke(new Action<string>(this.SetAddonsTitle), new object[]
             {
-                this.core.A(this.label61, null, this.oldVersionTitle.Location.X - this.label61.Location.X, VD.A(15940) != 0)
+                this.core.FitText(this.label61, null, this.oldVersionTitle.Location.X - this.label61.Location.X, VD.A(15940) != 0)
             });
         }
         private void SetAddonsTitle(string text)
@@ -1493,7 +1493,7 @@ namespace A
         {
             this.oldVersionTitle.Invoke(new Action<string>(this.SetOldVersionTitle), new object[]
             {
-                this.core.A(this.oldVersionTitle, null, this.newVersionTitle.Location.X - this.oldVersionTitle.Location.X, VD.A(15952) != 0)
+                this.core.FitText(this.oldVersionTitle, null, this.newVersionTitle.Location.X - this.oldVersionTitle.Location.X, VD.A(15952) != 0)
             });
         }
         private void SetOldVersionTitle(string text)
@@ -1504,7 +1504,7 @@ namespace A
         {
             this.newVersionTitle.Invoke(new Action<string>(this.SetNewVersionTitle), new object[]
             {
-                this.core.A(this.newVersionTitle, null, this.newVersionTitle.Location.X - this.oldVersionTitle.Location.X, VD.A(15964) != 0)
+                this.core.FitText(this.newVersionTitle, null, this.newVersionTitle.Location.X - this.oldVersionTitle.Location.X, VD.A(15964) != 0)
             });
         }
         private void SetNewVersionTitle(string text)
@@ -1515,7 +1515,7 @@ namespace A
         {
             this.declarationLabel.Invoke(new Action<string>(this.SetDeclarationText), new object[]
             {
-                this.core.A(this.declarationLabel, null, this.Size.Width - (this.userconfigResetButton.Location.X + this.userconfigResetButton.Width), VD.A(15976) != 0)
+                this.core.FitText(this.declarationLabel, null, this.Size.Width - (this.userconfigResetButton.Location.X + this.userconfigResetButton.Width), VD.A(15976) != 0)
             });
             this.declarationLabel.Invoke(new Action<Point>(this.SetDeclarationLocation), new object[]
             {
@@ -1534,7 +1534,7 @@ namespace A
         {
             this.updateSizeButton.Invoke(new Action<string>(this.SetUpdateSizeButtonText), new object[]
             {
-                this.core.A(null, this.updateSizeButton, this.updateSizeButton.Size.Width, VD.A(15996) != 0)
+                this.core.FitText(null, this.updateSizeButton, this.updateSizeButton.Size.Width, VD.A(15996) != 0)
             });
         }
         private void SetUpdateSizeButtonText(string text)
@@ -1545,7 +1545,7 @@ namespace A
         {
             this.userconfigResetButton.Invoke(new Action<string>(this.SetResetButtonText), new object[]
             {
-                this.core.A(null, this.userconfigResetButton, this.userconfigResetButton.Size.Width, VD.A(16008) != 0)
+                this.core.FitText(null, this.userconfigResetButton, this.userconfigResetButton.Size.Width, VD.A(16008) != 0)
             });
         }
         private void SetResetButtonText(string text)

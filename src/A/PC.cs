@@ -33,7 +33,7 @@ namespace A
 		{
 			this.owner = owner;
 			this.profiles = new List<string>();
-			this.atn();
+			this.InitializeComponent();
 		}
 
 		private bool ApplyLanguage()
@@ -41,10 +41,10 @@ namespace A
 			bool result;
 			try
 			{
-				this.Text = this.owner.A["Class#3#1#1"];
-				this.nameLabel.Text = this.owner.A["UI_24"] + ":";
-				this.infoButton.Text = this.owner.A["UI_23"];
-				this.titleLabel.Text = this.owner.A["UI_14"] + this.owner.A.K;
+				this.Text = this.owner.Texts[12];
+				this.nameLabel.Text = this.owner.Texts[12] + ":";
+				this.infoButton.Text = this.owner.Texts[13];
+				this.titleLabel.Text = string.Format(this.owner.Texts[14], this.owner.CurrentConfig.GameName);
 				this.AdjustLayout();
 				result = true;
 			}
@@ -60,7 +60,7 @@ namespace A
 		{
 			try
 			{
-				MessageBox.Show(this.owner.A["UI_13"] + this.owner.A.L);
+				MessageBox.Show(string.Format(this.owner.Texts[65], this.owner.CurrentConfig.ComName));
 			}
 			catch (Exception ex)
 			{
@@ -73,7 +73,7 @@ namespace A
 			try
 			{
 				string text = string.Empty;
-				string text2 = File.ReadAllText(this.owner.c_ + "\\userconfig\\ace\\ace_clientside_config.hpp");
+				string text2 = File.ReadAllText(this.owner.GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp");
 				if (this.nameTextBox.Text.Length > 0)
 				{
 					text = this.nameTextBox.Text;
@@ -97,12 +97,12 @@ namespace A
 					}
 				}
 				string newValue = text2.Replace("ACE_IDENTITY John Doe", "ACE_IDENTITY " + text);
-				if (File.Exists(this.owner.c_ + "\\userconfig\\ace\\ace_clientside_config.hpp"))
+				if (File.Exists(this.owner.GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp"))
 				{
-					File.Delete(this.owner.c_ + "\\userconfig\\ace\\ace_clientside_config.hpp");
+					File.Delete(this.owner.GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp");
 				}
 				Encoding utf = Encoding.UTF8;
-				StreamWriter streamWriter = new StreamWriter(this.owner.c_ + "\\userconfig\\ace\\ace_clientside_config.hpp", true, utf);
+				StreamWriter streamWriter = new StreamWriter(this.owner.GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp", true, utf);
 				streamWriter.Write(newValue);
 				streamWriter.Close();
 				this.Close();
@@ -117,7 +117,7 @@ namespace A
 		{
 			try
 			{
-				this.nameEscapes = this.atm();
+				this.nameEscapes = this.GetNameEscapes();
 				string[] value = Directory.GetDirectories(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ArmA*Other Profiles", SearchOption.TopDirectoryOnly);
 				if (value.Length != 0)
 				{
@@ -169,9 +169,9 @@ namespace A
 				{
 					this.profileComboBox.Enabled = true;
 				}
-				if (Directory.Exists(this.owner.c_ + "\\userconfig\\ace"))
+				if (Directory.Exists(this.owner.GameDirectory + "\\userconfig\\ace"))
 				{
-					string[] array3 = Directory.GetFiles(this.owner.c_ + "\\userconfig\\ace", "*.*", SearchOption.TopDirectoryOnly);
+					string[] array3 = Directory.GetFiles(this.owner.GameDirectory + "\\userconfig\\ace", "*.*", SearchOption.TopDirectoryOnly);
 					for (int m = 0; m < array3.Length; m++)
 					{
 						FileInfo fileInfo = new FileInfo(array3[m]);
@@ -190,19 +190,19 @@ namespace A
 			bool result;
 			try
 			{
-				this.nameLabel.BeginInvoke(new Action<string>(this.ato), new object[]
+				this.nameLabel.BeginInvoke(new Action<string>(this.SetProfileLabelText), new object[]
 				{
-					this.owner.A(this.nameLabel, null, this.infoButton.Location.X - this.nameLabel.Location.X, true)
+					this.owner.FitText(this.nameLabel, null, this.infoButton.Location.X - this.nameLabel.Location.X, false)
 				});
-				this.infoButton.BeginInvoke(new Action<string>(this.B), new object[]
+				this.infoButton.BeginInvoke(new Action<string>(this.SetInfoButtonText), new object[]
 				{
-					this.owner.A(null, this.infoButton, this.infoButton.Size.Width, true)
+					this.owner.FitText(null, this.infoButton, this.infoButton.Size.Width, true)
 				});
 				bool fits = this.titleLabel.Size.Width <= this.profileComboBox.Size.Width
 					&& this.titleLabel.Size.Height - this.titleLabel.Size.Height / 2 <= this.profileComboBox.Location.Y - this.titleLabel.Location.Y;
 				if (!fits)
 				{
-					this.titleLabel.BeginInvoke(new Action<MetroLabelSize>(this.A), new object[]
+					this.titleLabel.BeginInvoke(new Action<MetroLabelSize>(this.SetHintFontSize), new object[]
 					{
 						MetroLabelSize.Small
 					});
@@ -236,6 +236,44 @@ namespace A
 		private void PC_Resize(object sender, EventArgs e)
 		{
 			this.Invalidate(true);
+		}
+
+		private void PC_Shown(object sender, EventArgs e)
+		{
+			this.TopMost = false;
+		}
+
+		// Pairs (decoded, encoded) of the escapes used in ArmA profile folder names, "%" last.
+		private string[] GetNameEscapes()
+		{
+			return new string[]
+			{
+				"?", "%3F",
+				"\u00C4", "%C4",
+				"\u00DC", "%DC",
+				"\u00D6", "%D6",
+				"\u00E4", "%E4",
+				"\u00FC", "%FC",
+				"\u00F6", "%F6",
+				"\u00DF", "%DF",
+				" ", "%20",
+				";", "%3B",
+				"=", "%3D",
+				"(", "%28",
+				")", "%29",
+				"<", "%3C",
+				">", "%3E",
+				"@", "%40",
+				"[", "%5B",
+				"]", "%5D",
+				"\\", "%5C",
+				"^", "%5E",
+				"{", "%7B",
+				"}", "%7D",
+				"&", "%26",
+				"#", "%23",
+				"%", "%25"
+			};
 		}
 	}
 }

@@ -22,11 +22,11 @@ namespace A
 			this.specialFolderPath = MG.A((Environment.SpecialFolder)VD.A(5376));
 			this.assemblyVersionText = JG.A(KG.A(LG.A(IG.A())));
 			this.assemblyLocation = HG.A(IG.A());
-			this.DownloadBytes = VD.A(5380);
-			this.CopyBytes = VD.A(5384);
-			this.ProcessedBytes = VD.A(5388);
-			this.TotalBytes = VD.A(5392);
-			this.Count = VD.A(5396);
+			this.cr = VD.A(5380);
+			this.cs = VD.A(5384);
+			this.ct = VD.A(5388);
+			this.cq = VD.A(5392);
+			this.co = VD.A(5396);
 			this.firstOption = (VD.A(5400) != 0);
 			this.secondOption = (VD.A(5404) != 0);
 			this.thirdOption = (VD.A(5408) != 0);
@@ -151,7 +151,7 @@ namespace A
 			this.urlEscapesPercentLast[VD.A(5828)] = "%23";
 			this.urlEscapesPercentLast[VD.A(5832)] = "%";
 			this.urlEscapesPercentLast[VD.A(5836)] = "%25";
-			this.userProfile = new FD(this, JF.A(this.AppDataPath, "\\Userprofile"), "Userprofile.conf");
+			this.userProfile = new UserProfile(this, JF.A(this.AppDataPath, "\\Userprofile"), "Userprofile.conf");
 			this.items = new List<B>();
 			this.helper = new RB(this);
 		}
@@ -172,7 +172,7 @@ namespace A
 			}
 		}
 
-		public string EnvironmentText
+		public string TempPath
 		{
 			get
 			{
@@ -204,7 +204,7 @@ namespace A
 			}
 		}
 
-		public string InputText
+		public string GameDirectory
 		{
 			get
 			{
@@ -225,7 +225,7 @@ namespace A
 			}
 		}
 
-		public string Parameter
+		public string ComPath
 		{
 			get
 			{
@@ -237,7 +237,7 @@ namespace A
 			}
 		}
 
-		public string CheckedValue
+		public string PasswordHash
 		{
 			get
 			{
@@ -252,7 +252,7 @@ namespace A
 			}
 		}
 
-		public string ExtraText
+		public string PictureFile
 		{
 			get
 			{
@@ -276,7 +276,7 @@ namespace A
 			}
 		}
 
-		public bool FirstOption
+		public bool SeparateInstall
 		{
 			get
 			{
@@ -288,7 +288,7 @@ namespace A
 			}
 		}
 
-		public bool SecondOption
+		public bool RealSpeed
 		{
 			get
 			{
@@ -300,7 +300,7 @@ namespace A
 			}
 		}
 
-		public bool ThirdOption
+		public bool HasWriteAccess
 		{
 			get
 			{
@@ -312,7 +312,7 @@ namespace A
 			}
 		}
 
-		public bool FourthOption
+		public bool Paused
 		{
 			get
 			{
@@ -324,7 +324,7 @@ namespace A
 			}
 		}
 
-		public bool LastOption
+		public bool CalculatingSizes
 		{
 			get
 			{
@@ -364,7 +364,7 @@ namespace A
 			}
 		}
 
-		public ED State
+		public ServerConfig CurrentConfig
 		{
 			get
 			{
@@ -376,7 +376,7 @@ namespace A
 			}
 		}
 
-		public FD UserProfile
+		public UserProfile UserProfile
 		{
 			get
 			{
@@ -384,7 +384,7 @@ namespace A
 			}
 		}
 
-		public PerformanceCounter PerformanceCounter
+		public PerformanceCounter AvailableMemoryCounter
 		{
 			get
 			{
@@ -405,6 +405,42 @@ namespace A
 			set
 			{
 				this.helper = value;
+			}
+		}
+
+		public bool AnythingUpdated
+		{
+			get
+			{
+				return this.fifthOption;
+			}
+			set
+			{
+				this.fifthOption = value;
+			}
+		}
+
+		public FileDescriptor MirrorFile
+		{
+			get
+			{
+				return this.defaultMode;
+			}
+			set
+			{
+				this.defaultMode = value;
+			}
+		}
+
+		public QC ea
+		{
+			get
+			{
+				return this.settings;
+			}
+			set
+			{
+				this.settings = value;
 			}
 		}
 
@@ -619,19 +655,85 @@ namespace A
 			return labelText;
 		}
 
-		public int Count;
+		private sealed class b
+		{
+			public QB rq;
 
-		public int Index;
+			public string[] rp;
 
-		public long TotalBytes;
+			// Installs the language file rp[i] found next to the program into AppDataPath
+			internal void A(int i)
+			{
+				if (!Directory.Exists(this.rq.AppDataPath))
+				{
+					Directory.CreateDirectory(this.rq.AppDataPath);
+				}
+				File.Copy(this.rp[i], Path.Combine(this.rq.AppDataPath, Path.GetFileName(this.rp[i])), true);
+			}
+		}
 
-		public long DownloadBytes;
+		private sealed class c
+		{
+			public QB.b ru;
 
-		public long CopyBytes;
+			public string[] rt;
 
-		public long ProcessedBytes;
+			// Parses the entry "<slot>=<text>" rt[i] into the text table ("\n" stands for a line break)
+			internal void A(int i)
+			{
+				int separator = this.rt[i].IndexOf('=');
+				int slot;
+				if (separator > 0 && int.TryParse(this.rt[i].Substring(0, separator).Trim(), out slot) && slot >= 0 && slot < this.ru.rq.texts.Length)
+				{
+					string text = this.rt[i].Substring(separator + 1);
+					if (text.Length > 0)
+					{
+						this.ru.rq.texts[slot] = text.Replace("\\n", "\n");
+					}
+				}
+			}
+		}
 
-		private int counter;
+		private sealed class f
+		{
+			public MetroButton rx;
+
+			public MetroLabel ry;
+
+			internal void A(MetroButtonSize size)
+			{
+				this.rx.FontSize = size;
+			}
+
+			internal void A(MetroLabelSize size)
+			{
+				this.ry.FontSize = size;
+			}
+
+			internal void A(string text)
+			{
+				this.ry.Text = text;
+			}
+
+			internal void B(string text)
+			{
+				this.ry.Text = text;
+			}
+		}
+
+		public int co;
+
+		public int cp;
+
+		public long cq;
+
+		public long cr;
+
+		public long cs;
+
+		public long ct;
+
+		private int cu;
 
 		private bool firstOption;
 
@@ -679,11 +781,11 @@ namespace A
 
 		private string[] urlEscapesPercentLast;
 
-		private ED state;
+		private ServerConfig state;
 
-		private AD defaultMode;
+		private FileDescriptor defaultMode;
 
-		private FD userProfile;
+		private UserProfile userProfile;
 
 		private PerformanceCounter performanceCounter;
 

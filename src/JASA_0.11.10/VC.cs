@@ -42,9 +42,9 @@ namespace A
         {
             try
             {
-                GG.A(this, this.settings.A[0]);
-                GG.A(this.infoLabel, this.settings.A[2]);
-                GG.A(this.deleteButton, this.settings.A[3]);
+                GG.A(this, this.settings.Texts[17]);
+                GG.A(this.infoLabel, this.settings.Texts[18]);
+                GG.A(this.deleteButton, this.settings.Texts[66]);
                 return this.FitTextSizes();
             }
             catch (Exception ex)
@@ -56,7 +56,7 @@ namespace A
 
         private TreeNode FindNode(string name, int number)
         {
-            ED config = null;
+            ServerConfig config = null;
             int i = 0;
             while (i < AU.A(BU.A(this.configTreeView)))
             {
@@ -64,10 +64,10 @@ namespace A
                 while (j < AU.A(CU.A(DU.A(BU.A(this.configTreeView), i))))
                 {
                     config = KBB.A(EU.A(DU.A(CU.A(DU.A(BU.A(this.configTreeView), i)), j)));
-                    string text = ((AD)config).B;
+                    string text = config.FileName;
                     char[] separators = BAB.A(1);
                     separators[0] = '\u001d';
-                    if (EF.A(NF.A(text, separators)[0], name) && config.B == number)
+                    if (EF.A(NF.A(text, separators)[0], name) && config.Id == number)
                     {
                         return DU.A(CU.A(DU.A(BU.A(configTreeView), i)), j);
                     }
@@ -80,7 +80,7 @@ namespace A
 
         private bool RemoveNodes(string path)
         {
-            ED config = null;
+            ServerConfig config = null;
             int i = 0;
             while (i < AU.A(BU.A(this.configTreeView)))
             {
@@ -88,7 +88,7 @@ namespace A
                 while (j < AU.A(CU.A(DU.A(BU.A(this.configTreeView), i))))
                 {
                     config = KBB.A(EU.A(DU.A(CU.A(DU.A(BU.A(this.configTreeView), i)), j)));
-                    if (EF.A(((AD)config).E, path))
+                    if (EF.A(config.AbsolutePath, path))
                     {
                         FU.A(CU.A(DU.A(BU.A(this.configTreeView), i)), j);
                         j -= 1;
@@ -108,9 +108,9 @@ namespace A
         private void VC_Load(object sender, EventArgs e)
         {
             bool enabled = this.ApplyLanguage();
-            TreeNode unassignedNode = LU.A(BU.A(this.configTreeView), this.settings.A[4]);
+            TreeNode unassignedNode = LU.A(BU.A(this.configTreeView), this.settings.Texts[67]);
             List<DD> descriptors = NU.A();
-            string[] files = VG.A(this.settings.A, "*.conf", SearchOption.AllDirectories);
+            string[] files = VG.A(this.settings.AppDataPath, "*.conf", SearchOption.AllDirectories);
             if (files.Length != 0)
             {
                 ParallelOptions parallelOptions = RG.A();
@@ -118,8 +118,8 @@ namespace A
                 ParallelLoopResult parallelLoopResult = PG.A(0, files.Length, parallelOptions, new Action<int>(index =>
                 {
                     DD descriptor = new DD(this.settings, WG.A(files[index]), DI.A(files[index]));
-                    bool loaded = descriptor.B();
-                    if (!descriptor.A)
+                    bool loaded = descriptor.Load();
+                    if (!descriptor.HasErrors)
                     {
                         lock (this.listLock)
                         {
@@ -127,23 +127,23 @@ namespace A
                         }
                         return;
                     }
-                    descriptor.auh();
+                    descriptor.ReportInvalidFile();
                 }));
             }
-            descriptors = Enumerable.ToList<DD>(Enumerable.OrderBy<DD, string>(descriptors, item => ((AD)item).B));
+            descriptors = Enumerable.ToList<DD>(Enumerable.OrderBy<DD, string>(descriptors, item => item.FileName));
             for (int i = 0; i < IU.A(descriptors); i++)
             {
                 DD group = JU.A(descriptors, i);
-                group.A = Enumerable.ToList<ED>(Enumerable.ThenBy<ED, string>(Enumerable.OrderBy<ED, string>(group.A, item => item.M), item => ((AD)item).B));
-                if (GH.A(group.A) > 0)
+                group.Configs = Enumerable.ToList<ServerConfig>(Enumerable.ThenBy<ServerConfig, string>(Enumerable.OrderBy<ServerConfig, string>(group.Configs, item => item.DisplayName), item => item.FileName));
+                if (GH.A(group.Configs) > 0)
                 {
-                    for (int j = 0; j < GH.A(group.A); j++)
+                    for (int j = 0; j < GH.A(group.Configs); j++)
                     {
-                        ED config = HH.A(group.A, j);
-                        if (!((DD)config).A)
+                        ServerConfig config = HH.A(group.Configs, j);
+                        if (!((DD)config).HasErrors)
                         {
                             TreeNode parentNode = null;
-                            if (SF.A(config.J) > 0)
+                            if (SF.A(config.GroupName) > 0)
                             {
                                 if (AU.A(BU.A(configTreeView)) > 0)
                                 {
@@ -151,7 +151,7 @@ namespace A
                                     nodeOptions.MaxDegreeOfParallelism = AU.A(BU.A(configTreeView));
                                     ParallelLoopResult nodeLoopResult = PG.A(0, AU.A(BU.A(configTreeView)), nodeOptions, new Action<int>(index =>
                                     {
-                                        if (EF.A(OU.A(DU.A(BU.A(this.configTreeView), index)), config.J))
+                                        if (EF.A(OU.A(DU.A(BU.A(this.configTreeView), index)), config.GroupName))
                                         {
                                             TreeNode previous = Interlocked.Exchange<TreeNode>(ref parentNode, DU.A(BU.A(this.configTreeView), index));
                                         }
@@ -159,33 +159,33 @@ namespace A
                                 }
                                 if (parentNode == null)
                                 {
-                                    parentNode = LU.A(BU.A(configTreeView), config.J);
+                                    parentNode = LU.A(BU.A(configTreeView), config.GroupName);
                                 }
                             }
                             else
                             {
                                 parentNode = unassignedNode;
                             }
-                            if (SF.A(config.M) > 0)
+                            if (SF.A(config.DisplayName) > 0)
                             {
-                                parentNode = LU.A(CU.A(parentNode), config.M);
+                                parentNode = LU.A(CU.A(parentNode), config.DisplayName);
                                 KU.A(parentNode, config);
                             }
                             else
                             {
                                 char[] separators = BAB.A(1);
                                 separators[0] = '\u001d';
-                                if (GH.A(group.A) > 0)
+                                if (GH.A(group.Configs) > 1)
                                 {
                                     TreeNodeCollection nodes = CU.A(parentNode);
-                                    string text = NF.A(((AD)config).B, separators)[0] + " - ";
-                                    int number = config.B;
+                                    string text = NF.A(config.FileName, separators)[0] + " - ";
+                                    int number = config.Id;
                                     parentNode = LU.A(nodes, text + MU.A(ref number));
                                 }
                                 else
                                 {
                                     TreeNodeCollection nodes2 = CU.A(parentNode);
-                                    string text = NF.A(((AD)config).B, separators)[0];
+                                    string text = NF.A(config.FileName, separators)[0];
                                     parentNode = LU.A(nodes2, text);
                                 }
                                 KU.A(parentNode, config);
@@ -198,12 +198,12 @@ namespace A
             {
                 HU.A(BU.A(this.configTreeView), unassignedNode);
             }
-            TreeNode activeNode = this.FindNode(this.settings.A.A, this.settings.A.A);
+            TreeNode activeNode = this.FindNode(this.settings.UserProfile.LastSelectedConfigFileName, this.settings.UserProfile.LastSelectedConfigFileId);
             if (activeNode != null)
             {
                 GU.A(this.configTreeView, activeNode);
             }
-            FS.A(this, new Size(this.settings.A.A[7], this.settings.A.A[8]));
+            FS.A(this, new Size(this.settings.UserProfile.ConfigWindowSize[0], this.settings.UserProfile.ConfigWindowSize[1]));
             YN.A(this.switchButton, true);
         }
 
@@ -219,8 +219,8 @@ namespace A
 
         private void deleteButton_Click(object sender, EventArgs e)
         {
-            ED config = null;
-            ED selected = null;
+            ServerConfig config = null;
+            ServerConfig selected = null;
             StringBuilder duplicates = default;
             selected = KBB.A(EU.A(PU.A(this.configTreeView)));
             duplicates = KN.A();
@@ -232,7 +232,7 @@ namespace A
                 {
                     config = KBB.A(EU.A(DU.A(CU.A(DU.A(BU.A(this.configTreeView), i)), j)));
 
-                    if (EF.A(((AD)config).E, ((AD)selected).E) && selected != config)
+                    if (EF.A(config.AbsolutePath, selected.AbsolutePath) && selected != config)
                     {
                         duplicates = VJ.A(duplicates, " -" + OU.A(DU.A(CU.A(DU.A(BU.A(this.configTreeView), i)), j)) + "\n");
                     }
@@ -240,10 +240,10 @@ namespace A
                 }
                 i += 1;
             }
-            if (YJ.A(duplicates) == 0 || YJ.A(duplicates) > 0 && VO.A(this, YF.A(this.settings.A[9], JG.A(duplicates)), string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
+            if (YJ.A(duplicates) == 0 || YJ.A(duplicates) > 0 && VO.A(this, YF.A(this.settings.Texts[104], JG.A(duplicates)), string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                bool deleted = selected.A();
-                bool removed = this.RemoveNodes(((AD)selected).E);
+                bool deleted = selected.Delete();
+                bool removed = this.RemoveNodes(selected.AbsolutePath);
             }
         }
 
@@ -341,18 +341,18 @@ namespace A
 
         private void SwitchLoadout()
         {
-            this.settings.A = KBB.A(EU.A(PU.A(this.configTreeView)));
-            FD current = this.settings.A;
-            string text = ((AD)this.settings.A).B;
+            this.settings.CurrentConfig = KBB.A(EU.A(PU.A(this.configTreeView)));
+            UserProfile current = this.settings.UserProfile;
+            string text = this.settings.CurrentConfig.FileName;
             char[] separators = BAB.A(1);
             separators[0] = '\u001d';
-            current.A = NF.A(text, separators)[0];
-            this.settings.A.A = this.settings.A.B;
+            current.LastSelectedConfigFileName = NF.A(text, separators)[0];
+            this.settings.UserProfile.LastSelectedConfigFileId = this.settings.CurrentConfig.Id;
             Size size = HO.A(this);
-            this.settings.A.A[0] = ZG.A(ref size);
+            this.settings.UserProfile.ConfigWindowSize[0] = ZG.A(ref size);
             size = HO.A(this);
-            this.settings.A.A[1] = GO.A(ref size);
-            bool saved = this.settings.A.A();
+            this.settings.UserProfile.ConfigWindowSize[1] = GO.A(ref size);
+            bool saved = this.settings.UserProfile.Save();
             this.switched = true;
             US.A(this);
         }

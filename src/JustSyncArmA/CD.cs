@@ -1,5 +1,5 @@
-namespace JustSyncArmA {
-    internal sealed class CD : AD {
+namespace A {
+    internal sealed class CD : FileDescriptor {
         // 游戏相关 ------------------------------
         // 游戏位数
         private string bitness;
@@ -9,9 +9,9 @@ namespace JustSyncArmA {
         internal CD(long id, string name, string displayName, string bitness, string firstValue,
                     string secondValue) :
             base(firstValue, secondValue) {
-            this.ns = id;
-            this.np = name;
-            this.nq = displayName;
+            this.fileSize = id;
+            this.md5 = name;
+            this.Url = displayName;
             this.size = VD.A(51744);
             if (string.Equals(bitness, "32Bit") || string.Equals(bitness, "64Bit")) {
                 this.bitness = bitness;
@@ -24,7 +24,7 @@ namespace JustSyncArmA {
             }
         }
 
-        public long Size {
+        public long DownloadedBytes {
             get {
                 return this.size;
             }

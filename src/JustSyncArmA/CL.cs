@@ -16,10 +16,6 @@ namespace A
     internal sealed partial class QB
     {
 
-        /// <summary>
-        /// Directory holding the configuration files and tools
-        /// </summary>
-        public string SyncDirectory { get; set; }
 
 
         public bool Initialize(System.Windows.Forms.Form owner)
@@ -32,7 +28,7 @@ namespace A
             string text2 = null;
             string text3 = null;
             string b2 = null;
-            AD passwordFile = null;
+            FileDescriptor passwordFile = null;
             byte[] archiverBytes = null;
             string text6 = null;
             string text7 = null;
@@ -54,12 +50,12 @@ namespace A
             DD localConfig = null;
             VC serverSelection = null;
             var mirrorIndex = 0;
-            AD mirrorFile = null;
+            FileDescriptor mirrorFile = null;
             Random random = null;
             Form passwordForm = null;
             var num4 = 0;
             var flag2 = false;
-            AD ed2 = null;
+            FileDescriptor ed2 = null;
             var num6 = 0;
             try
             {
@@ -67,11 +63,11 @@ namespace A
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 // Check for another running instance
                 processes = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
-                this.eb = owner;
+                this.form = owner;
                 if (processes.Length > 1)
                 {
                     // Alert that the program is already running
-                    DialogResult dialogResult = this.ShowMessage(this.Messages[1], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    DialogResult dialogResult = this.ShowMessage(this.Texts[39], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     Environment.Exit(0);
                 }
                 // Start Progress Window
@@ -81,13 +77,13 @@ namespace A
                 singleConfigCopied = false;
                 configsCopied = false;
                 // Get System Memory
-                this.MemoryCounter.CategoryName = "Memory";
+                this.AvailableMemoryCounter.CategoryName = "Memory";
                 // Get Available Memory on System
-                this.MemoryCounter.CounterName = "Available MBytes";
+                this.AvailableMemoryCounter.CounterName = "Available MBytes";
                 // Check That Enough Memory Exists on System
                 try
                 {
-                    System.Single ManagerMem = this.MemoryCounter.NextValue();
+                    System.Single ManagerMem = this.AvailableMemoryCounter.NextValue();
                 }
                 // If PerformanceCounter Missing Create It
                 catch
@@ -95,14 +91,14 @@ namespace A
                     try
                     {
                         // Write Test File to Program Folder
-                        File.AppendAllText(this.B + "\\JustSyncArmAWriteTest.txt", string.Empty);
+                        File.AppendAllText(this.WindowsPath + "\\JustSyncArmAWriteTest.txt", string.Empty);
                         // Delete Test File from Program Folder
-                        File.Delete(this.B + "\\JustSyncArmAWriteTest.txt");
+                        File.Delete(this.WindowsPath + "\\JustSyncArmAWriteTest.txt");
                         // Rebuild the performance counters with lodctr /R
                         counterRepairInfo = new ProcessStartInfo();
-                        counterRepairInfo.FileName = "\"" + this.B + "\\system32\\lodctr.exe\"";
+                        counterRepairInfo.FileName = "\"" + this.WindowsPath + "\\system32\\lodctr.exe\"";
                         counterRepairInfo.Arguments = " /R";
-                        counterRepairInfo.WorkingDirectory = this.B + "\\system32";
+                        counterRepairInfo.WorkingDirectory = this.WindowsPath + "\\system32";
                         counterRepairInfo.WindowStyle = ProcessWindowStyle.Hidden;
                         counterRepair = Process.Start(counterRepairInfo);
                         counterRepair.WaitForExit();
@@ -110,31 +106,31 @@ namespace A
                     // Alert if Unable to Create PerformanceCounter
                     catch
                     {
-                        DialogResult dialogResult2 = this.ShowMessage(this.Messages[3], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        DialogResult dialogResult2 = this.ShowMessage(this.Texts[85], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                 }
                 try
                 {
                     // Check That Enough Free Memory Is Available
-                    if (this.MemoryCounter.NextValue() < 3072f)
+                    if (this.AvailableMemoryCounter.NextValue() < 3072f)
                     {
-                        DialogResult dialogResult3 = this.ShowMessage(this.Messages[4], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        DialogResult dialogResult3 = this.ShowMessage(this.Texts[80], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                 }
                 // Unable to Check System Memory
                 catch
                 {
-                    DialogResult dialogResult4 = this.ShowMessage(this.Messages[6], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    DialogResult dialogResult4 = this.ShowMessage(this.Texts[103], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     Environment.Exit(0);
                 }
                 try
                 {
                     // Write Test File to Program Folder
-                    File.AppendAllText(this.B + "\\JustSyncArmAWriteTest.txt", string.Empty);
+                    File.AppendAllText(this.WindowsPath + "\\JustSyncArmAWriteTest.txt", string.Empty);
                     // Delete Test File from Program Folder
-                    File.Delete(this.B + "\\JustSyncArmAWriteTest.txt");
+                    File.Delete(this.WindowsPath + "\\JustSyncArmAWriteTest.txt");
                     // Set Write Access to the Program Folder to True
                     this.HasWriteAccess = true;
                 }
@@ -188,9 +184,9 @@ namespace A
                             {
                                 mandatory = arguments[1];
                             }
-                            text = this.GetSafeFileName(this.RemoveQuery(mandatory.Split('/').Last(), true));
+                            text = this.SanitizePath(this.RestoreSanitizedText(mandatory.Split('/').Last(), true));
                             webClient = new WebClient();
-                            webClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", this.E));
+                            webClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", this.AssemblyVersionText));
                             webClient.Encoding = Encoding.UTF8;
                             webClient.Headers.Add("Accept", "*/*");
                             // Pull Configuration
@@ -198,34 +194,34 @@ namespace A
                             {
                                 if (flag)
                                 {
-                                    if (File.Exists(this.SyncDirectory + "\\" + text))
+                                    if (File.Exists(this.AppDataPath + "\\" + text))
                                     {
-                                        File.Delete(this.SyncDirectory + "\\" + text);
+                                        File.Delete(this.AppDataPath + "\\" + text);
                                     }
-                                    webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.SyncDirectory + "\\" + text);
+                                    webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.AppDataPath + "\\" + text);
                                 }
                                 else
                                 {
-                                    webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.C + "JustSyncArmA\\" + text);
+                                    webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.TempPath + "JustSyncArmA\\" + text);
                                 }
                             }
                             catch
                             {
                             }
-                            if ((!flag && File.Exists(this.C + "JustSyncArmA\\" + text) && new FileInfo(this.C + "JustSyncArmA\\" + text).Length > 0L) || (flag && File.Exists(this.SyncDirectory + "\\" + text) && new FileInfo(this.SyncDirectory + "\\" + text).Length > 0L))
+                            if ((!flag && File.Exists(this.TempPath + "JustSyncArmA\\" + text) && new FileInfo(this.TempPath + "JustSyncArmA\\" + text).Length > 0L) || (flag && File.Exists(this.AppDataPath + "\\" + text) && new FileInfo(this.AppDataPath + "\\" + text).Length > 0L))
                             {
                                 if (flag)
                                 {
-                                    parameter = this.SyncDirectory + "\\" + text;
+                                    parameter = this.AppDataPath + "\\" + text;
                                 }
                                 else
                                 {
-                                    parameter = this.C + "JustSyncArmA\\" + text;
+                                    parameter = this.TempPath + "JustSyncArmA\\" + text;
                                 }
                             }
                             else
                             {
-                                DialogResult dialogResult5 = this.ShowMessage(string.Format(this.Messages[7] + "\n\"{0}\"", mandatory.Substring(4, mandatory.Length - 9)), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                DialogResult dialogResult5 = this.ShowMessage(string.Format(this.Texts[31] + "\n\"{0}\"", mandatory.Substring(4, mandatory.Length - 9)), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                 parameter = string.Empty;
                             }
                             if (parameter.Length > 0)
@@ -234,58 +230,58 @@ namespace A
                                 var loaded = dd.Load();
                                 if (!dd.HasErrors)
                                 {
-                                    if (dd.Servers.Count == 1)
+                                    if (dd.Configs.Count == 1)
                                     {
-                                        if (dd.Servers[0].Name == serverName)
+                                        if (dd.Configs[0].Id.ToString() == serverName)
                                         {
-                                            this.dt = dd.Servers[0];
+                                            this.CurrentConfig = dd.Configs[0];
                                         }
                                         else
                                         {
-                                            DialogResult dialogResult6 = this.ShowMessage(this.Messages[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                            DialogResult dialogResult6 = this.ShowMessage(this.Texts[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                             parameter = string.Empty;
                                         }
                                     }
                                     else
                                     {
-                                        if (dd.Servers.Count > 1)
+                                        if (dd.Configs.Count > 1)
                                         {
-                                            var servers = dd.Servers;
+                                            var servers = dd.Configs;
                                             var selectedName = serverName;
                                             Parallel.For(0, servers.Count, new ParallelOptions { MaxDegreeOfParallelism = servers.Count }, delegate (Int32 index)
                                             {
-                                                if (servers[index].Name == selectedName)
+                                                if (servers[index].Id.ToString() == selectedName)
                                                 {
-                                                    this.dt = servers[index];
+                                                    this.CurrentConfig = servers[index];
                                                 }
                                             });
                                         }
 
-                                        if (this.dt == null)
+                                        if (this.CurrentConfig == null)
                                         {
-                                            DialogResult dialogResult7 = this.ShowMessage(this.Messages[9], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                            DialogResult dialogResult7 = this.ShowMessage(this.Texts[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                             parameter = string.Empty;
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    DialogResult dialogResult8 = this.ShowMessage(this.Messages[10], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                    DialogResult dialogResult8 = this.ShowMessage(this.Texts[43], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                     parameter = string.Empty;
                                 }
                             }
                         }
                     }
                 }
-                if (!Directory.Exists(this.SyncDirectory))
+                if (!Directory.Exists(this.AppDataPath))
                 {
                     // Create Directory
-                    DirectoryInfo directoryInfo = Directory.CreateDirectory(this.SyncDirectory);
+                    DirectoryInfo directoryInfo = Directory.CreateDirectory(this.AppDataPath);
                 }
-                if (!Directory.Exists(this.C + "JustSyncArmA"))
+                if (!Directory.Exists(this.TempPath + "JustSyncArmA"))
                 {
                     // Create Directory
-                    DirectoryInfo directoryInfo2 = Directory.CreateDirectory(this.C + "JustSyncArmA");
+                    DirectoryInfo directoryInfo2 = Directory.CreateDirectory(this.TempPath + "JustSyncArmA");
                 }
                 if (File.Exists(Application.ExecutablePath + ".old"))
                 {
@@ -298,31 +294,31 @@ namespace A
                     num = 0;
                     while (num < array2.Length)
                     {
-                        if (File.Exists(this.SyncDirectory + "\\" + Path.GetFileName(array2[num])))
+                        if (File.Exists(this.AppDataPath + "\\" + Path.GetFileName(array2[num])))
                         {
-                            File.Delete(this.SyncDirectory + "\\" + Path.GetFileName(array2[num]));
+                            File.Delete(this.AppDataPath + "\\" + Path.GetFileName(array2[num]));
                         }
-                        File.Copy(array2[num], this.SyncDirectory + "\\" + Path.GetFileName(array2[num]));
+                        File.Copy(array2[num], this.AppDataPath + "\\" + Path.GetFileName(array2[num]));
                         num++;
                     }
                     configsCopied = true;
                 }
                 else if (array2.Length == 1)
                 {
-                    if (File.Exists(this.SyncDirectory + "\\" + Path.GetFileName(array2[0])))
+                    if (File.Exists(this.AppDataPath + "\\" + Path.GetFileName(array2[0])))
                     {
-                        File.Delete(this.SyncDirectory + "\\" + Path.GetFileName(array2[0]));
+                        File.Delete(this.AppDataPath + "\\" + Path.GetFileName(array2[0]));
                     }
-                    File.Copy(text2 + "\\" + Path.GetFileName(array2[0]), this.SyncDirectory + "\\" + Path.GetFileName(array2[0]));
+                    File.Copy(text2 + "\\" + Path.GetFileName(array2[0]), this.AppDataPath + "\\" + Path.GetFileName(array2[0]));
                     singleConfigCopied = true;
                 }
                 this.ea.DialogResult = DialogResult.Cancel;
                 if (string.Equals(parameter, string.Empty))
                 {
-                    array2 = Directory.GetFiles(this.SyncDirectory, "*.conf", SearchOption.AllDirectories);
+                    array2 = Directory.GetFiles(this.AppDataPath, "*.conf", SearchOption.AllDirectories);
                     if (array2.Length == 0)
                     {
-                        DialogResult dialogResult9 = this.ShowMessage(string.Format(this.Messages[11], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        DialogResult dialogResult9 = this.ShowMessage(string.Format(this.Texts[42], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                     else
@@ -335,10 +331,15 @@ namespace A
                             var loaded2 = localConfig.Load();
                             if (!localConfig.HasErrors)
                             {
-                                var servers = localConfig.Servers;
+                                var servers = localConfig.Configs;
                                 Parallel.For(0, servers.Count, new ParallelOptions { MaxDegreeOfParallelism = servers.Count }, delegate (Int32 index)
                                 {
+                                    if (servers[index].HasErrors)
+                                    {
+                                        return;
+                                    }
                                     Interlocked.Increment(ref serverCount);
+                                    this.CurrentConfig = servers[index];
                                 });
                             }
                         }
@@ -352,46 +353,46 @@ namespace A
                         }
                         else if (serverCount == 0L)
                         {
-                            DialogResult dialogResult11 = this.ShowMessage(string.Format(this.Messages[12], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult11 = this.ShowMessage(string.Format(this.Texts[42], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
                 }
                 new Thread(new ThreadStart(this.ShowProgress)).Start();
-                this.StatusText[0] = this.Messages[0];
-                var configurationLoaded = this.LoadServerConfiguration();
-                this.StatusText[30] = this.Messages[5];
+                this.Texts[26] = this.Texts[69];
+                var configurationLoaded = this.HandleClientConfig();
+                this.Texts[26] = this.Texts[70];
                 // Check Every Mirror and Drop Those That Fail
                 mirrorIndex = 0;
-                while (mirrorIndex < this.RemoteConfig.Mirrors.Count)
+                while (mirrorIndex < this.CurrentConfig.MirrorUrls.Count)
                 {
-                    if (!this.RemoteConfig.Mirrors[mirrorIndex].Contains("/"))
+                    if (!this.CurrentConfig.MirrorUrls[mirrorIndex].Contains("/"))
                     {
                         this.ea.DialogResult = DialogResult.OK;
                         if (singleConfigCopied)
                         {
-                            DialogResult dialogResult12 = this.ShowMessage(string.Format(this.Messages[13], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult12 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
                         if (configsCopied)
                         {
-                            DialogResult dialogResult13 = this.ShowMessage(string.Format(this.Messages[14], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult13 = this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
-                        DialogResult dialogResult14 = this.ShowMessage(this.Messages[15], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        DialogResult dialogResult14 = this.ShowMessage(this.Texts[44], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
-                    var path = this.C + "JustSyncArmA";
-                    var mirror = this.RemoteConfig.Mirrors[mirrorIndex];
-                    mirrorFile = new AD(path, this.GetSafeFileName(mirror.Split('/').Last()));
-                    mirrorFile.Url = this.RemoteConfig.Mirrors[mirrorIndex];
-                    if (File.Exists(mirrorFile.LocalPath))
+                    var path = this.TempPath + "JustSyncArmA";
+                    var mirror = this.CurrentConfig.MirrorUrls[mirrorIndex];
+                    mirrorFile = new FileDescriptor(path, this.SanitizePath(mirror.Split('/').Last()));
+                    mirrorFile.Url = this.CurrentConfig.MirrorUrls[mirrorIndex];
+                    if (File.Exists(mirrorFile.AbsolutePath))
                     {
-                        File.Delete(mirrorFile.LocalPath);
+                        File.Delete(mirrorFile.AbsolutePath);
                     }
                     if (this.DownloadFile(mirrorFile))
                     {
-                        if (!File.ReadAllText(mirrorFile.LocalPath).StartsWith("addon", StringComparison.OrdinalIgnoreCase))
+                        if (!File.ReadAllText(mirrorFile.AbsolutePath).StartsWith("addon", StringComparison.OrdinalIgnoreCase))
                         {
-                            var mirrors = this.RemoteConfig.Mirrors;
+                            var mirrors = this.CurrentConfig.MirrorUrls;
                             Int32 index = mirrorIndex;
                             mirrorIndex = index - 1;
                             mirrors.RemoveAt(index);
@@ -399,56 +400,56 @@ namespace A
                     }
                     else
                     {
-                        var mirrors = this.RemoteConfig.Mirrors;
+                        var mirrors = this.CurrentConfig.MirrorUrls;
                         Int32 index = mirrorIndex;
                         mirrorIndex = index - 1;
                         mirrors.RemoveAt(index);
                     }
-                    if (this.RemoteConfig.Mirrors.Count == 0)
+                    if (this.CurrentConfig.MirrorUrls.Count == 0)
                     {
                         this.ea.DialogResult = DialogResult.OK;
                         if (singleConfigCopied)
                         {
-                            DialogResult dialogResult15 = this.ShowMessage(string.Format(this.Messages[17], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult15 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
                         if (configsCopied)
                         {
-                            DialogResult dialogResult16 = this.ShowMessage(string.Format(this.Messages[18], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult16 = this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
-                        DialogResult dialogResult17 = this.ShowMessage(string.Format(this.Messages[16] + "\n\"{0}\"", mirrorFile.LocalPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        DialogResult dialogResult17 = this.ShowMessage(string.Format(this.Texts[45] + "\n\"{0}\"", mirrorFile.AbsolutePath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                     mirrorIndex++;
                 }
-                if (this.RemoteConfig.Mirrors.Count > 1)
+                if (this.CurrentConfig.MirrorUrls.Count > 1)
                 {
                     random = new Random();
-                    text3 = this.RemoteConfig.Mirrors[random.Next(this.RemoteConfig.Mirrors.Count)];
-                    b2 = this.GetSafeFileName(text3.Split('/').Last());
-                    this.du = new AD(this.C + "JustSyncArmA", b2);
-                    this.du.Url = text3;
-                    this.Settings.Values[1] = text3.Remove(text3.Length - b2.Length, b2.Length);
-                    this.Settings.Values[23] = b2;
+                    text3 = this.CurrentConfig.MirrorUrls[random.Next(this.CurrentConfig.MirrorUrls.Count)];
+                    b2 = this.SanitizePath(text3.Split('/').Last());
+                    this.MirrorFile = new FileDescriptor(this.TempPath + "JustSyncArmA", b2);
+                    this.MirrorFile.Url = text3;
+                    this.CurrentConfig.SourceUrls[0] = text3.Remove(text3.Length - b2.Length, b2.Length);
+                    this.CurrentConfig.SourceUrls[1] = b2;
                 }
                 else
                 {
-                    text3 = this.RemoteConfig.Mirrors[0];
-                    b2 = this.GetSafeFileName(text3.Split('/').Last());
-                    this.du = new AD(this.C + "JustSyncArmA", b2);
-                    this.du.Url = text3;
-                    this.Settings.Values[1] = text3.Remove(text3.Length - b2.Length, b2.Length);
-                    this.Settings.Values[23] = b2;
+                    text3 = this.CurrentConfig.MirrorUrls[0];
+                    b2 = this.SanitizePath(text3.Split('/').Last());
+                    this.MirrorFile = new FileDescriptor(this.TempPath + "JustSyncArmA", b2);
+                    this.MirrorFile.Url = text3;
+                    this.CurrentConfig.SourceUrls[0] = text3.Remove(text3.Length - b2.Length, b2.Length);
+                    this.CurrentConfig.SourceUrls[1] = b2;
                 }
-                passwordFile = new AD(this.C + "JustSyncArmA", "Password.txt");
-                passwordFile.Url = this.Settings.Values[1] + "Password.txt";
+                passwordFile = new FileDescriptor(this.TempPath + "JustSyncArmA", "Password.txt");
+                passwordFile.Url = this.CurrentConfig.SourceUrls[0] + "Password.txt";
                 if (this.DownloadFile(passwordFile))
                 {
-                    this.Password = File.ReadAllText(passwordFile.LocalPath);
+                    this.PasswordHash = File.ReadAllText(passwordFile.AbsolutePath);
                     // Ask for the Password When the Server Requires One
-                    if (this.Password.Length > 1)
+                    if (this.PasswordHash.Length > 1)
                     {
                         this.ea.DialogResult = DialogResult.OK;
-                        passwordForm = new WC(this);
+                        passwordForm = new Password(this);
                         passwordForm.TopMost = true;
                         passwordForm.ShowInTaskbar = false;
                         DialogResult dialogResult18 = passwordForm.ShowDialog();
@@ -458,8 +459,8 @@ namespace A
                 // Install the Archiver Matching the System
                 archiverBytes = Environment.Is64BitOperatingSystem ? Properties.Resources.SevenZip64 : Properties.Resources.SevenZip32;
                 text6 = Environment.Is64BitOperatingSystem ? "E93C0C45D84F328AFBA850E87AC7398C" : "744D0E63BCB20438DD3EFCD764503490";
-                text7 = Path.Combine(this.SyncDirectory, "7za.exe");
-                if (!File.Exists(text7) || !string.Equals(this.ComputeFileHash(text7), text6, StringComparison.OrdinalIgnoreCase))
+                text7 = Path.Combine(this.AppDataPath, "7za.exe");
+                if (!File.Exists(text7) || !string.Equals(this.ComputeBinaryMD5(text7), text6, StringComparison.OrdinalIgnoreCase))
                 {
                     if (File.Exists(text7))
                     {
@@ -467,24 +468,24 @@ namespace A
                     }
                     File.WriteAllBytes(text7, archiverBytes);
                 }
-                if (this.RemoteConfig.LatestVersion != null)
+                if (this.CurrentConfig.LatestVersion != null)
                 {
-                    if (!string.Equals(this.RemoteConfig.LatestVersion, this.E))
+                    if (!string.Equals(this.CurrentConfig.LatestVersion, this.AssemblyVersionText))
                     {
-                        if (this.RemoteConfig.UpdateUrl != null)
+                        if (this.CurrentConfig.UpdateUrl != null)
                         {
-                            this.StatusText[0] = this.Messages[0];
+                            this.Texts[26] = this.Texts[75];
                             var updated = this.UpdateApplication();
                         }
                         else
                         {
-                            DialogResult dialogResult19 = this.ShowMessage(string.Format(this.Messages[19], this.RemoteConfig.LatestVersion), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult19 = this.ShowMessage(string.Format(this.Texts[87], this.CurrentConfig.LatestVersion), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
                 }
                 text9 = string.Empty;
-                array3 = this.E.Split(new char[]
+                array3 = this.AssemblyVersionText.Split(new char[]
                 {
                     '.'
                 });
@@ -492,7 +493,7 @@ namespace A
                 num4 = 0;
                 while (num4 < array3.Length)
                 {
-                    if (array3[num4].Length == 3)
+                    if (array3[num4].Length == 2)
                     {
                         array3[num4] = "0" + array3[num4];
                     }
@@ -504,47 +505,47 @@ namespace A
                     num4++;
                 }
                 // Client Build is too old to participate
-                if (this.RemoteConfig.MinimumVersion != null)
+                if (this.CurrentConfig.MinimumVersion != null)
                 {
-                    if (long.Parse(text9) < long.Parse(this.RemoteConfig.MinimumVersion))
+                    if (long.Parse(text9) < long.Parse(this.CurrentConfig.MinimumVersion))
                     {
-                        if (this.RemoteConfig.UpdateUrl != null)
+                        if (this.CurrentConfig.UpdateUrl != null)
                         {
-                            this.StatusText[0] = this.Messages[0];
+                            this.Texts[26] = this.Texts[75];
                             var updated2 = this.UpdateApplication();
                         }
                         else
                         {
-                            DialogResult dialogResult20 = this.ShowMessage(this.Messages[22], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult20 = this.ShowMessage(this.Texts[76], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
                 }
                 // Client Build is too new to participate
-                if (this.RemoteConfig.MaximumVersion != null)
+                if (this.CurrentConfig.MaximumVersion != null)
                 {
-                    if (long.Parse(text9) > long.Parse(this.RemoteConfig.MaximumVersion))
+                    if (long.Parse(text9) > long.Parse(this.CurrentConfig.MaximumVersion))
                     {
-                        if (this.RemoteConfig.UpdateUrl != null)
+                        if (this.CurrentConfig.UpdateUrl != null)
                         {
-                            this.StatusText[0] = this.Messages[0];
+                            this.Texts[26] = this.Texts[75];
                             var updated3 = this.UpdateApplication();
                         }
                         else
                         {
-                            DialogResult dialogResult21 = this.ShowMessage(this.Messages[23], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            DialogResult dialogResult21 = this.ShowMessage(this.Texts[77], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
                 }
                 // Picture Must Be Hosted on One of the Mirrors
-                if (this.RemoteConfig.PictureUrl != null)
+                if (this.CurrentConfig.ImageUrl != null)
                 {
                     flag2 = false;
                     num6 = 0;
-                    while (num6 < this.RemoteConfig.Mirrors.Count)
+                    while (num6 < this.CurrentConfig.MirrorUrls.Count)
                     {
-                        if (this.IsSameHost(this.RemoteConfig.PictureUrl, this.RemoteConfig.Mirrors[num6]))
+                        if (this.IsSameHost(this.CurrentConfig.ImageUrl, this.CurrentConfig.MirrorUrls[num6]))
                         {
                             flag2 = true;
                             break;
@@ -553,34 +554,38 @@ namespace A
                     }
                     if (!flag2)
                     {
-                        DialogResult dialogResult22 = this.ShowMessage(string.Format(this.Messages[24], "ShowPicture"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        DialogResult dialogResult22 = this.ShowMessage(string.Format(this.Texts[90], "ShowPicture"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         var disabled = this.DisablePicture();
                     }
-                    this.StatusText[0] = this.Messages[0];
-                    var path = this.C + "JustSyncArmA";
-                    var pictureUrl = this.RemoteConfig.PictureUrl;
-                    ed2 = new AD(path, this.GetSafeFileName(pictureUrl.Split('/').Last()));
-                    ed2.Url = this.RemoteConfig.PictureUrl;
+                    // Nothing to download once DisablePicture dropped the picture
+                    if (!this.pictureDisabled)
+                    {
+                    this.Texts[26] = this.Texts[92];
+                    var path = this.TempPath + "JustSyncArmA";
+                    var pictureUrl = this.CurrentConfig.ImageUrl;
+                    ed2 = new FileDescriptor(path, this.SanitizePath(pictureUrl.Split('/').Last()));
+                    ed2.Url = this.CurrentConfig.ImageUrl;
                     if (this.DownloadFile(ed2))
                     {
-                        this.PictureFile = ed2.LocalPath;
+                        this.PictureFile = ed2.AbsolutePath;
+                    }
                     }
                 }
                 // Set Start Command for the Selected Server
-                this.LaunchParameters[1] = string.Format(this.LaunchParameters[2], new object[]
+                this.Texts[26] = string.Format(this.Texts[71], new object[]
                 {
-                    this.dt.Address,
-                    this.RemoteConfig.LaunchOptions
+                    this.CurrentConfig.GameName,
+                    this.CurrentConfig.ComName
                 });
                 Parallel.For(0, 6, new ParallelOptions { MaxDegreeOfParallelism = 6 }, this.SyncWorker);
                 this.ea.DialogResult = DialogResult.Abort;
                 if (singleConfigCopied)
                 {
-                    DialogResult dialogResult23 = this.ShowMessage(string.Format(this.Messages[25], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    DialogResult dialogResult23 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 }
                 if (configsCopied)
                 {
-                    DialogResult dialogResult24 = this.ShowMessage(string.Format(this.Messages[26], this.SyncDirectory), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    DialogResult dialogResult24 = this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 }
                 return true;
             }

@@ -2,27 +2,27 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace JustSyncArmA {
-    internal class DD : AD {
+namespace A {
+    internal class DD : FileDescriptor {
         // 引用
         private QB owner;
 
         // 列表
-        private List<ED> configs;
+        private List<ServerConfig> configs;
 
         // 当前解析中的配置
-        private ED current;
+        private ServerConfig current;
 
         private bool isValid;
 
         internal DD(QB owner, string firstValue, string secondValue) : base(firstValue, secondValue) {
             this.owner = owner;
             this.isValid = VD.A(52548) != 0;
-            this.configs = new List<ED>();
+            this.configs = new List<ServerConfig>();
             this.current = null;
         }
 
-        public List<ED> Configs {
+        public List<ServerConfig> Configs {
             get {
                 return this.configs;
             }
@@ -31,7 +31,7 @@ namespace JustSyncArmA {
             }
         }
 
-        public bool IsValid {
+        public bool HasErrors {
             get {
                 return this.isValid;
             }
@@ -40,10 +40,10 @@ namespace JustSyncArmA {
             }
         }
 
-        private ED FindConfig(int id) {
+        private ServerConfig FindConfig(int id) {
             int index = VD.A(51748);
             while (index < this.configs.Count) {
-                if (this.configs[index].B == id) {
+                if (this.configs[index].Id == id) {
                     return this.configs[index];
                 }
                 index += VD.A(51752);
@@ -51,9 +51,9 @@ namespace JustSyncArmA {
             return null;
         }
 
-        public bool B() {
+        public bool Load() {
             int configId = VD.A(51756);
-            string text = IF.A(this.nn).Replace(" ~", "~").Replace("~ ", "~")
+            string text = IF.A(this.absolutePath).Replace(" ~", "~").Replace("~ ", "~")
                 .Replace(" ,", ",")
                 .Replace(", ", ",");
             char[] lineSeparators = new char[VD.A(51760)];
@@ -63,7 +63,7 @@ namespace JustSyncArmA {
             int checkIndex = VD.A(51772);
             while (checkIndex < lines.Length) {
                 if (lines.Length < VD.A(51776) || !lines[checkIndex].Contains("~") || !lines[checkIndex].Contains("-")) {
-                    this.IsValid = VD.A(51780) != 0;
+                    this.HasErrors = VD.A(51780) != 0;
                     return VD.A(51784) != 0;
                 }
                 checkIndex += VD.A(51788);
@@ -81,11 +81,11 @@ namespace JustSyncArmA {
                 configId = int.Parse(parts[VD.A(51816)].Split(idSeparators).Last());
 
                 if (this.current == null) {
-                    this.current = new ED(configId, this.owner, this.nm, this.no);
+                    this.current = new ServerConfig(configId, this.owner, this.relativePath, this.fileName);
                     this.configs.Add(this.current);
-                } else if (this.current.B != configId) {
+                } else if (this.current.Id != configId) {
                     if (this.FindConfig(configId) == null) {
-                        this.current = new ED(configId, this.owner, this.nm, this.no);
+                        this.current = new ServerConfig(configId, this.owner, this.relativePath, this.fileName);
                         this.configs.Add(this.current);
                     } else {
                         this.current = this.FindConfig(configId);
@@ -110,11 +110,11 @@ namespace JustSyncArmA {
                         if (gameFiles.Contains("|")) {
                             char[] separators = new char[VD.A(51868)];
                             separators[VD.A(51872)] = (char) VD.A(51876);
-                            this.current.A = this.owner.E(gameFiles.Split(separators));
+                            this.current.PrimaryEntries = this.owner.SanitizeInvalidCharachtersInPath(gameFiles.Split(separators));
                         } else {
                             string[] files = new string[VD.A(51880)];
-                            files[VD.A(51884)] = this.owner.D(gameFiles);
-                            this.current.A = files;
+                            files[VD.A(51884)] = this.owner.SanitizePath(gameFiles);
+                            this.current.PrimaryEntries = files;
                         }
                     }
 
@@ -135,11 +135,11 @@ namespace JustSyncArmA {
                         if (gameFiles.Contains("|")) {
                             char[] separators = new char[VD.A(51924)];
                             separators[VD.A(51928)] = (char) VD.A(51932);
-                            this.current.B = this.owner.E(gameFiles.Split(separators));
+                            this.current.SecondaryEntries = this.owner.SanitizeInvalidCharachtersInPath(gameFiles.Split(separators));
                         } else {
                             string[] files = new string[VD.A(51936)];
-                            files[VD.A(51940)] = this.owner.D(gameFiles);
-                            this.current.B = files;
+                            files[VD.A(51940)] = this.owner.SanitizePath(gameFiles);
+                            this.current.SecondaryEntries = files;
                         }
                     }
 
@@ -147,7 +147,7 @@ namespace JustSyncArmA {
                         if (parts[VD.A(51952)].Contains("|")) {
                             char[] separators = new char[VD.A(51960)];
                             separators[VD.A(51964)] = (char) VD.A(51968);
-                            this.current.C = this.owner.E(parts[VD.A(51956)].Split(separators));
+                            this.current.ComExecutables = this.owner.SanitizeInvalidCharachtersInPath(parts[VD.A(51956)].Split(separators));
                         }
                     }
 
@@ -155,15 +155,15 @@ namespace JustSyncArmA {
                         if (parts[VD.A(51980)].Contains("|")) {
                             char[] separators = new char[VD.A(51988)];
                             separators[VD.A(51992)] = (char) VD.A(51996);
-                            this.current.A = parts[VD.A(51984)].Split(separators).ToList();
+                            this.current.MirrorUrls = parts[VD.A(51984)].Split(separators).ToList();
                         } else {
-                            this.current.A.Add(parts[VD.A(52000)]);
+                            this.current.MirrorUrls.Add(parts[VD.A(52000)]);
                         }
 
                         int serverIndex = VD.A(52004);
-                        while (serverIndex < this.current.A.Count) {
-                            this.current.A[serverIndex] =
-                                this.owner.L(this.current.A[serverIndex], VD.A(52008) != 0);
+                        while (serverIndex < this.current.MirrorUrls.Count) {
+                            this.current.MirrorUrls[serverIndex] =
+                                this.owner.RestoreSanitizedText(this.current.MirrorUrls[serverIndex], VD.A(52008) != 0);
                             serverIndex += VD.A(52012);
                         }
                     }
@@ -172,19 +172,19 @@ namespace JustSyncArmA {
                         if (parts[VD.A(52024)].Contains("|")) {
                             char[] separators = new char[VD.A(52032)];
                             separators[VD.A(52036)] = (char) VD.A(52040);
-                            this.current.B = parts[VD.A(52028)].Split(separators).ToList();
+                            this.current.ExtraUrls = parts[VD.A(52028)].Split(separators).ToList();
                         } else {
-                            this.current.B.Add(parts[VD.A(52044)]);
+                            this.current.ExtraUrls.Add(parts[VD.A(52044)]);
                         }
                     }
 
                     if (parts[VD.A(52048)].Equals("newclientfile", (StringComparison) VD.A(52052))) {
-                        this.current.E = this.owner.L(parts[VD.A(52056)], VD.A(52060) != 0);
+                        this.current.UpdateUrl = this.owner.RestoreSanitizedText(parts[VD.A(52056)], VD.A(52060) != 0);
                     }
 
                     if (parts[VD.A(52064)].Equals("showpicture", (StringComparison) VD.A(52068))) {
                         if (parts[VD.A(52072)].EndsWith(".png", (StringComparison) VD.A(52076))) {
-                            this.current.F = this.owner.L(parts[VD.A(52080)], VD.A(52084) != 0);
+                            this.current.ImageUrl = this.owner.RestoreSanitizedText(parts[VD.A(52080)], VD.A(52084) != 0);
                         }
                     }
 
@@ -199,7 +199,7 @@ namespace JustSyncArmA {
                             } else {
                                 versionParts[partIndex] = "00" + versionParts[partIndex];
                             }
-                            this.current.C += versionParts[partIndex];
+                            this.current.MaximumVersion += versionParts[partIndex];
                             partIndex += VD.A(52120);
                         }
                     }
@@ -215,62 +215,62 @@ namespace JustSyncArmA {
                             } else {
                                 versionParts[partIndex] = "00" + versionParts[partIndex];
                             }
-                            this.current.B += versionParts[partIndex];
+                            this.current.MinimumVersion += versionParts[partIndex];
                             partIndex += VD.A(52156);
                         }
                     }
 
                     if (parts[VD.A(52160)].Equals("neededclientversion", (StringComparison) VD.A(52164))) {
-                        this.current.D = parts[VD.A(52168)];
+                        this.current.LatestVersion = parts[VD.A(52168)];
                     }
 
                     if (parts[VD.A(52172)].Equals("gameparameters", (StringComparison) VD.A(52176))) {
-                        this.current.H = " " + parts[VD.A(52180)];
+                        this.current.LaunchOptions = " " + parts[VD.A(52180)];
                     }
 
                     if (parts[VD.A(52184)].Equals("shortcutname", (StringComparison) VD.A(52188))) {
-                        this.current.I = this.owner.D(parts[VD.A(52192)]);
+                        this.current.ShortcutName = this.owner.SanitizePath(parts[VD.A(52192)]);
                     }
 
                     if (parts[VD.A(52196)].Equals("separateinstallationpath", (StringComparison) VD.A(52200))) {
-                        this.current.G = this.owner.D(parts[VD.A(52204)]);
+                        this.current.FolderSuffix = this.owner.SanitizePath(parts[VD.A(52204)]);
                     }
 
                     if (parts[VD.A(52208)].Equals("noshortcut", (StringComparison) VD.A(52212))) {
                         if (string.Equals(parts[VD.A(52216)], "true", (StringComparison) VD.A(52220))) {
-                            this.current.A = VD.A(52224) != 0;
+                            this.current.NoShortcut = VD.A(52224) != 0;
                         }
                     }
 
                     if (parts[VD.A(52228)].Equals("allowcustomparameters", (StringComparison) VD.A(52232))) {
                         if (string.Equals(YE.A(parts[VD.A(52236)], ZE.A()), "true")) {
-                            this.current.B = VD.A(52240) != 0;
+                            this.current.AllowCustomParameters = VD.A(52240) != 0;
                         }
                     }
 
                     if (parts[VD.A(52244)].Equals("groupname", (StringComparison) VD.A(52248))) {
-                        this.current.J = parts[VD.A(52252)];
+                        this.current.GroupName = parts[VD.A(52252)];
                     }
 
                     if (parts[VD.A(52256)].Equals("displayname", (StringComparison) VD.A(52260))) {
-                        this.current.M = parts[VD.A(52264)];
+                        this.current.DisplayName = parts[VD.A(52264)];
                     }
 
                     if (parts[VD.A(52268)].Equals("gamename", (StringComparison) VD.A(52272))) {
-                        this.current.K = parts[VD.A(52276)];
+                        this.current.GameName = parts[VD.A(52276)];
                     }
 
                     if (parts[VD.A(52280)].Equals("comname", (StringComparison) VD.A(52284))) {
-                        this.current.L = parts[VD.A(52288)];
+                        this.current.ComName = parts[VD.A(52288)];
                     }
 
                     if (parts[VD.A(52292)].Equals("beta", (StringComparison) VD.A(52296))) {
-                        this.current.A = parts[VD.A(52300)];
-                        if (this.current.A.Contains(";")) {
+                        this.current.BetaFolders = parts[VD.A(52300)];
+                        if (this.current.BetaFolders.Contains(";")) {
                             char[] separators = new char[VD.A(52304)];
                             separators[VD.A(52308)] = (char) VD.A(52312);
-                            string[] paths = this.current.A.Split(separators);
-                            this.current.A = string.Empty;
+                            string[] paths = this.current.BetaFolders.Split(separators);
+                            this.current.BetaFolders = string.Empty;
                             int pathIndex = VD.A(52316);
                             while (pathIndex < paths.Length) {
                                 if (paths[pathIndex].StartsWith("\\")) {
@@ -285,20 +285,20 @@ namespace JustSyncArmA {
                                         paths[pathIndex] += ";";
                                     }
                                 }
-                                this.current.A += paths[pathIndex];
+                                this.current.BetaFolders += paths[pathIndex];
                                 pathIndex += VD.A(52340);
                             }
                         } else {
-                            if (this.current.A.StartsWith("\\")) {
-                                this.current.A = this.current.A.Remove(VD.A(52344), VD.A(52348));
+                            if (this.current.BetaFolders.StartsWith("\\")) {
+                                this.current.BetaFolders = this.current.BetaFolders.Remove(VD.A(52344), VD.A(52348));
                             }
-                            if (this.current.A.EndsWith("\\")) {
-                                this.current.A = this.current.A.Remove(
-                                    this.current.A.Length - VD.A(52352), VD.A(52356));
+                            if (this.current.BetaFolders.EndsWith("\\")) {
+                                this.current.BetaFolders = this.current.BetaFolders.Remove(
+                                    this.current.BetaFolders.Length - VD.A(52352), VD.A(52356));
                             }
-                            if (this.current.A.Length > VD.A(52360)) {
-                                if (!this.current.A.EndsWith(";")) {
-                                    this.current.A += ";";
+                            if (this.current.BetaFolders.Length > VD.A(52360)) {
+                                if (!this.current.BetaFolders.EndsWith(";")) {
+                                    this.current.BetaFolders += ";";
                                 }
                             }
                         }
@@ -306,13 +306,13 @@ namespace JustSyncArmA {
 
                     if (parts[VD.A(52364)].Equals("usedeltaupdate", (StringComparison) VD.A(52368))) {
                         if (string.Equals(parts[VD.A(52372)], "true", (StringComparison) VD.A(52376))) {
-                            this.current.C = VD.A(52380) != 0;
+                            this.current.UseDeltaUpdate = VD.A(52380) != 0;
                         }
                     }
 
                     if (parts[VD.A(52384)].Equals("maxdownloadthreads", (StringComparison) VD.A(52388))) {
                         parts[VD.A(52392)] = parts[VD.A(52396)].Replace(" ", string.Empty);
-                        this.current.A = int.Parse(parts[VD.A(52400)]);
+                        this.current.ThreadCount = int.Parse(parts[VD.A(52400)]);
                     }
 
                     if (parts[VD.A(52404)].Equals("removethisconfig", (StringComparison) VD.A(52408))) {
@@ -320,9 +320,9 @@ namespace JustSyncArmA {
                         separators[VD.A(52416)] = (char) VD.A(52420);
                         if (string.Equals(lines[lineIndex].Split(separators)[VD.A(52424)], "true",
                             (StringComparison) VD.A(52428))) {
-                            OL.A(this.owner.A[VD.A(52432)]);
-                            JH.A(((AD) this.owner.A).E);
-                            this.owner.J();
+                            OL.A(this.owner.Texts[VD.A(52432)]);
+                            JH.A(this.owner.CurrentConfig.AbsolutePath);
+                            this.owner.Restart();
                         }
                     }
                 }
@@ -333,23 +333,40 @@ namespace JustSyncArmA {
             if (this.configs.Count > VD.A(52440)) {
                 int configIndex = VD.A(52444);
                 while (configIndex < this.configs.Count) {
-                    if (this.configs[configIndex].A == null || this.configs[configIndex].A[VD.A(52448)].Length == 0) {
-                        this.configs[configIndex].N += "NeededGameFiles";
-                        this.IsValid = VD.A(52452) != 0;
+                    if (this.configs[configIndex].PrimaryEntries == null || this.configs[configIndex].PrimaryEntries[VD.A(52448)].Length == 0) {
+                        this.configs[configIndex].MissingParameters += "NeededGameFiles";
+                        this.HasErrors = VD.A(52452) != 0;
                     }
-                    if (this.configs[configIndex].A == null || this.configs[configIndex].A[VD.A(52456)].Length == 0) {
-                        this.configs[configIndex].N += ", DownloadServers";
-                        this.IsValid = VD.A(52460) != 0;
+                    if (this.configs[configIndex].MirrorUrls.Count == 0 || this.configs[configIndex].MirrorUrls[VD.A(52456)].Length == 0) {
+                        this.configs[configIndex].MissingParameters += ", DownloadServers";
+                        this.HasErrors = VD.A(52460) != 0;
                     }
-                    if (this.configs[configIndex].B.Count == 0) {
-                        this.configs[configIndex].N += ", NewClientConfig";
-                        this.IsValid = VD.A(52464) != 0;
+                    if (this.configs[configIndex].ExtraUrls.Count == 0) {
+                        this.configs[configIndex].MissingParameters += ", NewClientConfig";
+                        this.HasErrors = VD.A(52464) != 0;
                     }
                     configIndex += VD.A(52468);
                 }
             }
 
             return VD.A(52472) != 0;
+        }
+
+        // Tells the user that this file was not accepted (HasErrors after Load()): the missing
+        // parameters of each server (text 57), or text 43 when the file could not be read at all.
+        // Called by the server chooser from a parallel loop, so the box is shown without an owner form.
+        public void ReportInvalidFile() {
+            string missing = string.Empty;
+            foreach (ServerConfig config in this.configs) {
+                if (!string.IsNullOrEmpty(config.MissingParameters)) {
+                    missing += config.Id + ": " + config.MissingParameters.TrimStart(',', ' ') + "\n";
+                }
+            }
+            string text = missing.Length > 0
+                ? string.Format(this.owner.Texts[57], missing)
+                : this.owner.Texts[43];
+            System.Windows.Forms.MessageBox.Show(this.AbsolutePath + "\n\n" + text, this.FileName,
+                System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
         }
     }
 }

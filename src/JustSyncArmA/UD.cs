@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Security;
 using System.Security.Cryptography;
 
-namespace JustSyncArmA {
+namespace A {
     internal class UD {
         // 同步锁
         private static readonly object SyncRoot;

@@ -36,9 +36,10 @@ namespace A
 			{
 				try
 				{
-					GG.A(this, config.A[VD.A(49424)]);
-					GG.A(questionLabel, config.A[VD.A(49428)]);
-					GG.A(selectAllButton, config.A[VD.A(49432)]);
+					GG.A(this, config.Texts[VD.A(49424)]);
+					GG.A(questionLabel, config.Texts[VD.A(49428)]);
+					GG.A(selectAllButton, config.Texts[VD.A(49432)]);
+					GG.A(deleteButton, config.Texts[66]);
 					FS.A(this, new System.Drawing.Size(YG.B(this), VD.A(49436)));
 					OnFormResize((object)null, PBB.A);
 				}
@@ -102,7 +103,7 @@ namespace A
 					fileIndex = VD.A(49460);
 					while (fileIndex < HF.A(files))
 					{
-						KH.A(files, fileIndex, AI.A(SG.A(KF.A(files, fileIndex), config.c_, string.Empty), VD.A(49464), VD.A(49468)));
+						KH.A(files, fileIndex, AI.A(SG.A(KF.A(files, fileIndex), config.GameDirectory, string.Empty), VD.A(49464), VD.A(49468)));
 						string relativePath = KF.A(files, fileIndex);
 						char[] separators = BAB.A(VD.A(49472));
 						separators[VD.A(49476)] = (char)VD.A(49480);
@@ -359,7 +360,7 @@ namespace A
 			{
 				try
 				{
-					if (EF.A(DH.A(selectAllButton), config.A[VD.A(49672)]))
+					if (EF.A(DH.A(selectAllButton), config.Texts[VD.A(49672)]))
 					{
 						index = VD.A(49676);
 						while (index < AU.A(BU.A(addonFileView)))
@@ -371,7 +372,7 @@ namespace A
 							}
 							index += VD.A(49692);
 						}
-						GG.A(selectAllButton, config.A[VD.A(49696)]);
+						GG.A(selectAllButton, config.Texts[VD.A(49696)]);
 					}
 					else
 					{
@@ -385,7 +386,7 @@ namespace A
 							}
 							otherIndex += VD.A(49716);
 						}
-						GG.A(selectAllButton, config.A[VD.A(49720)]);
+						GG.A(selectAllButton, config.Texts[VD.A(49720)]);
 					}
 				}
 				catch (System.Exception ex)
@@ -544,7 +545,7 @@ namespace A
 						}
 						else if (IV.A(DU.A(BU.A(addonFileView), nodeIndex)))
 						{
-							MF.A(files, GF.A(config.c_, "\\", OU.A(DU.A(BU.A(addonFileView), nodeIndex))));
+							MF.A(files, GF.A(config.GameDirectory, "\\", OU.A(DU.A(BU.A(addonFileView), nodeIndex))));
 						}
 						nodeIndex += VD.A(49832);
 					}
@@ -591,18 +592,18 @@ namespace A
 					{
 						if (IV.A(DU.A(BU.A(addonFileView), rootIndex)))
 						{
-							if (HI.A(GF.A(config.c_, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex)))))
+							if (HI.A(GF.A(config.GameDirectory, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex)))))
 							{
-								remaining = VG.A(GF.A(config.c_, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex))), "*.*", (System.IO.SearchOption)VD.A(49888));
+								remaining = VG.A(GF.A(config.GameDirectory, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex))), "*.*", (System.IO.SearchOption)VD.A(49888));
 								if ((int)CAB.A(remaining) == 0 || (int)CAB.A(remaining) == VD.A(49892) && RI.A(remaining[VD.A(49896)], "jsa_version.txt", (System.StringComparison)VD.A(49900)))
 								{
 									try
 									{
-										NJ.A(GF.A(config.c_, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex))), VD.A(49904) != 0);
+										NJ.A(GF.A(config.GameDirectory, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex))), VD.A(49904) != 0);
 									}
 									catch
 									{
-										VJ.A(errors, ZF.A(config.c_, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex)), "\n"));
+										VJ.A(errors, ZF.A(config.GameDirectory, "\\", OU.A(DU.A(BU.A(addonFileView), rootIndex)), "\n"));
 									}
 								}
 							}
@@ -611,7 +612,7 @@ namespace A
 					}
 					if (SF.A(JG.A(errors)) > VD.A(49912))
 					{
-						OL.A(YF.A(config.A[VD.A(49916)], JG.A(errors)));
+						OL.A(YF.A(config.Texts[VD.A(49916)], JG.A(errors)));
 					}
 					QK.B(this, new System.Windows.Forms.MethodInvoker(this.FinishDeletion));
 				}
@@ -647,7 +648,7 @@ namespace A
 						}
 						else if (IV.A(DU.A(nodes, index)))
 						{
-							MF.A(files, GF.A(config.c_, "\\", OV.A(DU.A(nodes, index))));
+							MF.A(files, GF.A(config.GameDirectory, "\\", OV.A(DU.A(nodes, index))));
 						}
 						index += VD.A(49928);
 					}
@@ -678,7 +679,7 @@ namespace A
 						GL.A(components);
 					}
 				}
-				UP.A(this, disposing);
+				base.Dispose(disposing);
 			}
 			catch (System.Exception ex)
 			{

@@ -80,7 +80,7 @@ namespace A
         /// <summary>
         /// Parity fingerprint
         /// </summary>
-        public string Parity
+        public string Url
         {
             get
             {
@@ -158,7 +158,7 @@ namespace A
         /// <summary>
         /// Publishing authorization
         /// </summary>
-        public int PublishAuthorization
+        public int DownloadFailures
         {
             get
             {
@@ -211,7 +211,7 @@ namespace A
         /// This method verifies the existence of the physical file
         /// </summary>
         /// <returns></returns>
-        public bool Exists()
+        public bool Delete()
         {
             bool exists = false;
             try

@@ -56,7 +56,7 @@ namespace A
                     /*Si no es el primero, y su nombre viene con la referencia de assets, la cambiamos relativa al repositorio*/
                     if(RM.A(parts[index],"@"))
                     {
-                        parts[index] = JF.A(parts[index], manager.A.G);
+                        parts[index] = JF.A(parts[index], manager.CurrentConfig.FolderSuffix);
                     }
                     normalized = GF.A(normalized,"\\",parts[index]);
                 }
@@ -178,7 +178,7 @@ namespace A
         /// <summary>
         /// Authorized for replacement
         /// </summary>
-        public bool ReplaceAuthorized
+        public bool NeedsDownload
         {
             get
             {
@@ -201,7 +201,7 @@ namespace A
         /// <summary>
         /// Patching enabled
         /// </summary>
-        public bool PatchEnabled
+        public bool NeedsUpdate
         {
             get
             {
@@ -225,7 +225,7 @@ namespace A
         /// <summary>
         /// Requires reference to be recreated
         /// </summary>
-        public bool RecreateReference
+        public bool NeedsCopy
         {
             get
             {
@@ -314,7 +314,7 @@ namespace A
             {
                 try
                 {
-                    return JF.A(owner.c_,normalizedFilePath);
+                    return JF.A(owner.GameDirectory,normalizedFilePath);
                 }
                 catch (Exception ex){QE.A(ex,this);throw;}
             }
@@ -328,7 +328,7 @@ namespace A
             {
                 try
                 {
-                    return JF.A(owner.d_,ArchivePath);
+                    return JF.A(owner.ConvertedText,ArchivePath);
                 }
                 catch (Exception ex){QE.A(ex,this);throw;}
             }
@@ -343,7 +343,7 @@ namespace A
             {
                 try
                 {
-                    return JF.A(owner.d_,normalizedArchivePath);
+                    return JF.A(owner.ConvertedText,normalizedArchivePath);
                 }
                 catch (Exception ex){QE.A(ex,this);throw;}
             }
@@ -358,7 +358,7 @@ namespace A
             {
                 try
                 {
-                    return ZF.A(owner.c_,relativePath,"\\",fileName);
+                    return ZF.A(owner.GameDirectory,relativePath,"\\",fileName);
                 }
                 catch (Exception ex){QE.A(ex,this);throw;}
             }
@@ -367,7 +367,7 @@ namespace A
         /// <summary>
         /// name only
         /// </summary>
-        public string Name
+        public string CompressedOSPath
         {
             get
             {
@@ -443,6 +443,32 @@ namespace A
                 catch (Exception ex){QE.A(ex,this);throw;}
             }
         }
+
+        private long downloadedBytes;
+
+        /// <summary>
+        /// Bytes received so far by the running download (progress)
+        /// </summary>
+        public long DownloadedBytes
+        {
+            get
+            {
+                try
+                {
+                    return downloadedBytes;
+                }
+                catch (Exception ex){QE.A(ex,this);throw;}
+            }
+            
+            set
+            {
+                try
+                {
+                    downloadedBytes = value;
+                }
+                catch (Exception ex){QE.E(ex,this,value);throw;}
+            }
+        }
         
         //----------------------------------------------------------
         /// pending properties
@@ -453,7 +479,7 @@ namespace A
         /// the latency of a patch weighs more than the bandwidth consumed if its size is not so large;
         /// the latency of file removal requires almost always a negligible download.
         /// </summary>
-        public long[] DownloadTimes
+        public long[] PartSizes
         {
             get
             {
@@ -488,7 +514,7 @@ namespace A
                 catch (Exception ex){QE.A(ex,this);throw;}
             }
         }
-        public FileDescriptor Reference
+        public FileDescriptor CopySource
         {
             get
             {
@@ -537,7 +563,7 @@ namespace A
         {
             try
             {
-                return owner.A? ThreadStates[VD.A(51204)]:ThreadStates[VD.A(51208)];
+                return owner.SeparateInstall? ThreadStates[VD.A(51204)]:ThreadStates[VD.A(51208)];
             }
             catch (Exception ex){QE.A(ex,this);throw;}
         }
@@ -588,7 +614,7 @@ namespace A
         {
             try
             {
-                return owner.A? JF.A(owner.c_,normalizedFilePath):JF.A(owner.c_,absolutePath);
+                return owner.SeparateInstall? JF.A(owner.GameDirectory,normalizedFilePath):JF.A(owner.GameDirectory,absolutePath);
             }
             catch (Exception ex){QE.A(ex,this);throw;}
         }
@@ -601,7 +627,7 @@ namespace A
         {
             try
             {
-                return owner.A? JF.A(owner.c_,normalizedPath):JF.A(owner.c_,relativePath);
+                return owner.SeparateInstall? JF.A(owner.GameDirectory,normalizedPath):JF.A(owner.GameDirectory,relativePath);
             }
             catch (Exception ex){QE.A(ex,this);throw;}
         }
@@ -614,7 +640,7 @@ namespace A
         {
             try
             {
-                return owner.A? JF.A(owner.d_,normalizedArchivePath):JF.A(owner.d_,archivePath);
+                return owner.SeparateInstall? JF.A(owner.ConvertedText,normalizedArchivePath):JF.A(owner.ConvertedText,archivePath);
             }
             catch (Exception ex){QE.A(ex,this);throw;}
         }
@@ -663,7 +689,7 @@ namespace A
                 date = FL.A(fileInfo);
                 string created = DL.A(ref date);
                 date = EL.A(fileInfo);
-                if(TH.A(qb.B(JF.A(created,DL.A(ref date))),value, (StringComparison)VD.A(51220)))
+                if(TH.A(qb.ComputeStringMD5(JF.A(created,DL.A(ref date))),value, (StringComparison)VD.A(51220)))
                     return VD.A(51224) != 0;
                 else
                     return VD.A(51228) != 0;
@@ -706,9 +732,9 @@ namespace A
                 {
                     if(GetState() != null)
                     {
-                        if(fingerprint == GetState().D)
+                        if(fingerprint == GetState().Fingerprint)
                         {
-                            if(expectedSize != GetState().A || hash != GetState().C)
+                            if(expectedSize != GetState().Size || hash != GetState().Md5)
                                 needsUpdate = VD.A(51252) != 0;
                         }
                         else
@@ -722,11 +748,11 @@ namespace A
                                 while(BM.A(ref owner.cs) > owner.co - VD.A(51264))
                                     UF.A(VD.A(51260));
                                 XF.A(ref owner.cs);
-                                localHash = owner.C(GetExternalAbsolutePath());
+                                localHash = owner.ComputeBinaryMD5(GetExternalAbsolutePath());
                                 if(hash != localHash)
                                     needsUpdate = VD.A(51268) != 0;
                                 localFile = JI.A(GetExternalAbsolutePath());
-                                RB register = owner.A;
+                                RB register = owner.Helper;
                                 string path = GetExternalAbsolutePath();
                                 string outgoing = GetOutgoingPath();
                                 long length = II.B(localFile);
@@ -734,7 +760,7 @@ namespace A
                                 date = FL.A(localFile);
                                 string created = DL.A(ref date);
                                 date = EL.A(localFile);
-                                register.A(path, outgoing, length, qb.B(JF.A(created, DL.A(ref date))), localHash, this);
+                                register.RegisterSyncedFile(path, outgoing, length, qb.ComputeStringMD5(JF.A(created, DL.A(ref date))), localHash, this);
                                 DG.A(ref owner.cs);
                             }
                         }
@@ -750,11 +776,11 @@ namespace A
                             while(BM.A(ref owner.cs) > owner.co - VD.A(51280))
                                 UF.A(VD.A(51276));
                             XF.A(ref owner.cs);
-                            newHash = owner.C(GetExternalAbsolutePath());
+                            newHash = owner.ComputeBinaryMD5(GetExternalAbsolutePath());
                             if(hash != newHash)
                                 needsUpdate = VD.A(51284) != 0;
                             newFile = JI.A(GetExternalAbsolutePath());
-                            RB register = owner.A;
+                            RB register = owner.Helper;
                             string path = GetExternalAbsolutePath();
                             string outgoing = GetOutgoingPath();
                             long length = II.B(newFile);
@@ -762,7 +788,7 @@ namespace A
                             date = FL.A(newFile);
                             string created = DL.A(ref date);
                             date = EL.A(newFile);
-                            register.A(path, outgoing, length, qb.B(JF.A(created, DL.A(ref date))), newHash, this);
+                            register.RegisterSyncedFile(path, outgoing, length, qb.ComputeStringMD5(JF.A(created, DL.A(ref date))), newHash, this);
                             DG.A(ref owner.cs);
                         }
                     }
@@ -784,7 +810,7 @@ namespace A
                                     while(BM.A(ref owner.cs) > owner.co - VD.A(51300))
                                         UF.A(VD.A(51296));
                                     XF.A(ref owner.cs);
-                                    if(owner.C(subFiles[index].AbsolutePath) == hash)
+                                    if(owner.ComputeBinaryMD5(subFiles[index].AbsolutePath) == hash)
                                     {
                                         reference = subFiles[index];
                                         downloadTimes[VD.A(51304)] = expectedSize;
@@ -809,7 +835,7 @@ namespace A
                     }
                     if(!recreateReference)
                     {
-                        if(owner.A.C && expectedSize > VD.A(51316) && expectedSize < VD.A(51320))
+                        if(owner.CurrentConfig.UseDeltaUpdate && expectedSize > VD.A(51316) && expectedSize < VD.A(51320))
                         {
                             if(subFiles.Count > VD.A(51324))
                             {
@@ -826,7 +852,7 @@ namespace A
                                             if(II.B(archive) < VD.A(51336) && II.B(archive) > VD.A(51340))
                                             {
                                                 needsUpdate = VD.A(51344) != 0;
-                                                if(owner.E)
+                                                if(owner.CalculatingSizes)
                                                 {
                                                     reference = subFiles[copyIndex];
                                                 }
@@ -882,7 +908,7 @@ namespace A
                                     while(BM.A(ref owner.cs) > owner.co - VD.A(51380))
                                         UF.A(VD.A(51376));
                                     XF.A(ref owner.cs);
-                                    if(owner.C(subFiles[deltaIndex].AbsolutePath) == hash)
+                                    if(owner.ComputeBinaryMD5(subFiles[deltaIndex].AbsolutePath) == hash)
                                     {
                                         reference = subFiles[deltaIndex];
                                         downloadTimes[VD.A(51384)] = expectedSize;
@@ -906,11 +932,11 @@ namespace A
                         }
                     }
                     //Actualizacion delta
-                    if(owner.A.C && expectedSize > VD.A(51396) && expectedSize < VD.A(51400))
+                    if(owner.CurrentConfig.UseDeltaUpdate && expectedSize > VD.A(51396) && expectedSize < VD.A(51400))
                     {
                         patchEnabled = VD.A(51404) != 0;
                         PK.A(ref owner.cp);
-                        while(BM.A(ref owner.cr) > owner.A.A - VD.A(51412))
+                        while(BM.A(ref owner.cr) > owner.CurrentConfig.ThreadCount - VD.A(51412))
                             UF.A(VD.A(51408));
                         XF.A(ref owner.cr);
                         //Usar espacio equivalente a la mitad del archivo de parche
@@ -918,27 +944,27 @@ namespace A
                         if(requiredSpace >= VD.A(51424))
                             requiredSpace = VD.A(51428);
 
-                        while(WI.A(owner.A) < requiredSpace)
+                        while(WI.A(owner.AvailableMemoryCounter) < requiredSpace)
                             UF.A(VD.A(51432));
 
                         signature = new FileDescriptor(NameDirectory, JF.A(FileName,".dus"));
-                        signature.Parity = PatchUrl;
+                        signature.Url = PatchUrl;
                         for(attempt = VD.A(51436); attempt < VD.A(51476); attempt += VD.A(51472))
                         {
-                            if(signature.PublishAuthorization > VD.A(51440))
+                            if(signature.DownloadFailures > VD.A(51440))
                             {
                                 XL.A(ref owner.cr, VD.A(51444));
-                                owner.A(YF.A(owner.A[VD.A(51448)], PatchUrl),(MessageBoxButtons)VD.A(51452),(MessageBoxIcon)VD.A(51456),(MessageBoxDefaultButton)VD.A(51460));
+                                owner.ShowMessage(YF.A(owner.Texts[VD.A(51448)], PatchUrl),(MessageBoxButtons)VD.A(51452),(MessageBoxIcon)VD.A(51456),(MessageBoxDefaultButton)VD.A(51460));
                                 QH.A(VD.A(51464));
                             }
-                            if(owner.A(signature))
+                            if(owner.DownloadFile(signature))
                                 break;
-                            attempts = signature.PublishAuthorization;
-                            signature.PublishAuthorization = attempts + VD.A(51468);
+                            attempts = signature.DownloadFailures;
+                            signature.DownloadFailures = attempts + VD.A(51468);
                         }
                         //captura
                         startInfo = new ProcessStartInfo();
-                        startInfo.FileName=GF.A("\"",owner.A,"\\JustSyncArmA Delta Update Tool.exe\"");
+                        startInfo.FileName=GF.A("\"",owner.AppDataPath,"\\JustSyncArmA Delta Update Tool.exe\"");
                         if(reference != null)
                         {
                             startInfo.Arguments=TW.A("-GetDownloadSize -PathToOldFile={0}{1}{0} -PathToSignature={0}{2}{0}",(char)VD.A(51480), reference.AbsolutePath, signature.AbsolutePath);
@@ -946,7 +972,7 @@ namespace A
                         }
                         else
                             startInfo.Arguments=TW.A("-GetDownloadSize -PathToOldFile={0}{1}{0} -PathToSignature={0}{2}{0}",(char)VD.A(51484), GetExternalAbsolutePath(), signature.AbsolutePath);
-                        startInfo.UseShellExecute=owner.A;
+                        startInfo.UseShellExecute=false;
                         startInfo.WindowStyle=(ProcessWindowStyle)VD.A(51488);
                         startInfo.CreateNoWindow=VD.A(51492) != 0;
                         startInfo.RedirectStandardError=VD.A(51496) != 0;

@@ -7,11 +7,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace JustSyncArmA
+namespace A
 {
     public class Password : MetroForm
     {
-        internal Password(Configs conf)
+        internal Password(QB conf)
         {
             this.conf = conf;
             this.success = false;
@@ -23,9 +23,9 @@ namespace JustSyncArmA
             bool result;
             try
             {
-                this.Text = this.conf.language["passwordRequired"];
-                this.label1.Text = this.conf.language["password"];
-                this.label2.Text = this.conf.language["wrongPassword"];
+                this.Text = this.conf.Texts[82];
+                this.label1.Text = this.conf.Texts[83];
+                this.label2.Text = this.conf.Texts[84];
                 bool flag = this.labelOverflow();
                 result = false;
             }
@@ -74,9 +74,9 @@ namespace JustSyncArmA
         {
             try
             {
-                bool flag = this.conf.hashPassword(string.Concat(
-                    this.conf.hashPassword(this.conf.hashPassword(this.textBox1.Text)).Substring(0, 16),
-                    this.conf.hashPassword(this.conf.hashPassword(this.textBox1.Text)).Substring(16, 16))) == this.conf.passwordHash;
+                bool flag = this.conf.ComputeStringMD5(string.Concat(
+                    this.conf.ComputeStringMD5(this.conf.ComputeStringMD5(this.textBox1.Text)).Substring(0, 16),
+                    this.conf.ComputeStringMD5(this.conf.ComputeStringMD5(this.textBox1.Text)).Substring(16, 16))) == this.conf.PasswordHash;
                 if (flag)
                 {
                     this.success = true;
@@ -121,6 +121,11 @@ namespace JustSyncArmA
         private void Password_Deactivate(object sender, EventArgs e)
         {
             this.TopMost = true;
+        }
+
+        private void Password_Load(object sender, EventArgs e)
+        {
+            this.checkPassword();
         }
 
         protected override void Dispose(bool disposing)
@@ -192,12 +197,13 @@ namespace JustSyncArmA
             this.Text = "Passworteingabe";
             base.FormClosed += this.FormClosed;
             this.Deactivate += this.Password_Deactivate;
+            this.Load += this.Password_Load;
             ((ISupportInitialize)this.metroStyleManager1).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
 
-        private Configs conf;
+        private QB conf;
 
         private bool success;
 

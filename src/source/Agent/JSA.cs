@@ -105,7 +105,7 @@ namespace A
             }
         }
 
-        public string Title
+        public string BetaFolders
         {
             get
             {
@@ -117,7 +117,7 @@ namespace A
             }
         }
 
-        public string ServerName
+        public string MinimumVersion
         {
             get
             {
@@ -129,7 +129,7 @@ namespace A
             }
         }
 
-        public string ServerPassword
+        public string MaximumVersion
         {
             get
             {
@@ -141,7 +141,7 @@ namespace A
             }
         }
 
-        public string ServerAddress
+        public string LatestVersion
         {
             get
             {
@@ -160,7 +160,7 @@ namespace A
             }
         }
 
-        public string WebsiteUrl
+        public string UpdateUrl
         {
             get
             {
@@ -220,7 +220,7 @@ namespace A
             }
         }
 
-        public string ShortcutArguments
+        public string LaunchOptions
         {
             get
             {
@@ -244,7 +244,7 @@ namespace A
             }
         }
 
-        public string ComServerAddress
+        public string GroupName
         {
             get
             {
@@ -290,7 +290,7 @@ namespace A
             }
         }
 
-        public string ComServerPassword
+        public string DisplayName
         {
             get
             {
@@ -312,7 +312,7 @@ namespace A
             }
         }
 
-        public string ModPath
+        public string MissingParameters
         {
             get
             {
@@ -324,7 +324,7 @@ namespace A
             }
         }
 
-        public bool StartGame
+        public bool NoShortcut
         {
             get
             {
@@ -336,7 +336,7 @@ namespace A
             }
         }
 
-        public bool StartCom
+        public bool AllowCustomParameters
         {
             get
             {
@@ -348,7 +348,7 @@ namespace A
             }
         }
 
-        public bool CreateShortcut
+        public bool UseDeltaUpdate
         {
             get
             {

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace A
 {
-	internal sealed class UserProfile : AD
+	internal sealed class UserProfile : FileDescriptor
 	{
 		public string LastSelectedConfigFileName
 		{
@@ -160,36 +160,36 @@ namespace A
 			parts[VD.A(52784)] = "|LastSelectedCustomGameParameterIndex~";
 			parts[VD.A(52788)] = this.LastSelectedCustomGameParameterIndex.ToString();
 			this.content = string.Concat(parts);
-			bool flag2 = FF.A(this.program.A + "\\Userprofile\\Userprofile.conf");
+			bool flag2 = FF.A(this.program.AppDataPath + "\\Userprofile\\Userprofile.conf");
 			if (flag2)
 			{
-				JH.A(this.program.A + "\\Userprofile\\Userprofile.conf");
+				JH.A(this.program.AppDataPath + "\\Userprofile\\Userprofile.conf");
 			}
 			else
 			{
-				bool flag3 = !HI.A(this.program.A + "\\Userprofile");
+				bool flag3 = !HI.A(this.program.AppDataPath + "\\Userprofile");
 				if (flag3)
 				{
-					GI.A(this.program.A + "\\Userprofile");
+					GI.A(this.program.AppDataPath + "\\Userprofile");
 				}
 			}
-			IH.A(this.program.A + "\\Userprofile\\Userprofile.conf", this.content);
+			IH.A(this.program.AppDataPath + "\\Userprofile\\Userprofile.conf", this.content);
 			return VD.A(52792) != 0;
 		}
 
 		private bool Load()
 		{
-			bool flag = FF.A(this.program.A + "\\Userprofile\\Userprofile.conf");
+			bool flag = FF.A(this.program.AppDataPath + "\\Userprofile\\Userprofile.conf");
 			if (flag)
 			{
-				string text = IF.A(this.program.A + "\\Userprofile\\Userprofile.conf");
+				string text = IF.A(this.program.AppDataPath + "\\Userprofile\\Userprofile.conf");
 				char[] lineSeparator = new char[VD.A(52796)];
 				lineSeparator[VD.A(52800)] = (char)VD.A(52804);
 				string[] array = text.Split(lineSeparator);
 				bool flag2 = text.Contains("LastSelectedConfigFile=") || (text.Contains("WindowSize4Configs=") || (text.Contains("SelectedArmAPath=") || (text.Contains("SelectedTeamSpeakPath=") || (text.Contains("SelectedModPath=") || (text.Contains("SuppressQuestion=") || (text.Contains("SelectedShortcutPath=") || text.Contains("CustomGameParameters=")))))));
 				if (flag2)
 				{
-					JH.A(this.program.A + "\\Userprofile\\Userprofile.conf");
+					JH.A(this.program.AppDataPath + "\\Userprofile\\Userprofile.conf");
 					return VD.A(52808) != 0;
 				}
 				for (int i = VD.A(52812); i < array.Length; i += VD.A(52972))

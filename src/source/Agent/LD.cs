@@ -89,7 +89,7 @@ namespace A
 			}
 		}
 
-		public List<BD> Items
+		public List<FileDescriptorInt> Items
 		{
 			get
 			{
@@ -97,7 +97,7 @@ namespace A
 			}
 		}
 
-		public bool AddItem(BD item)
+		public bool AddItem(FileDescriptorInt item)
 		{
 			object obj = this.syncRoot;
 			bool gotLock = VD.A(53012) != 0;
@@ -134,7 +134,7 @@ namespace A
 
 		private object syncRoot;
 
-		private List<BD> items;
+		private List<FileDescriptorInt> items;
 
 		internal SyncEntry(string source)
 		{
@@ -147,7 +147,7 @@ namespace A
 			this.counter = VD.A(53020);
 			this.finished = (VD.A(53024) != 0);
 			this.syncRoot = new object();
-			this.items = new List<BD>();
+			this.items = new List<FileDescriptorInt>();
 		}
 	}
 }

@@ -15,12 +15,12 @@ namespace A
 
     public bool Synchronize(MetroButton button)
     {
-      cz = false;
-      db = false;
-      ed.Invoke(new Action<string>(text => ed.Text = text), string.Empty);
-      for (int modIndex = 0; modIndex < ec.Count; modIndex++)
+      AnythingUpdated = false;
+      CalculatingSizes = false;
+      StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Empty);
+      for (int modIndex = 0; modIndex < Items.Count; modIndex++)
       {
-        B mod = ec[modIndex];
+        B mod = Items[modIndex];
         if (mod.IsSelected)
         {
           ParallelOptions checkOptions = new ParallelOptions();
@@ -32,10 +32,10 @@ namespace A
           mod.ComputeSizes();
           if (mod.DownloadSize + mod.UpdateSize > 0)
           {
-            cz = true;
+            AnythingUpdated = true;
             mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), 0);
             button.Invoke(new Action<bool>(enabled => button.Enabled = enabled), false);
-            button.Invoke(new Action<string>(text => button.Text = text), dq[30]);
+            button.Invoke(new Action<string>(text => button.Text = text), Texts[55]);
             for (int fileIndex = 0; fileIndex < mod.Files.Count; fileIndex++)
             {
               int currentMod = modIndex;
@@ -57,7 +57,7 @@ namespace A
                 Interlocked.Increment(ref cu);
                 new Thread(() => DownloadFile(currentMod, currentFile)).Start();
               }
-              while (cr > dt.MaxConnections - 1 || !cw && ct > 0 || cw && ct > 3 || Paused)
+              while (cr > CurrentConfig.ThreadCount - 1 || !RealSpeed && ct > 0 || RealSpeed && ct > 3 || Paused)
               {
                 try
                 {
@@ -85,23 +85,22 @@ namespace A
             }
           }
           button.Invoke(new Action<bool>(enabled => button.Enabled = enabled), true);
-          button.Invoke(new Action<string>(text => button.Text = text), dq[33]);
+          button.Invoke(new Action<string>(text => button.Text = text), Texts[7]);
           if (mod.IsPackage)
           {
             int packageMod = modIndex;
             Interlocked.Increment(ref cr);
-            mod.Package = mod.CreatePackageDownload();
             new Thread(() => DownloadPackage(packageMod)).Start();
             while (cr > 0)
             {
-              long total = mod.Package.TotalBytes;
-              long received = mod.Package.BytesReceived;
+              long total = mod.Package.FileSize;
+              long received = mod.Package.DownloadedBytes;
               string text;
               if (total > 1048576)
-                text = string.Format(dq[34] + " 1/1   {0}MB/{1}MB", received / 1048576, total / 1048576);
+                text = string.Format(Texts[51] + " 1/1   {0}MB/{1}MB", received / 1048576, total / 1048576);
               else
-                text = string.Format(dq[34] + " 1/1   {0}KB/{1}KB", received / 1024, total / 1024);
-              ed.Invoke(new Action<string>(value => ed.Text = value), text);
+                text = string.Format(Texts[51] + " 1/1   {0}KB/{1}KB", received / 1024, total / 1024);
+              StatusLabel.Invoke(new Action<string>(value => StatusLabel.Text = value), text);
               int percent = Convert.ToInt32(Math.Round(100.0 / Convert.ToDouble(total) * received, 0));
               if (percent <= mod.ProgressBar.Maximum)
                 mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), percent);
@@ -111,20 +110,20 @@ namespace A
             }
             while (cs > 0)
               ShowPendingStatus();
-            string[] pluginFiles = Directory.GetFiles(C + "JustSyncArmA\\TS", "*", SearchOption.AllDirectories);
+            string[] pluginFiles = Directory.GetFiles(TempPath + "JustSyncArmA\\TS", "*", SearchOption.AllDirectories);
             if (pluginFiles.Length != 0)
             {
               object syncRoot = new object();
               bool useTrash = false;
-              if (!string.Equals(dk.Split(':')[0], C.Split(':')[0], StringComparison.OrdinalIgnoreCase))
+              if (!string.Equals(ComPath.Split(':')[0], TempPath.Split(':')[0], StringComparison.OrdinalIgnoreCase))
               {
                 useTrash = true;
                 bool needsAccess = false;
-                if (Directory.Exists(dk + "\\JustSyncArmATrash"))
+                if (Directory.Exists(ComPath + "\\JustSyncArmATrash"))
                 {
                   try
                   {
-                    string[] trashFiles = Directory.GetFiles(dk + "\\JustSyncArmATrash", "*", SearchOption.AllDirectories);
+                    string[] trashFiles = Directory.GetFiles(ComPath + "\\JustSyncArmATrash", "*", SearchOption.AllDirectories);
                     if (trashFiles.Length != 0)
                     {
                       ParallelOptions trashOptions = new ParallelOptions();
@@ -135,24 +134,24 @@ namespace A
                   catch
                   {
                     needsAccess = true;
-                    dy.Append(dk + "\\JustSyncArmATrash|");
+                    builder.Append(ComPath + "\\JustSyncArmATrash|");
                   }
                 }
                 else
                 {
                   try
                   {
-                    DirectoryInfo trash = Directory.CreateDirectory(dk + "\\JustSyncArmATrash");
+                    DirectoryInfo trash = Directory.CreateDirectory(ComPath + "\\JustSyncArmATrash");
                     trash.Attributes = FileAttributes.Hidden;
                   }
                   catch
                   {
                     needsAccess = true;
-                    dy.Append(dk + "|");
+                    builder.Append(ComPath + "|");
                   }
                 }
                 if (needsAccess)
-                  ReportNeededAccess(dq[35]);
+                  ReportNeededAccess(Texts[47]);
               }
               if (pluginFiles.Length != 0)
               {
@@ -160,29 +159,30 @@ namespace A
                 pluginOptions.MaxDegreeOfParallelism = pluginFiles.Length;
                 Parallel.For(0, pluginFiles.Length, pluginOptions, index => InstallPluginFile(pluginFiles[index], useTrash, syncRoot));
               }
-              if (dy.Length > 0)
-                ReportNeededAccess(dq[36]);
+              if (builder.Length > 0)
+                ReportNeededAccess(Texts[47]);
             }
           }
           mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Maximum = value), 100);
           mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), 100);
-          if (mod.ObsoleteFiles.Count > 0)
+          if (mod.Folders.Count > 0)
           {
             ParallelOptions cleanupOptions = new ParallelOptions();
-            cleanupOptions.MaxDegreeOfParallelism = mod.ObsoleteFiles.Count;
-            Parallel.For(0, mod.ObsoleteFiles.Count, cleanupOptions, index => DeleteObsoleteFile(modIndex, index));
+            cleanupOptions.MaxDegreeOfParallelism = mod.Folders.Count;
+            Parallel.For(0, mod.Folders.Count, cleanupOptions, index => DeleteObsoleteFile(modIndex, index));
           }
+          WriteModVersions(modIndex);
         }
       }
-      ed.Invoke(new Action<string>(text => ed.Text = text), string.Empty);
-      dz.Load();
+      StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Empty);
+      Helper.MatchAll();
       List<string> missing = new List<string>();
-      for (int i = 0; i < dz.Items.Count; i++)
+      for (int i = 0; i < Helper.Items.Count; i++)
       {
-        if (dz.Items[i].IsMissing)
+        if (!Helper.Items[i].Matched)
         {
-          missing.Add(dz.Items[i].Name);
-          dz.Items.Remove(dz.Items[i]);
+          missing.Add(Helper.Items[i].FilePath);
+          Helper.Items.Remove(Helper.Items[i]);
           i--;
         }
       }
@@ -193,12 +193,12 @@ namespace A
         missingForm.ShowInTaskbar = false;
         missingForm.ShowDialog();
       }
-      dz.Save();
-      for (int i = 0; i < ec.Count; i++)
+      Helper.Save();
+      for (int i = 0; i < Items.Count; i++)
       {
-        if (string.Equals(ec[i].Name, "ace"))
+        if (string.Equals(Items[i].Name, "ace"))
         {
-          if (ec[i].IsActive && (!ec[i].IsOptional || ec[i].IsRequired) && File.Exists(GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp"))
+          if (Items[i].IsSelected && (!Items[i].IsOptional || Items[i].IsRequired) && File.Exists(GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp"))
           {
             PC configForm = new PC(this);
             configForm.TopMost = true;
@@ -208,10 +208,10 @@ namespace A
           }
         }
       }
-      if (cz)
-        ShowMessage(Messages[0], MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+      if (AnythingUpdated)
+        ShowMessage(Texts[38], MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
       else
-        ShowMessage(Messages[1], MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
+        ShowMessage(Texts[35], MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
       return true;
     }
 
@@ -220,10 +220,10 @@ namespace A
       long total = mod.DownloadSize + mod.UpdateSize;
       string text;
       if (total > 1048576)
-        text = string.Format(dq[31] + " {0}/{1}   {2}MB/{3}MB", cu, cp, cq / 1048576, total / 1048576);
+        text = string.Format(Texts[51] + " {0}/{1}   {2}MB/{3}MB", cu, cp, cq / 1048576, total / 1048576);
       else
-        text = string.Format(dq[31] + " {0}/{1}   {2}KB/{3}KB", cu, cp, cq / 1024, total / 1024);
-      ed.Invoke(new Action<string>(value => ed.Text = value), text);
+        text = string.Format(Texts[51] + " {0}/{1}   {2}KB/{3}KB", cu, cp, cq / 1024, total / 1024);
+      StatusLabel.Invoke(new Action<string>(value => StatusLabel.Text = value), text);
       int percent = Convert.ToInt32(Math.Round(100.0 / Convert.ToDouble(total) * cq, 0));
       if (percent <= mod.ProgressBar.Maximum)
         mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), percent);
@@ -233,19 +233,19 @@ namespace A
 
     private void ShowPendingStatus()
     {
-      ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs));
+      StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs));
       if (cs != 0L)
       {
         Thread.Sleep(300);
-        ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs) + ".");
+        StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs) + ".");
         if (cs != 0L)
         {
           Thread.Sleep(300);
-          ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs) + "..");
+          StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs) + "..");
           if (cs != 0L)
           {
             Thread.Sleep(300);
-            ed.Invoke(new Action<string>(text => ed.Text = text), string.Format(dq[32], cs) + "...");
+            StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs) + "...");
             if (cs != 0L)
               Thread.Sleep(300);
           }
@@ -255,9 +255,9 @@ namespace A
 
     private void ReportNeededAccess(string message)
     {
-      if (!Directory.Exists(D + "\\JustSyncArmA"))
-        Directory.CreateDirectory(D + "\\JustSyncArmA");
-      File.WriteAllText(D + "\\JustSyncArmA\\NeededAccess.txt", dy.Append(DateTime.Now.ToString()).ToString());
+      if (!Directory.Exists(SpecialFolderPath + "\\JustSyncArmA"))
+        Directory.CreateDirectory(SpecialFolderPath + "\\JustSyncArmA");
+      File.WriteAllText(SpecialFolderPath + "\\JustSyncArmA\\NeededAccess.txt", builder.Append(DateTime.Now.ToString()).ToString());
       ShowMessage(message, MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1);
       Environment.Exit(0);
     }
@@ -269,7 +269,7 @@ namespace A
       MessageBoxDefaultButton defaultButton)
     {
       DialogResult result = DialogResult.None;
-      eb.Invoke(new MethodInvoker(() => result = MessageBox.Show(eb, text, eb.Text, buttons, icon, defaultButton)));
+      form.Invoke(new MethodInvoker(() => result = MessageBox.Show(form, text, form.Text, buttons, icon, defaultButton)));
       return result;
     }
 

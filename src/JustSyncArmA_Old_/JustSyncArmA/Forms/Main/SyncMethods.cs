@@ -1,4 +1,4 @@
-namespace JustSyncArmA
+namespace A
 {
 	using System;
 	using System.Diagnostics;
@@ -11,13 +11,10 @@ namespace JustSyncArmA
 	using System.Threading.Tasks;
 	using System.Windows.Forms;
 
-	internal sealed partial class SyncMethods
+	internal sealed partial class QB
 	{
-		public string HomeDirectory { get; set; }
 		public string XmlURL_FolderName { get; }
-		public string XmlURL_SanitizedFolderName { get; }
 		public string SyncPath { get; set; }
-		public string ProductVersion { get; set; }
 
 #region Miscellaneous Methods
 
@@ -28,17 +25,17 @@ namespace JustSyncArmA
 			{
 				if (RestoreInvalidChars == false)
 				{
-					Index1 = 0; while (Index1 < dr.Length)
+					Index1 = 0; while (Index1 < urlEscapes.Length)
 					{
-						PathToText = PathToText.Replace(dr[Index1], dr[Index1 + 1]); Index1 += 2;
+						PathToText = PathToText.Replace(urlEscapes[Index1], urlEscapes[Index1 + 1]); Index1 += 2;
 					}
 					return PathToText;
 				}
 				else
 				{
-					Index2 = 0; while (Index2 < ds.Length)
+					Index2 = 0; while (Index2 < urlEscapesPercentLast.Length)
 					{
-						PathToText = PathToText.Replace(ds[Index2 + 1], ds[Index2]); Index2 += 2;
+						PathToText = PathToText.Replace(urlEscapesPercentLast[Index2 + 1], urlEscapesPercentLast[Index2]); Index2 += 2;
 					}
 					return PathToText;
 				}
@@ -107,7 +104,7 @@ namespace JustSyncArmA
 
 #region Copy Local Files
 
-		private void CopyLocalFile(LocalFile File)
+		private void CopyLocalFile(FileDescriptorInt File)
 		{
 			byte[] Buffer = null;
 			FileStream SourceStream = null, TargetStream = null;
@@ -115,26 +112,26 @@ namespace JustSyncArmA
 			FileInfo FileInformation = null;
 			try
 			{
-				if (Directory.Exists(Path.GetDirectoryName(File.GetOSPath())) == false)
+				if (Directory.Exists(Path.GetDirectoryName(File.GetExternalAbsolutePath())) == false)
 				{
-					DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetOSPath()));
+					DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetExternalAbsolutePath()));
 				}
 
-				if (File.Size < 1048576)
+				if (File.ExpectedSize < 1048576)
 				{
-					System.IO.File.Copy(File.CopySource.LocalPath, File.GetOSPath(), true);
-					Interlocked.Add(ref cq, File.Size);
+					System.IO.File.Copy(File.CopySource.AbsolutePath, File.GetExternalAbsolutePath(), true);
+					Interlocked.Add(ref cq, File.ExpectedSize);
 				}
 				else
 				{
-					if (System.IO.File.Exists(File.GetOSPath()))
+					if (System.IO.File.Exists(File.GetExternalAbsolutePath()))
 					{
-						System.IO.File.Delete(File.GetOSPath());
+						System.IO.File.Delete(File.GetExternalAbsolutePath());
 					}
 					Buffer = new byte[65536];
-					using (SourceStream = new FileStream(File.CopySource.LocalPath, FileMode.Open, FileAccess.Read))
+					using (SourceStream = new FileStream(File.CopySource.AbsolutePath, FileMode.Open, FileAccess.Read))
 					{
-						using (TargetStream = new FileStream(File.GetOSPath(), FileMode.Create, FileAccess.Write))
+						using (TargetStream = new FileStream(File.GetExternalAbsolutePath(), FileMode.Create, FileAccess.Write))
 						{
 							TargetStream.SetLength(SourceStream.Length);
 							while ((BytesRead = SourceStream.Read(Buffer, 0, Buffer.Length)) > 0)
@@ -146,10 +143,10 @@ namespace JustSyncArmA
 					}
 				}
 
-				if (ComputeBinaryMD5(File.GetOSPath()) == File.MD5)
+				if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 				{
-					FileInformation = new FileInfo(File.GetOSPath());
-					bool Registered = dz.RegisterSyncedFile(File.GetOSPath(), File.GetRelativePath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.MD5, File);
+					FileInformation = new FileInfo(File.GetExternalAbsolutePath());
+					bool Registered = Helper.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 					Interlocked.Increment(ref cu);
 					Interlocked.Increment(ref ct);
 					return;
@@ -162,7 +159,7 @@ namespace JustSyncArmA
 
 #region Check If Valid File
 
-		public bool ValidateFile(SyncItem File)
+		public bool DownloadFile(FileDescriptor File)
 		{
 			WebClient NewClient = null;
 			FileInfo FileInformation = null;
@@ -170,25 +167,25 @@ namespace JustSyncArmA
 			try
 			{
 				NewClient = new WebClient();
-				NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", ProductVersion));
+				NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", AssemblyVersionText));
 				NewClient.Headers.Add("Accept", "*/*");
 				NewClient.Proxy = ProxySettings.Proxy;
 
 				try
 				{
-					if (Directory.Exists(File.Directory) == false)
+					if (Directory.Exists(File.RelativePath) == false)
 					{
-						DirectoryInfo Dir = Directory.CreateDirectory(File.Directory);
+						DirectoryInfo Dir = Directory.CreateDirectory(File.RelativePath);
 					}
-					else if (System.IO.File.Exists(File.LocalPath))
+					else if (System.IO.File.Exists(File.AbsolutePath))
 					{
-						System.IO.File.Delete(File.LocalPath);
+						System.IO.File.Delete(File.AbsolutePath);
 					}
-					NewClient.DownloadFile(new Uri(File.Url), File.LocalPath);
-					if (System.IO.File.Exists(File.LocalPath))
+					NewClient.DownloadFile(new Uri(File.Url), File.AbsolutePath);
+					if (System.IO.File.Exists(File.AbsolutePath))
 					{
-						FileInformation = new FileInfo(File.LocalPath);
-						if (FileInformation.Length > 512)
+						FileInformation = new FileInfo(File.AbsolutePath);
+						if (FileInformation.Length > 0)
 						{
 							ReturnValue = true;
 							return ReturnValue;
@@ -206,7 +203,7 @@ namespace JustSyncArmA
 #endregion
 
 #region Download Files
-		public void DownloadFile(LocalFile File, Xml_Node Node, bool IsTestingSpeed, bool IsDeltaDownload)
+		public void DownloadFile(FileDescriptorInt File, CD Node, bool IsTestingSpeed, bool IsDeltaDownload)
 		{
 			WebClient NewClient = default;
 			long RequiredMemory = default;
@@ -222,27 +219,27 @@ namespace JustSyncArmA
 				{
 					if (IsTestingSpeed == false)
 					{
-						if (Directory.Exists(Path.GetDirectoryName(File.GetOSPath())) == false)
+						if (Directory.Exists(Path.GetDirectoryName(File.GetExternalAbsolutePath())) == false)
 						{
-							DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetOSPath()));
+							DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetExternalAbsolutePath()));
 						}
 					}
 
 					NewClient = new WebClient();
-					NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", ProductVersion));
+					NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", AssemblyVersionText));
 					NewClient.Headers.Add("Accept", "*/*");
 					NewClient.Proxy = ProxySettings.Proxy;
 
 					if (IsTestingSpeed == false)
 					{
-						if (File.Size < 1048576 || IsDeltaDownload && File.Size < 5242880)
+						if (File.ExpectedSize < 1048576 || IsDeltaDownload && File.ExpectedSize < 5242880)
 						{
-							if (System.IO.File.Exists(File.GetOSPath()))
+							if (System.IO.File.Exists(File.GetExternalAbsolutePath()))
 							{
-								System.IO.File.Delete(File.GetOSPath());
+								System.IO.File.Delete(File.GetExternalAbsolutePath());
 							}
-							NewClient.DownloadFile(new Uri(File.DecodedPath), File.GetOSPath());
-							if (ComputeBinaryMD5(File.GetOSPath()) == File.MD5)
+							NewClient.DownloadFile(new Uri(File.Url), File.GetExternalAbsolutePath());
+							if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 							{
 								Interlocked.Increment(ref cr);
 								return;
@@ -252,7 +249,7 @@ namespace JustSyncArmA
 							if (File.DownloadFailures > 3)
 							{
 								Interlocked.Add(ref cr, 1);
-								DialogResult Result = ShowMessageBox(string.Format(ErrorArray[1], File.DecodedPath), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+								DialogResult Result = ShowMessage(string.Format(Texts[54], File.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 								Environment.Exit(0);
 								return;
 							}
@@ -263,7 +260,7 @@ namespace JustSyncArmA
 
 					if (IsDeltaDownload)
 					{
-						RequiredMemory = File.Size / 1048576 + 256;
+						RequiredMemory = File.ExpectedSize / 1048576 + 256;
 						if (RequiredMemory >= 2048)
 						{
 							RequiredMemory = 2048;
@@ -274,21 +271,21 @@ namespace JustSyncArmA
 							Thread.Sleep(1000);
 						}
 
-						FilePath = File.GetOSPath();
+						FilePath = File.GetExternalAbsolutePath();
 						ReDownload = false;
 
 						File.DownloadedBytes = 0;
 
 						ExtractionProcessInfo = new ProcessStartInfo();
-						ExtractionProcessInfo.FileName = "\"" + HomeDirectory + "\\JustSyncArmA Delta Update Tool.exe\"";
-						ExtractionProcessInfo.Arguments = string.Format(" -DownloadFile -PathToOldFile={0}{1}{0} -URLToNewFile={0}{2}{0} -PathToSignature={0}{3}\\{4}.dus{0}", '"', StripQuotes(FilePath), StripQuotes(File.DecodedPath), StripQuotes(File.SignatureDirectory), StripQuotes(File.FileName));
+						ExtractionProcessInfo.FileName = "\"" + AppDataPath + "\\JustSyncArmA Delta Update Tool.exe\"";
+						ExtractionProcessInfo.Arguments = string.Format(" -DownloadFile -PathToOldFile={0}{1}{0} -URLToNewFile={0}{2}{0} -PathToSignature={0}{3}\\{4}.dus{0}", '"', StripQuotes(FilePath), StripQuotes(File.Url), StripQuotes(File.NameDirectory), StripQuotes(File.FileName));
 						ExtractionProcessInfo.WindowStyle = ProcessWindowStyle.Hidden;
 						ExtractionProcessInfo.CreateNoWindow = true;
 						ExtractionProcessInfo.UseShellExecute = false;
 						ExtractionProcessInfo.RedirectStandardOutput = true;
 						ExtractionProcessInfo.RedirectStandardError = false;
 						ExtractionProcessInfo.RedirectStandardInput = false;
-						ExtractionProcessInfo.WorkingDirectory = HomeDirectory;
+						ExtractionProcessInfo.WorkingDirectory = AppDataPath;
 
 						ExtractionProcess = Process.Start(ExtractionProcessInfo);
 						ExtractionProcess.BeginOutputReadLine();
@@ -296,14 +293,14 @@ namespace JustSyncArmA
 						ExtractionProcess.WaitForExit();
 						ExtractionProcess.Dispose();
 
-						if (ComputeBinaryMD5(FilePath) == File.MD5)
+						if (ComputeBinaryMD5(FilePath) == File.Hash)
 						{
 							if (System.IO.File.Exists(File.CompressedOSPath + ".dus"))
 							{
 								System.IO.File.Delete(File.CompressedOSPath + ".dus");
 							}
 							FileInformation = new FileInfo(FilePath);
-							bool Registered = dz.RegisterSyncedFile(FilePath, File.GetRelativePath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.MD5, File);
+							bool Registered = Helper.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 							Interlocked.Add(ref cq, File.PartSizes[0] % 1048576);
 							Interlocked.Increment(ref cr);
 						}
@@ -336,7 +333,7 @@ namespace JustSyncArmA
 						if (IsTestingSpeed)
 						{
 							Node.DownloadedBytes = 0;
-							NewClient.DownloadFileAsync(new Uri(Node.Url), Node.LocalPath);
+							NewClient.DownloadFileAsync(new Uri(Node.Url), Node.AbsolutePath);
 						}
 						else
 						{
@@ -345,7 +342,7 @@ namespace JustSyncArmA
 							{
 								DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.CompressedOSPath));
 							}
-							NewClient.DownloadFileAsync(new Uri(File.FMWRPath), File.CompressedOSPath);
+							NewClient.DownloadFileAsync(new Uri(File.ArchiveUrl), File.CompressedOSPath);
 						}
 					}
 				}
@@ -356,17 +353,17 @@ namespace JustSyncArmA
 					{
 						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + Node.Url);
 					}
-					else if (File.Size < 1048576 || IsDeltaDownload && File.Size < 5242880)
+					else if (File.ExpectedSize < 1048576 || IsDeltaDownload && File.ExpectedSize < 5242880)
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.DecodedPath);
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.Url);
 					}
-					else if (IsDeltaDownload && File.Size > 5242880)
+					else if (IsDeltaDownload && File.ExpectedSize > 5242880)
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.DeltaMaxedFMWRPath);
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.PatchUrl);
 					}
 					else
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.FMWRPath);
+						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.ArchiveUrl);
 					}
 					throw;
 				}
@@ -375,7 +372,7 @@ namespace JustSyncArmA
 		}
 
 
-		private void HandlerHandleHex(object sender, DataReceivedEventArgs e, LocalFile File)
+		private void HandlerHandleHex(object sender, DataReceivedEventArgs e, FileDescriptorInt File)
 		{
 			int NewValue = default;
 			try
@@ -396,7 +393,7 @@ namespace JustSyncArmA
 			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, sender, e, File, NewValue); throw; }
 		}
 
-		private void HandlerProgressChanged(DownloadProgressChangedEventArgs e, LocalFile File, Xml_Node Node, bool IsTestingSpeed)
+		private void HandlerProgressChanged(DownloadProgressChangedEventArgs e, FileDescriptorInt File, CD Node, bool IsTestingSpeed)
 		{
 			long NewValue = default, NewValueTestSpeed = default;
 			try
@@ -422,23 +419,23 @@ namespace JustSyncArmA
 			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, e, File, Node, IsTestingSpeed, NewValueTestSpeed, NewValue); throw; }
 		}
 
-		private void HandlerDownloadCompleted(LocalFile File, Xml_Node Node, bool IsTestingSpeed)
+		private void HandlerDownloadCompleted(FileDescriptorInt File, CD Node, bool IsTestingSpeed)
 		{
 			try
 			{
 				if (IsTestingSpeed)
 				{
-					if (ComputeBinaryMD5(Node.LocalPath) == Node.MD5)
+					if (ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
 					{
 						Interlocked.Decrement(ref cs);
 						Interlocked.Increment(ref cr);
 						Node.DownloadFailures = 0;
-						if (Directory.Exists(XmlURL_SanitizedFolderName + "JustSyncArmA\\TS"))
+						if (Directory.Exists(TempPath + "JustSyncArmA\\TS"))
 						{
-							Directory.Delete(XmlURL_SanitizedFolderName + "JustSyncArmA\\TS", true);
+							Directory.Delete(TempPath + "JustSyncArmA\\TS", true);
 						}
-						DirectoryInfo TestDirectory = Directory.CreateDirectory(XmlURL_SanitizedFolderName + "JustSyncArmA\\TS");
-						bool Extracted = ExtractArchive(Node.LocalPath, XmlURL_SanitizedFolderName + "JustSyncArmA\\TS\\1", File, false, false);
+						DirectoryInfo TestDirectory = Directory.CreateDirectory(TempPath + "JustSyncArmA\\TS");
+						bool Extracted = ExtractArchive(Node.AbsolutePath, TempPath + "JustSyncArmA\\TS\\1", File, false, false);
 						return;
 					}
 
@@ -446,7 +443,7 @@ namespace JustSyncArmA
 					if (Node.DownloadFailures > 3)
 					{
 						Interlocked.Add(ref cr, 1);
-						DialogResult Result = ShowMessageBox(string.Format(ErrorArray[1], Node.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+						DialogResult Result = ShowMessage(string.Format(Texts[54], Node.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 						Environment.Exit(0);
 						return;
 					}
@@ -454,16 +451,16 @@ namespace JustSyncArmA
 					return;
 				}
 
-				if (ComputeBinaryMD5(File.CompressedOSPath) == File.CompressedMD5)
+				if (ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash)
 				{
 					Interlocked.Decrement(ref cs);
 					Interlocked.Increment(ref cr);
 					File.DownloadFailures = 0;
-					if (System.IO.File.Exists(File.GetOSPath()))
+					if (System.IO.File.Exists(File.GetExternalAbsolutePath()))
 					{
-						System.IO.File.Delete(File.GetOSPath());
+						System.IO.File.Delete(File.GetExternalAbsolutePath());
 					}
-					bool Extracted = ExtractArchive(File.CompressedOSPath, File.GetOSPath(), File, false, false);
+					bool Extracted = ExtractArchive(File.CompressedOSPath, File.GetExternalAbsolutePath(), File, false, false);
 					return;
 				}
 
@@ -471,7 +468,7 @@ namespace JustSyncArmA
 				if (File.DownloadFailures > 3)
 				{
 					Interlocked.Add(ref cr, 1);
-					DialogResult Result = ShowMessageBox(string.Format(ErrorArray[1], File.FMWRPath), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+					DialogResult Result = ShowMessage(string.Format(Texts[54], File.ArchiveUrl), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 					Environment.Exit(0);
 					return;
 				}

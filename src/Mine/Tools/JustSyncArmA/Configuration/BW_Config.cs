@@ -11,12 +11,11 @@ using System.Linq;
 
 #endregion
 
-namespace JustSyncArmA.Configuration
+namespace A
 {
 	internal sealed partial class QB
 	{
 		#region Public Properties
-		public string ArmaPath { set; get; }
 
 		#endregion
 
@@ -26,14 +25,19 @@ namespace JustSyncArmA.Configuration
 		{
 			try
 			{
-				for (int i = 0; i < Settings.Names.Count; i++)
+				// Without newclientconfig entries there is nothing to update (the check below is meant for entries that all failed)
+				if (CurrentConfig.ExtraUrls.Count == 0)
 				{
-					Settings.Names[i] = NormalizeName(Settings.Names[i], false);
+					return true;
+				}
+				for (int i = 0; i < CurrentConfig.ExtraUrls.Count; i++)
+				{
+					CurrentConfig.ExtraUrls[i] = RestoreSanitizedText(CurrentConfig.ExtraUrls[i], false);
 
 					bool found = false;
-					for (int j = 0; j < Settings.ClientConfigs.Count; j++)
+					for (int j = 0; j < CurrentConfig.MirrorUrls.Count; j++)
 					{
-						if (IsSameConfig(Settings.Names[i], Settings.ClientConfigs[j]))
+						if (IsSameHost(CurrentConfig.ExtraUrls[i], CurrentConfig.MirrorUrls[j]))
 						{
 							found = true;
 							break;
@@ -42,71 +46,71 @@ namespace JustSyncArmA.Configuration
 
 					if (!found)
 					{
-						DialogResult dialogResult = MessageBox(string.Format(Language[StringId.NewClientConfig], "NewClientConfig"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-						bool saved = this.Save();
+						DialogResult dialogResult = ShowMessage(string.Format(Texts[90], "NewClientConfig"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+						bool saved = this.Restart();
 					}
 
-					string path = C + "JustSyncArmA";
+					string path = TempPath + "JustSyncArmA";
 
-					string name = Settings.Names[i];
+					string name = CurrentConfig.ExtraUrls[i];
 
-					SyncConfig clientConfig = new SyncConfig(path, ToConfigFileName(name.Split(new char[] { '\\' }).Last()));
-					clientConfig.Name = Settings.Names[i];
-					if (File.Exists(clientConfig.ClientFile))
+					FileDescriptor clientConfig = new FileDescriptor(path, SanitizePath(name.Split(new char[] { '\\' }).Last()));
+					clientConfig.Url = CurrentConfig.ExtraUrls[i];
+					if (File.Exists(clientConfig.AbsolutePath))
 					{
-						File.Delete(clientConfig.ClientFile);
+						File.Delete(clientConfig.AbsolutePath);
 					}
-					if (Configure(clientConfig))
+					if (DownloadFile(clientConfig))
 					{
-						SyncRepository repository = new SyncRepository(this, clientConfig.Repository, clientConfig.Identifier);
-						bool updated = repository.Update();
-						if (!repository.HasError)
+						DD repository = new DD(this, clientConfig.RelativePath, clientConfig.FileName);
+						bool updated = repository.Load();
+						if (!repository.HasErrors)
 						{
-							if (File.ReadAllText(CurrentConfig.ClientFile) != File.ReadAllText(repository.ClientFile))
+							if (File.ReadAllText(CurrentConfig.AbsolutePath) != File.ReadAllText(repository.AbsolutePath))
 							{
-								bool settingsSaved = Settings.Save();
-								File.WriteAllText(CurrentConfig.ClientFile, File.ReadAllText(repository.ClientFile));
+								bool settingsSaved = UserProfile.Save();
+								File.WriteAllText(CurrentConfig.AbsolutePath, File.ReadAllText(repository.AbsolutePath));
 								for (int j = 0; j < repository.Configs.Count; j++)
 								{
-									if (repository.Configs[j].Identifier == CurrentConfig.Identifier)
+									if (repository.Configs[j].Id == CurrentConfig.Id)
 									{
 										CurrentConfig = repository.Configs[j];
 										return true;
 									}
 								}
-								DialogResult dialogResult2 = MessageBox(Language[StringId.ClientConfigError], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-								bool saved = this.Save();
+								DialogResult dialogResult2 = ShowMessage(Texts[91], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+								bool saved = this.Restart();
 							}
 						}
 						else
 						{
-							Settings.Names.RemoveAt(i);
+							CurrentConfig.ExtraUrls.RemoveAt(i);
 							i--;
 						}
 					}
 					else
 					{
-						Settings.Names.RemoveAt(i);
+						CurrentConfig.ExtraUrls.RemoveAt(i);
 						i--;
 					}
 				}
-				if (Settings.Names.Count == 0)
+				if (CurrentConfig.ExtraUrls.Count == 0)
 				{
-					DialogResult dialogResult3 = MessageBox(string.Format(Language[StringId.SyncConfigError] + "\n\"{0}\"", CurrentConfig.ClientFile), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-					bool saved = this.Save();
+					DialogResult dialogResult3 = ShowMessage(string.Format(Texts[45] + "\n\"{0}\"", CurrentConfig.AbsolutePath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+					bool saved = this.Restart();
 				}
 			}
 			catch (Exception ex)
 			{
-				DialogResult dialogResult4 = MessageBox(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-				bool saved = this.Save();
+				DialogResult dialogResult4 = ShowMessage(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+				bool saved = this.Restart();
 			}
 			return true;
 		}
 
-		private void Initialize()
+		private void ShowProgress()
 		{
-			ea = new ConfigForm(this);
+			ea = new QC(this);
 			ea.MaximizeBox = false;
 			ea.MinimizeBox = false;
 			DialogResult dialogResult = ea.ShowDialog();

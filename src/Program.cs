@@ -1,0 +1,23 @@
+using System;
+using System.Windows.Forms;
+
+namespace A
+{
+    internal static class Program
+    {
+        // The program's start: the main window JC drives start-up from its Shown event.
+        [STAThread]
+        private static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new JC());
+        }
+
+        // Password.cs closes the program through Program.exit when the dialog ends without the right password.
+        internal static void exit(int exitCode)
+        {
+            Environment.Exit(exitCode);
+        }
+    }
+}

@@ -1,0 +1,2 @@
+name = "ace (JustSyncArmA sample)";
+version = "3.12.6";

@@ -1,0 +1,2 @@
+name = "Maps A (JustSyncArmA sample)";
+version = "1.2";

@@ -1,0 +1,2 @@
+name = "Maps B (JustSyncArmA sample)";
+version = "2.0";

@@ -1,0 +1,2 @@
+name = "Task Force Radio (JustSyncArmA sample)";
+version = "1.0.330";
