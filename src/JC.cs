@@ -1204,13 +1204,14 @@ namespace A
         {
           this.gamePathText.Text = this.sync.GameDirectory;
         }
-        this.ResizeHeight(35);
+        this.ResizeHeight(575);
         int num = 0;
         while (num < this.addonCheckBoxes.Length)
         {
           this.addonCheckBoxes[num].CheckedChanged += new EventHandler(this.AddonCheckBox_CheckedChanged);
           this.addonCheckBoxes[num].MouseEnter += new EventHandler(this.AddonCheckBox_MouseEnter);
           this.addonCheckBoxes[num].MouseLeave += new EventHandler(this.AddonCheckBox_MouseLeave);
+          this.addonCheckBoxes[num].Location = new Point(this.addonNameLabels[num].Location.X - 14, this.addonNameLabels[num].Location.Y + 2);
           num++;
         }
         this.MinimizeBox = true;

@@ -2,9 +2,12 @@
 # Runs the tests the way the program runs here: under Mono, in Xvfb, with MONO_IOMAP=all.
 set -uo pipefail
 cd "$(dirname "$0")/.."
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+# The runner runs from the tests' folder, beside JustSyncArmA.exe, and without app domains of its own, so that
+# the program's entry assembly lies in the program's folder as when it runs (its *.lng files are looked for there).
+bin=tests/JustSyncArmA.Tests/bin/Debug/net48
+cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$bin/"
 out=$(mktemp)
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/JustSyncArmA.Tests/bin/Debug/net48/JustSyncArmA.Tests.dll -noshadow -parallel none "$@" 2>&1 | tee "$out"
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/xunit.console.exe" "$bin/JustSyncArmA.Tests.dll" -noshadow -appdomains denied -parallel none "$@" 2>&1 | tee "$out"
 status=${PIPESTATUS[0]}
 summary=$(grep -E '^\s*=== TEST EXECUTION SUMMARY' -A3 "$out" | grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
 if [ -n "$summary" ]; then

@@ -127,7 +127,7 @@ namespace A
                         }
                         return;
                     }
-                    descriptor.ReportInvalidFile();
+                    descriptor.ComputeSignatures();
                 }));
             }
             descriptors = Enumerable.ToList<DD>(Enumerable.OrderBy<DD, string>(descriptors, item => item.FileName));

@@ -351,22 +351,5 @@ namespace A {
 
             return VD.A(52472) != 0;
         }
-
-        // Tells the user that this file was not accepted (HasErrors after Load()): the missing
-        // parameters of each server (text 57), or text 43 when the file could not be read at all.
-        // Called by the server chooser from a parallel loop, so the box is shown without an owner form.
-        public void ReportInvalidFile() {
-            string missing = string.Empty;
-            foreach (ServerConfig config in this.configs) {
-                if (!string.IsNullOrEmpty(config.MissingParameters)) {
-                    missing += config.Id + ": " + config.MissingParameters.TrimStart(',', ' ') + "\n";
-                }
-            }
-            string text = missing.Length > 0
-                ? string.Format(this.owner.Texts[57], missing)
-                : this.owner.Texts[43];
-            System.Windows.Forms.MessageBox.Show(this.AbsolutePath + "\n\n" + text, this.FileName,
-                System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
-        }
     }
 }

@@ -13,6 +13,7 @@ namespace MetroFramework.Controls
 
         public MetroLabel()
         {
+            UIThread.Follow(this);
             Font = MetroFonts.Label(fontSize, fontWeight);
         }
 
@@ -47,6 +48,7 @@ namespace MetroFramework.Controls
 
         public MetroButton()
         {
+            UIThread.Follow(this);
             Font = MetroFonts.Button(fontSize);
         }
 
@@ -71,6 +73,7 @@ namespace MetroFramework.Controls
 
         public MetroCheckBox()
         {
+            UIThread.Follow(this);
             Font = MetroFonts.CheckBox(fontSize);
         }
 
@@ -97,6 +100,7 @@ namespace MetroFramework.Controls
 
         public MetroComboBox()
         {
+            UIThread.Follow(this);
             Font = MetroFonts.ComboBox(fontSize);
         }
 
@@ -117,6 +121,11 @@ namespace MetroFramework.Controls
 
     public class MetroProgressBar : ProgressBar
     {
+        public MetroProgressBar()
+        {
+            UIThread.Follow(this);
+        }
+
         // Hides ProgressBar.Style (ProgressBarStyle); the Metro colour is cosmetic here.
         public new MetroColorStyle Style { get; set; }
     }
@@ -172,6 +181,33 @@ namespace MetroFramework.Controls
             {
                 e.Graphics.DrawArc(pen, bounds, -90f, Math.Max(sweep, 1f));
             }
+        }
+    }
+
+    // Under Mono, Control.Invoke on a control whose window is not created yet runs on the calling thread,
+    // which then creates the window there, where no message loop paints it. The program makes hidden rows
+    // visible from worker threads through Invoke, as Windows allows; so each control creates its window
+    // together with its parent, on the parent's (UI) thread.
+    internal static class UIThread
+    {
+        internal static void Follow(Control control)
+        {
+            control.ParentChanged += (sender, e) =>
+            {
+                Control parent = control.Parent;
+                if (parent == null)
+                {
+                    return;
+                }
+                if (parent.IsHandleCreated)
+                {
+                    IntPtr handle = control.Handle;
+                }
+                else
+                {
+                    parent.HandleCreated += (s, args) => { IntPtr handle = control.Handle; };
+                }
+            };
         }
     }
 }
