@@ -4,7 +4,7 @@ set -uo pipefail
 cd "$(dirname "$0")/.."
 # The runner runs from the tests' folder, beside JustSyncArmA.exe, and without app domains of its own, so that
 # the program's entry assembly lies in the program's folder as when it runs (its *.lng files are looked for there).
-bin=tests/JustSyncArmA.Tests/bin/Debug/net48
+bin=${JSA_TEST_BIN:-tests/JustSyncArmA.Tests/bin/Debug/net48}
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$bin/"
 out=$(mktemp)
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/xunit.console.exe" "$bin/JustSyncArmA.Tests.dll" -noshadow -appdomains denied -parallel none "$@" 2>&1 | tee "$out"

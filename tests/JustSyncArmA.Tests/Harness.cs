@@ -15,11 +15,14 @@ namespace JustSyncArmA.Tests
     // The repository, its stand-ins and the "Memory" counter that start-up reads (as stubs/WindowsHost makes it).
     internal static class Repo
     {
-        internal static readonly string Root = FindRoot();
+        internal static readonly string Root = Environment.GetEnvironmentVariable("JSA_REPO") ?? FindRoot();
+
+        // The tests' folder, beside JustSyncArmA.exe and the game stand-in.
+        internal static readonly string Bin = Path.GetDirectoryName(typeof(Repo).Assembly.Location);
 
         private static string FindRoot()
         {
-            string dir = Path.GetDirectoryName(typeof(Repo).Assembly.Location);
+            string dir = Bin;
             while (!Directory.Exists(Path.Combine(dir, "stubs", "server")))
             {
                 dir = Path.GetDirectoryName(dir);
@@ -135,7 +138,7 @@ namespace JustSyncArmA.Tests
             Directory.CreateDirectory(Temp);
             Directory.CreateDirectory(TeamSpeak);
             Directory.CreateDirectory(Game);
-            File.Copy(Path.Combine(Repo.Root, "stubs", "game", "bin", "Debug", "net48", "arma3.exe"), Path.Combine(Game, "arma3.exe"));
+            File.Copy(Path.Combine(Repo.Bin, "arma3.exe"), Path.Combine(Game, "arma3.exe"));
             File.WriteAllText(Path.Combine(TeamSpeak, "ts3client_win64.exe"), string.Empty);
             File.WriteAllText(Path.Combine(TeamSpeak, "ts3client_win32.exe"), string.Empty);
         }
