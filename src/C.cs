@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 
 namespace A
 {
@@ -39,10 +40,11 @@ namespace A
 			return this.owner.GameDirectory + (this.owner.SeparateInstall ? this.localFolder : this.folder);
 		}
 
-		// Lower-case GetAbsolutePath(), compared with QB.ConvertedText and SyncEntry.ParentKey
+		// Lower-case GetAbsolutePath(), compared with QB.ConvertedText and SyncEntry.ParentKey (a Path.GetDirectoryName
+		// result); taken through Path.GetFullPath so that it has the same separators as those (under Mono '/').
 		public string GetAbsolutePathKey()
 		{
-			return this.GetAbsolutePath().ToLower(CultureInfo.InvariantCulture);
+			return Path.GetFullPath(this.GetAbsolutePath()).ToLower(CultureInfo.InvariantCulture);
 		}
 
 		// Name of the folder directly under the game root, e.g. "@ace" or "@ace_s"

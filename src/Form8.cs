@@ -412,6 +412,8 @@ namespace A
         }
         private void CustomParameterComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Mono raises SelectedIndexChanged (index -1) when the selected set is removed (CustomParameterRemoveButton_Click)
+            if (CustomParameterComboBox.SelectedItem == null) return;
             CustomParametersTextbox.Text = CustomParameterComboBox.SelectedItem.ToString();
             _mainstuff.UserProfile.LastSelectedCustomGameParameterIndex = CustomParameterComboBox.SelectedIndex;
         }

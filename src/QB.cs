@@ -521,7 +521,7 @@ namespace A
 
                 try
                 {
-                    if(TH.A(this.tv.ts.tp[this.tv.A], OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.Items, this.tv.ts.tq.tr.th).Folders, this.tv.ts.tq.A).Files, A).GetOutgoingPath(), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
+                    if(TH.A(this.tv.ts.tp[this.tv.A].Replace('\\', '/'), OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.Items, this.tv.ts.tq.tr.th).Folders, this.tv.ts.tq.A).Files, A).GetOutgoingPath().Replace('\\', '/'), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
                 }
                 catch(Exception @and)
                 {

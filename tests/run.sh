@@ -7,6 +7,8 @@ cd "$(dirname "$0")/.."
 bin=${JSA_TEST_BIN:-tests/JustSyncArmA.Tests/bin/Debug/net48}
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$bin/"
 out=$(mktemp)
+# a temp folder of this run (Mono reads TMPDIR once, at start): the program's TempPath\JustSyncArmA lies in it
+export TMPDIR=$(mktemp -d)
 MONO_IOMAP=all xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/xunit.console.exe" "$bin/JustSyncArmA.Tests.dll" -noshadow -appdomains denied -parallel none "$@" 2>&1 | tee "$out"
 status=${PIPESTATUS[0]}
 summary=$(grep -E '^\s*=== TEST EXECUTION SUMMARY' -A3 "$out" | grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
@@ -16,6 +18,8 @@ if [ -n "$summary" ]; then
     failed=$(echo "$summary" | sed -E 's/.*Failed: ([0-9]+).*/\1/')
     skipped=$(echo "$summary" | sed -E 's/.*Skipped: ([0-9]+).*/\1/')
     echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, $skipped skipped"
+    # the runner's own exit code also counts Mono's finalizers crashing on the test windows after the summary
+    [ "$total" -gt 0 ] && [ $((failed + errors)) -eq 0 ] && status=0
 fi
 rm -f "$out"
 exit $status

@@ -225,7 +225,6 @@ namespace A
                 this.sizeLabels[VD.A(12636)] = this.label65;
                 this.sizeLabels[VD.A(12640)] = this.label64;
                 this.sizeLabels[VD.A(12644)] = this.label63;
-                this.LoadTexts();
                 num = VD.A(12648);
                 while (num < this.core.Items.Count)
                 {
@@ -261,6 +260,9 @@ namespace A
                 this.Size = new Size(this.Size.Width, this.addonLabels[this.core.Items.Count - VD.A(12696)].Location.Y + this.addonLabels[this.core.Items.Count - VD.A(12700)].Size.Height + VD.A(12704) + this.userconfigResetButton.Size.Height);
                 this.userconfigResetButton.Location = new Point(VD.A(12708), this.Size.Height - this.userconfigResetButton.Height - VD.A(12712));
                 this.declarationLabel.Location = new Point(this.Size.Width - this.declarationLabel.Width, this.Size.Height - this.declarationLabel.Height);
+                // The texts are fitted after the rows got their names and versions: the fitting tasks read the labels' texts
+                // and write them back, so fitting before the rows are filled brought back the designer's "Addon1".. texts.
+                this.LoadTexts();
             }
             catch (Exception ex)
             {

@@ -243,37 +243,10 @@ namespace A
 			this.TopMost = false;
 		}
 
-		// Pairs (decoded, encoded) of the escapes used in ArmA profile folder names, "%" last.
+		// Pairs (decoded, encoded) of the escapes used in ArmA profile folder names: QB's table, "%" last.
 		private string[] GetNameEscapes()
 		{
-			return new string[]
-			{
-				"?", "%3F",
-				"\u00C4", "%C4",
-				"\u00DC", "%DC",
-				"\u00D6", "%D6",
-				"\u00E4", "%E4",
-				"\u00FC", "%FC",
-				"\u00F6", "%F6",
-				"\u00DF", "%DF",
-				" ", "%20",
-				";", "%3B",
-				"=", "%3D",
-				"(", "%28",
-				")", "%29",
-				"<", "%3C",
-				">", "%3E",
-				"@", "%40",
-				"[", "%5B",
-				"]", "%5D",
-				"\\", "%5C",
-				"^", "%5E",
-				"{", "%7B",
-				"}", "%7D",
-				"&", "%26",
-				"#", "%23",
-				"%", "%25"
-			};
+			return this.owner.urlEscapesPercentLast;
 		}
 	}
 }

@@ -158,7 +158,7 @@ namespace A
             }
             for (int i = 0; i < scan.sq.Count; i++)
             {
-                scan.sr.Add(new SyncEntry(scan.sq[i]));
+                scan.sr.Add(new SyncEntry(ToProgramPath(scan.sq[i])));
             }
             RunParallel(scan.sr.Count, new Action<int>(scan.A));
             RunParallel(scan.sr.Count, new Action<int>(scan.B));
@@ -226,7 +226,22 @@ namespace A
         /// </summary>
         public void CheckFile(int addon, int file)
         {
-            long[] sizes = Items[addon].Files[file].GetDownloadTimes();
+            FileDescriptorInt entry = Items[addon].Files[file];
+            entry.NeedsCopy = false;
+            entry.NeedsUpdate = false;
+            entry.NeedsDownload = false;
+            long[] sizes = entry.GetDownloadTimes();
+        }
+
+        /// <summary>
+        /// Directory.GetFiles joins with '/' under Mono: a file of the game folder gets the program's own form
+        /// (GameDirectory + "\..."), so that it meets GetOutgoingPath and is not taken for a copy of itself.
+        /// </summary>
+        private string ToProgramPath(string path)
+        {
+            if (path.StartsWith(GameDirectory + "/", StringComparison.OrdinalIgnoreCase))
+                return GameDirectory + path.Substring(GameDirectory.Length).Replace('/', '\\');
+            return path;
         }
 
         public void CopyLocalFile(int addon, int file)

@@ -779,7 +779,7 @@ namespace A
 
 		private string[] urlEscapes;
 
-		private string[] urlEscapesPercentLast;
+		internal string[] urlEscapesPercentLast;
 
 		private ServerConfig state;
 

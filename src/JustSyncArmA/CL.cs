@@ -171,13 +171,13 @@ namespace A
                         if (arguments[1].Contains("-http"))
                         {
                             mandatory = string.Empty;
-                            flag = true;
+                            flag = false;
                             // Get Server Name from the Link
                             serverName = arguments[1].Substring(4, arguments[1].Length - 9).Split('/')[3].Trim();
                             if (arguments[1].IndexOf("save", StringComparison.OrdinalIgnoreCase) >= 0)
                             {
                                 // Save Under Application Data Directory
-                                flag = false;
+                                flag = true;
                                 mandatory = arguments[1].Remove(arguments[1].Length - 10, 5);
                             }
                             else
@@ -283,9 +283,9 @@ namespace A
                     // Create Directory
                     DirectoryInfo directoryInfo2 = Directory.CreateDirectory(this.TempPath + "JustSyncArmA");
                 }
-                if (File.Exists(Application.ExecutablePath + ".old"))
+                if (File.Exists(this.AssemblyLocation + ".old"))
                 {
-                    File.Delete(Application.ExecutablePath + ".old");
+                    File.Delete(this.AssemblyLocation + ".old");
                 }
                 text2 = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 array2 = Directory.GetFiles(text2, "*.conf", SearchOption.AllDirectories);

@@ -724,6 +724,8 @@ namespace A
 				VV.A(addonFileView, new System.Windows.Forms.TreeViewEventHandler(this.AddonFileView_AfterCollapse));
 				UV.A(ioImageList, OBB.A(JQ.A(resources, "IOImageList.ImageStream")));
 				SV.A(ioImageList, TV.A());
+				// Class7.resx holds no IOImageList.ImageStream (the file and folder pictures): blank stand-ins carry the three keys
+				while (ioImageList.Images.Count < 3) { ioImageList.Images.Add(new System.Drawing.Bitmap(16, 16)); }
 				QV.A(RV.A(ioImageList), VD.A(49980), "File.png");
 				QV.A(RV.A(ioImageList), VD.A(49984), "Folder.png");
 				QV.A(RV.A(ioImageList), VD.A(49988), "FolderClosed.png");
@@ -881,6 +883,9 @@ namespace A
 		{
 			try
 			{
+				// DeleteSelected sets the maximum before it collects the checked files (it counts none of them) and adds
+				// the running index to the bar's value: the bar grows with the value instead of refusing it
+				if (value > progressBar.Maximum) { progressBar.Maximum = value; }
 				EW.A(progressBar, value);
 			}
 			catch (System.Exception ex)
@@ -894,6 +899,9 @@ namespace A
 		{
 			try
 			{
+				// DeleteSelected sets the maximum before it collects the checked files (it counts none of them) and adds
+				// the running index to the bar's value: the bar grows with the value instead of refusing it
+				if (value > progressBar.Maximum) { progressBar.Maximum = value; }
 				EW.A(progressBar, value);
 			}
 			catch (System.Exception ex)

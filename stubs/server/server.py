@@ -40,7 +40,6 @@ BASE_DIR = "jsa"                 # the mirror's folder below the server root
 LIST_NAME = "addons.txt"         # the downloadservers file
 PACKAGE_NAMES = ("TS332", "TS364", "Com32", "Com64")  # plug-in packages, JC:2510-2523
 ARCHIVE_MIN = 1048576            # files of 1 MiB or more are fetched as <file>.j7z (SM:238)
-FAIL_SIZE = 512                  # DownloadFile(FileDescriptor) treats <= 512 bytes as failed (SM:191)
 
 # One block of the addon list per addon (formats.md section 2):
 # ServerFolder, optional ('+'), preselected, display name, group, version.
@@ -68,23 +67,15 @@ def write_text(path, text):
         stream.write(text)
 
 
-def sevenzip(archive, cwd, names, store=False):
+def sevenzip(archive, cwd, names):
     """7za a: pack the given names (relative to cwd) into a new 7z archive."""
     if os.path.exists(archive):
         os.remove(archive)
-    command = ["7za", "a", "-t7z", "-bd", "-y"] + (["-mx0"] if store else []) + [archive, "--"] + names
+    command = ["7za", "a", "-t7z", "-bd", "-y", archive, "--"] + names
     subprocess.run(command, cwd=cwd, check=True, stdout=subprocess.DEVNULL)
 
 
-PAD_LINE = ("padding: DownloadFile(FileDescriptor) (SyncMethods.cs:191) treats a download "
-            "of 512 bytes or less as failed\n")
-
-
-def pad_note(size):
-    return (PAD_LINE * (size // len(PAD_LINE) + 1))[:size]
-
-
-def build_addon(www, folder, roots, pad):
+def build_addon(www, folder, roots):
     """Copy one addon (merged from <root>/<folder> for each root), write its MD5.txt/MD5.7z,
     .j7z archives and plug-in packages."""
     sources = [os.path.join(root, folder) for root in roots if os.path.isdir(os.path.join(root, folder))]
@@ -125,23 +116,15 @@ def build_addon(www, folder, roots, pad):
     write_text(md5_txt, "\n".join(lines))  # LF, no final newline: 4 lines per record
     md5_7z = os.path.join(target, "MD5.7z")
     sevenzip(md5_7z, target, ["MD5.txt"])
-    if pad and os.path.getsize(md5_7z) <= FAIL_SIZE:
-        write_text(os.path.join(target, "padding.txt"), pad_note(FAIL_SIZE))
-        sevenzip(md5_7z, target, ["MD5.txt", "padding.txt"], store=True)
-        os.remove(os.path.join(target, "padding.txt"))
     os.remove(md5_txt)
     return len(records)
 
 
-def addon_list(pad):
+def addon_list():
     lines = []
     for folder, optional, preselected, name, group, version in ADDONS:
         lines += [folder + ("+" if optional else ""), preselected, name, group, version]
-    text = "\n".join(lines)
-    # lines after the last block that do not start with "addon" are skipped (JC:464)
-    while pad and len(text.encode("utf-8")) <= FAIL_SIZE:
-        text += "\n# " + PAD_LINE.rstrip("\n")
-    return text
+    return "\n".join(lines)
 
 
 def png(path, width=64, height=48):
@@ -196,9 +179,9 @@ def build(args):
         shutil.rmtree(os.path.join(out, "generated"))
     counts = {}
     for folder, *_ in ADDONS:
-        counts[folder] = build_addon(www, folder, [SAMPLE, os.path.join(out, "generated")], args.pad)
+        counts[folder] = build_addon(www, folder, [SAMPLE, os.path.join(out, "generated")])
 
-    write_text(os.path.join(www, BASE_DIR, LIST_NAME), addon_list(args.pad))
+    write_text(os.path.join(www, BASE_DIR, LIST_NAME), addon_list())
     png(os.path.join(www, BASE_DIR, "picture.png"))
 
     mirrors = [base + LIST_NAME]
@@ -295,8 +278,6 @@ def main():
     parser.add_argument("--second-mirror", action="store_true", help="list a second mirror (same tree)")
     parser.add_argument("--no-big", dest="big", action="store_false",
                         help="leave out the generated 1.2 MiB file (and its .j7z)")
-    parser.add_argument("--no-pad", dest="pad", action="store_false",
-                        help="do not enlarge MD5.7z / addons.txt beyond 512 bytes")
     parser.add_argument("--set", action="append", metavar="KEY=VALUE",
                         help="set (or with an empty value remove) a .conf key; repeatable")
     parser.add_argument("--served-set", action="append", metavar="KEY=VALUE",

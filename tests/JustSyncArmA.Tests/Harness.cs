@@ -15,10 +15,10 @@ namespace JustSyncArmA.Tests
     // The repository, its stand-ins and the "Memory" counter that start-up reads (as stubs/WindowsHost makes it).
     internal static class Repo
     {
-        internal static readonly string Root = Environment.GetEnvironmentVariable("JSA_REPO") ?? FindRoot();
-
         // The tests' folder, beside JustSyncArmA.exe and the game stand-in.
-        internal static readonly string Bin = Path.GetDirectoryName(typeof(Repo).Assembly.Location);
+        internal static readonly string Bin = Path.GetDirectoryName(Path.GetFullPath(typeof(Repo).Assembly.Location));
+
+        internal static readonly string Root = Environment.GetEnvironmentVariable("JSA_REPO") ?? FindRoot();
 
         private static string FindRoot()
         {
@@ -162,17 +162,37 @@ namespace JustSyncArmA.Tests
         }
     }
 
-    // The program's main window JC on a UI thread of its own, as Program.Main runs it, with a watcher that
-    // answers the dialogs it opens: message boxes are noted and confirmed, the server chooser takes the
-    // preselected server, and further dialogs can be answered by the test.
+    // The program's main window JC on the tests' UI thread (one for the whole run, as X11 under Mono wants one
+    // thread taking the display's events), with a watcher that answers the dialogs it opens: message boxes are
+    // noted and confirmed, the server chooser takes the preselected server, and further dialogs can be answered
+    // by the test.
     internal sealed class App : IDisposable
     {
         internal JC Window;
         internal readonly List<string> Messages = new List<string>();
         internal Func<Form, bool> Answer = form => false;
-        private readonly Thread ui;
         private readonly ManualResetEventSlim shown = new ManualResetEventSlim();
         private readonly System.Threading.Timer watcher;
+        private static readonly Lazy<Control> UI = new Lazy<Control>(StartUIThread);
+
+        private static Control StartUIThread()
+        {
+            var ready = new ManualResetEventSlim();
+            Control marshal = null;
+            var thread = new Thread(() =>
+            {
+                Application.EnableVisualStyles();
+                marshal = new Control();
+                IntPtr handle = marshal.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            ready.Wait();
+            return marshal;
+        }
 
         internal App(User user)
         {
@@ -180,18 +200,13 @@ namespace JustSyncArmA.Tests
             user.Enter();
             var ready = new ManualResetEventSlim();
             watcher = new System.Threading.Timer(_ => Watch(), null, 200, 200);
-            ui = new Thread(() =>
+            UI.Value.BeginInvoke(new Action(() =>
             {
-                Application.EnableVisualStyles();
                 Window = new JC();
                 Window.Shown += (s, e) => shown.Set();
                 ready.Set();
                 Window.Show();
-                Application.Run();
-            });
-            ui.SetApartmentState(ApartmentState.STA);
-            ui.IsBackground = true;
-            ui.Start();
+            }));
             ready.Wait(TimeSpan.FromSeconds(60));
         }
 
@@ -287,20 +302,17 @@ namespace JustSyncArmA.Tests
             }
         }
 
+        // The windows are hidden, not closed: closing the main window ends the program (JC_FormClosed).
         public void Dispose()
         {
             watcher.Dispose();
-            if (Window != null && Window.IsHandleCreated)
+            UI.Value.Invoke(new Action(() =>
             {
-                Window.Invoke(new Action(() =>
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        form.Hide();
-                    }
-                    Application.ExitThread();
-                }));
-            }
+                    form.Hide();
+                }
+            }));
         }
     }
 }

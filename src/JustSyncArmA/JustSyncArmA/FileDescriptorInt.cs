@@ -75,7 +75,7 @@ namespace A
             /*Recognizing operating folder*/
             if(VD.A(51704) < relativeDirectory.Length)
             {
-                if(RI.A(relativeDirectory,"userconfig",(StringComparison)VD.A(51708)) ||"userconfig" == YE.A(WG.A(relativeDirectory),ZE.A()))
+                if(RI.A(relativeDirectory,"userconfig",(StringComparison)VD.A(51708)) ||"userconfig" == YE.A(WG.A(relativeDirectory),ZE.A()).TrimStart('\\', '/'))
                     bypassValidation = VD.A(51712) != 0;
                 else
                     bypassValidation = VD.A(51716) != 0;

@@ -34,7 +34,7 @@ namespace A
           {
             AnythingUpdated = true;
             mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), 0);
-            button.Invoke(new Action<bool>(enabled => button.Enabled = enabled), false);
+            button.Invoke(new Action<bool>(enabled => button.Enabled = enabled), true);
             button.Invoke(new Action<string>(text => button.Text = text), Texts[55]);
             for (int fileIndex = 0; fileIndex < mod.Files.Count; fileIndex++)
             {

@@ -148,7 +148,7 @@ namespace A
 					FileInformation = new FileInfo(File.GetExternalAbsolutePath());
 					bool Registered = Helper.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 					Interlocked.Increment(ref cu);
-					Interlocked.Increment(ref ct);
+					Interlocked.Decrement(ref ct);
 					return;
 				}
 				CopyLocalFile(File);
@@ -241,7 +241,7 @@ namespace A
 							NewClient.DownloadFile(new Uri(File.Url), File.GetExternalAbsolutePath());
 							if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 							{
-								Interlocked.Increment(ref cr);
+								Interlocked.Decrement(ref cr);
 								return;
 							}
 
@@ -427,8 +427,8 @@ namespace A
 				{
 					if (ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
 					{
-						Interlocked.Decrement(ref cs);
-						Interlocked.Increment(ref cr);
+						Interlocked.Decrement(ref cr);
+						Interlocked.Increment(ref cs);
 						Node.DownloadFailures = 0;
 						if (Directory.Exists(TempPath + "JustSyncArmA\\TS"))
 						{
@@ -451,10 +451,10 @@ namespace A
 					return;
 				}
 
-				if (ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash)
+				if (File.SecondHash == null || ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash)
 				{
-					Interlocked.Decrement(ref cs);
-					Interlocked.Increment(ref cr);
+					Interlocked.Decrement(ref cr);
+					Interlocked.Increment(ref cs);
 					File.DownloadFailures = 0;
 					if (System.IO.File.Exists(File.GetExternalAbsolutePath()))
 					{
