@@ -129,6 +129,13 @@ namespace JustSyncArmA.Tests
                     Assert.True(App.WaitFor(() => app.Messages.Count > 0, 10));
                     Assert.Equal(new[] { app.Sync.Texts[89] }, app.Messages);
                 }
+                // the next start knows no paths any more
+                using (var again = new App(user))
+                {
+                    Assert.True(again.StartedUp());
+                    Assert.Equal(string.Empty, again.Sync.GameDirectory);
+                    Assert.Equal(string.Empty, again.Sync.ComPath);
+                }
             }
         }
     }
