@@ -9,8 +9,20 @@ cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* "$bin/"
 out=$(mktemp)
 # a temp folder of this run (Mono reads TMPDIR once, at start): the program's TempPath\JustSyncArmA lies in it
 export TMPDIR=$(mktemp -d)
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/xunit.console.exe" "$bin/JustSyncArmA.Tests.dll" -noshadow -appdomains denied -parallel none "$@" 2>&1 | tee "$out"
-status=${PIPESTATUS[0]}
+(MONO_IOMAP=all xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/xunit.console.exe" "$bin/JustSyncArmA.Tests.dll" -noshadow -appdomains denied -parallel none "$@" 2>&1 | tee "$out"; exit ${PIPESTATUS[0]}) &
+run=$!
+# A worker thread of the program that a test left running (a foreground thread) keeps the runner alive after its
+# summary: it is ended 30 s after the summary.
+after=0
+while kill -0 $run 2>/dev/null; do
+    if grep -q 'TEST EXECUTION SUMMARY' "$out"; then
+        after=$((after + 1))
+        [ $after -gt 30 ] && pkill -f "$bin/xunit.console.exe"
+    fi
+    sleep 1
+done
+wait $run
+status=$?
 summary=$(grep -E '^\s*=== TEST EXECUTION SUMMARY' -A3 "$out" | grep -oE 'Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+' | tail -1)
 if [ -n "$summary" ]; then
     total=$(echo "$summary" | sed -E 's/Total: ([0-9]+).*/\1/')

@@ -302,15 +302,23 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // The windows are hidden, not closed: closing the main window ends the program (JC_FormClosed).
+        // The windows are hidden, not closed: closing the main window ends the program (JC_FormClosed). A progress
+        // window still open on its own thread (QB.ShowProgress) is ended, as start-up ends it, so that its thread ends.
         public void Dispose()
         {
             watcher.Dispose();
             UI.Value.Invoke(new Action(() =>
             {
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToArray())
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
                 {
-                    form.Hide();
+                    if (form.InvokeRequired)
+                    {
+                        form.BeginInvoke(new Action(() => form.DialogResult = DialogResult.Cancel));
+                    }
+                    else
+                    {
+                        form.Hide();
+                    }
                 }
             }));
         }
