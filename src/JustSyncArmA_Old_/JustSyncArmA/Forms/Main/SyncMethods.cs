@@ -302,7 +302,7 @@ namespace A
 							FileInformation = new FileInfo(FilePath);
 							bool Registered = Helper.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 							Interlocked.Add(ref cq, File.PartSizes[0] % 1048576);
-							Interlocked.Increment(ref cr);
+							Interlocked.Decrement(ref cr);
 						}
 						else
 						{
