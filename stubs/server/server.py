@@ -36,6 +36,8 @@ import zlib
 HERE = os.path.dirname(os.path.abspath(__file__))
 SAMPLE = os.path.join(HERE, "sample")
 DEFAULT_PORT = 8765
+HOST = "127.0.0.1"
+LABEL, CONFIG_ID, CONF_NAME = "Sample", 1, "sample.conf"   # records "Sample-1~key~value" in sample.conf
 BASE_DIR = "jsa"                 # the mirror's folder below the server root
 LIST_NAME = "addons.txt"         # the downloadservers file
 PACKAGE_NAMES = ("TS332", "TS364", "Com32", "Com64")  # plug-in packages, JC:2510-2523
@@ -167,7 +169,7 @@ def build(args):
     if os.path.isdir(www):
         shutil.rmtree(www)
     os.makedirs(os.path.join(www, BASE_DIR))
-    base = "http://%s:%d/%s/" % (args.host, args.port, BASE_DIR)
+    base = "http://%s:%d/%s/" % (HOST, args.port, BASE_DIR)
 
     if args.big:
         # one file of 1 MiB or more, so that the <file>.j7z path is used (SM:238)
@@ -185,20 +187,17 @@ def build(args):
     png(os.path.join(www, BASE_DIR, "picture.png"))
 
     mirrors = [base + LIST_NAME]
-    if args.second_mirror:
-        os.symlink(BASE_DIR, os.path.join(www, "mirror2"))
-        mirrors.append("http://%s:%d/mirror2/%s" % (args.host, args.port, LIST_NAME))
 
     records = [
         ("gamename", "Arma 3"),
         ("comname", "Teamspeak 3"),
         ("displayname", "JSA Sample Server"),
         ("groupname", "JSA Samples"),
-        ("neededgamefiles", args.game_files),
+        ("neededgamefiles", "arma3.exe"),
         ("secondneededgamefiles", "arma2oa.exe"),
         ("neededcomfiles", "ts3client_win32.exe|ts3client_win64.exe"),
         ("downloadservers", "|".join(mirrors)),
-        ("newclientconfig", base + args.conf_name),
+        ("newclientconfig", base + CONF_NAME),
         ("showpicture", base + "picture.png"),
         ("maxdownloadthreads", "4"),
         ("gameparameters", "-nosplash -world=empty"),
@@ -208,8 +207,6 @@ def build(args):
         ("allowcustomparameters", "true"),
         ("usedeltaupdate", "false"),
     ]
-    if args.beta:
-        records.append(("beta", args.beta))
     for key, value in (("neededclientversion", args.needed_version), ("minclientversion", args.min_version),
                        ("maxclientversion", args.max_version)):
         if value:
@@ -225,20 +222,19 @@ def build(args):
         for _ in range(3):
             digest = hashlib.md5(digest.encode("utf-8")).hexdigest()
         write_text(os.path.join(www, BASE_DIR, "Password.txt"), digest)
-    records = apply_sets(records, args.set)
 
-    text = conf_text(records, args.label, args.id)
-    write_text(os.path.join(out, args.conf_name), text)
-    write_text(os.path.join(www, str(args.id), args.conf_name), text)
-    write_text(os.path.join(www, BASE_DIR, args.conf_name),
-               conf_text(apply_sets(records, args.served_set), args.label, args.id))
+    text = conf_text(records, LABEL, CONFIG_ID)
+    write_text(os.path.join(out, CONF_NAME), text)
+    write_text(os.path.join(www, str(CONFIG_ID), CONF_NAME), text)
+    write_text(os.path.join(www, BASE_DIR, CONF_NAME),
+               conf_text(apply_sets(records, args.served_set), LABEL, CONFIG_ID))
     write_text(os.path.join(out, "port.txt"), str(args.port))
 
-    print("built %s for http://%s:%d/ (%s)" % (out, args.host, args.port,
+    print("built %s for http://%s:%d/ (%s)" % (out, HOST, args.port,
                                                ", ".join("%s: %d files" % kv for kv in counts.items())))
-    print("config:   %s" % os.path.join(out, args.conf_name))
+    print("config:   %s" % os.path.join(out, CONF_NAME))
     print("list:     %s" % mirrors[0])
-    print("jsa link: jsa:http://%s:%d/%d/%s-http" % (args.host, args.port, args.id, args.conf_name))
+    print("jsa link: jsa:http://%s:%d/%d/%s-http" % (HOST, args.port, CONFIG_ID, CONF_NAME))
 
 
 def serve(args):
@@ -254,7 +250,7 @@ def serve(args):
         elif port != built_port:
             print("warning: the tree's URLs name port %d, serving on %d" % (built_port, port), file=sys.stderr)
     sys.stdout.flush()
-    os.execvp(sys.executable, [sys.executable, "-m", "http.server", "--bind", args.host,
+    os.execvp(sys.executable, [sys.executable, "-m", "http.server", "--bind", HOST,
                                "--directory", www, str(port)])
 
 
@@ -264,24 +260,15 @@ def main():
     parser.add_argument("mode", choices=("build", "serve", "run"))
     parser.add_argument("outdir")
     parser.add_argument("--port", type=int, default=None, help="default: $JSA_PORT or %d" % DEFAULT_PORT)
-    parser.add_argument("--host", default="127.0.0.1")
-    parser.add_argument("--label", default="Sample", help="record label (<label>-<id>~key~value)")
-    parser.add_argument("--id", type=int, default=1, help="config id")
-    parser.add_argument("--conf-name", default="sample.conf")
-    parser.add_argument("--game-files", default="arma3.exe", help="neededgamefiles value")
-    parser.add_argument("--beta", help="beta value, e.g. 'beta\\\\arma3' (default: none)")
     parser.add_argument("--password", help="write Password.txt for this password")
     parser.add_argument("--needed-version", help="neededclientversion, e.g. 0.11.10.0")
     parser.add_argument("--min-version", help="minclientversion, e.g. 0.11.0.0")
     parser.add_argument("--max-version", help="maxclientversion, e.g. 0.12.0.0")
     parser.add_argument("--new-client", metavar="FILE", help="serve FILE as the newer client (newclientfile)")
-    parser.add_argument("--second-mirror", action="store_true", help="list a second mirror (same tree)")
     parser.add_argument("--no-big", dest="big", action="store_false",
                         help="leave out the generated 1.2 MiB file (and its .j7z)")
-    parser.add_argument("--set", action="append", metavar="KEY=VALUE",
-                        help="set (or with an empty value remove) a .conf key; repeatable")
     parser.add_argument("--served-set", action="append", metavar="KEY=VALUE",
-                        help="like --set, only in the served newclientconfig copy (to test a config update)")
+                        help="set (or with an empty value remove) a .conf key in the served newclientconfig copy only")
     args = parser.parse_args()
     args.port_given = args.port is not None or env_port is not None
     if args.port is None:

@@ -96,8 +96,7 @@ namespace JustSyncArmA.Tests
 
         internal string Www(string path) => Path.Combine(Root, "www", path);
 
-        // Rebuilds the served tree with other options (same port).
-        internal void Run(string mode, params string[] options)
+        private void Run(string mode, params string[] options)
         {
             var build = Process.Start(new ProcessStartInfo("python3", Args(mode, options)) { UseShellExecute = false, RedirectStandardOutput = true });
             build.StandardOutput.ReadToEnd();
