@@ -15,6 +15,9 @@ namespace MetroFramework
             return Create(PixelSize((int)size), style);
         }
 
+        // The form's title: 24 px.
+        internal static readonly Font Title = Create(24f, FontStyle.Regular);
+
         internal static Font Button(MetroButtonSize size)
         {
             return Create(PixelSize((int)size), FontStyle.Regular);
