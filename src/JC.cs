@@ -1232,6 +1232,7 @@ namespace A
       this.comSearch.Text = this.sync.Texts[2];
       this.separateInstall.Text = string.Format(this.sync.Texts[3], "_s");
       this.actionTitle.Text = this.sync.Texts[4];
+      this.connectButton.Text = this.sync.Texts[5];
       this.createShortcutButton.Text = this.sync.Texts[6];
       this.installButton.Text = this.sync.Texts[7];
       this.versionsButton.Text = this.sync.Texts[64];

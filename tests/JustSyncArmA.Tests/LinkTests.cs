@@ -70,11 +70,13 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 7: a client older than minclientversion (text 76) or newer than maxclientversion (text 77), with no
-        // newclientfile, is refused: start-up stops after installing 7za and before the picture, and the program ends.
+        // Job 7: a client older than minclientversion (text 76), newer than maxclientversion (text 77) or other than
+        // neededclientversion (text 87), with no newclientfile, is refused: start-up stops after installing 7za and
+        // before the picture, and the program ends.
         [Theory]
         [InlineData("--min-version", "9.0.0.0")]
         [InlineData("--max-version", "0.9.0.0")]
+        [InlineData("--needed-version", "0.12.0.0")]
         public void ClientOutsideTheServersVersionsIsRefused(string option, string version)
         {
             using (var server = new SampleServer(option, version))

@@ -37,9 +37,10 @@ namespace JustSyncArmA.Tests
         internal static string Profile(User user) => File.ReadAllText(Path.Combine(user.AppData, "Userprofile", "Userprofile.conf"));
 
         // Start-up, then "Verbinden" until the button reads "Spiel starten".
-        internal static App Connected(User user)
+        internal static App Connected(User user) => Connect(Start(user));
+
+        internal static App Connect(App app)
         {
-            App app = Start(user);
             app.Click("Connect_Click");
             var connect = app.Field<MetroButton>("connectButton");
             // LoadAddons ends by enabling "Spiel starten" and the shortcut button; a thread still invoking on a

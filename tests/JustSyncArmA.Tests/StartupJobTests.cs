@@ -204,26 +204,28 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 24: a .lng file next to the exe ("<slot>=<text>" entries separated by '§') replaces the texts it names.
+        // Job 24: a .lng file next to the exe ("<slot>=<text>" entries separated by '§') replaces the texts it names;
+        // the translated connect button (slot 5) connects.
         [Fact]
         public void LanguageFileNextToTheProgramReplacesTexts()
         {
             string language = Path.Combine(Repo.Bin, "All.lng");
-            File.WriteAllText(language, "0={0} path:§2=Browse§81=Restart\\nnow");
+            File.WriteAllText(language, "0={0} path:§2=Browse§5=Connect§81=Restart\\nnow");
             try
             {
                 using (var server = new SampleServer())
                 {
                     var user = new User();
                     user.Choose(server, user.Game, user.TeamSpeak);
-                    using (var app = new App(user))
+                    using (var app = Steps.Start(user))
                     {
-                        Assert.True(app.StartedUp());
                         Assert.True(File.Exists(Path.Combine(user.AppData, "All.lng")));
                         Assert.Equal("Arma 3 path:", app.Field<Control>("gameTitle").Text);
                         Assert.Equal("Browse", app.Field<Control>("gameSearch").Text);
                         Assert.Equal("Restart\nnow", app.Sync.Texts[81]);
                         Assert.Equal("Aktualisierung starten", app.Sync.Texts[7]);
+                        Assert.Equal("Connect", app.Field<Control>("connectButton").Text);
+                        Steps.Connect(app);
                     }
                 }
             }
