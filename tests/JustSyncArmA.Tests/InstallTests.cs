@@ -119,7 +119,8 @@ namespace JustSyncArmA.Tests
         }
 
         // Job 15: a file of an earlier update that the server no longer lists (in the update cache, in a folder the
-        // server does not list) is offered in YC; "Alle selektieren" + delete removes it and its empty folder.
+        // server does not list) is offered in YC, on the main window's thread, below its mod folder; "Alle selektieren"
+        // + delete removes it and its empty folder.
         [Fact]
         public void ObsoleteFilesAreOfferedAndDeleted()
         {
@@ -136,11 +137,15 @@ namespace JustSyncArmA.Tests
                 using (var app = Connected(server, user))
                 {
                     bool offered = false;
+                    bool onMainThread = false;
+                    string top = null;
                     app.Answer = form =>
                     {
                         if (form is YC && !offered && ((Control)typeof(YC).GetField("deleteButton", Private).GetValue(form)).Enabled)
                         {
                             offered = true;
+                            onMainThread = !app.Window.InvokeRequired;
+                            top = ((TreeView)typeof(YC).GetField("addonFileView", Private).GetValue(form)).Nodes[0].Text;
                             typeof(YC).GetMethod("SelectAllButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
                             typeof(YC).GetMethod("DeleteButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
                         }
@@ -148,6 +153,8 @@ namespace JustSyncArmA.Tests
                     };
                     Assert.Equal(app.Sync.Texts[38], Install(app));
                     Assert.True(offered);
+                    Assert.True(onMainThread);
+                    Assert.Equal("@ace", top);
                     Assert.False(File.Exists(old));
                     Assert.False(Directory.Exists(Path.GetDirectoryName(old)));
                     Assert.DoesNotContain("ace_old.pbo", File.ReadAllText(cache));

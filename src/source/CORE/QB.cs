@@ -191,7 +191,7 @@ namespace A
         YC missingForm = new YC(this, missing);
         missingForm.TopMost = true;
         missingForm.ShowInTaskbar = false;
-        missingForm.ShowDialog();
+        button.Invoke(new Action(() => missingForm.ShowDialog()));
       }
       Helper.Save();
       for (int i = 0; i < Items.Count; i++)
