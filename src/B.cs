@@ -6,7 +6,7 @@ using MetroFramework.Controls;
 
 namespace A
 {
-	// One addon of the selected server: a 5-line block of the addon list (formats.md §2) and its row
+	// One addon of the selected server: a 5-line block of the addon list (JC.LoadAddons) and its row
 	// in the main window (check box, name, version, progress bar).
 	internal sealed class B
 	{

@@ -4,7 +4,9 @@ the mirror with its addon list, each addon's MD5.7z and files, the TeamSpeak plu
 packages, Password.txt, the picture, the newer .conf (newclientconfig) and a newer client
 (newclientfile). It builds a small server tree from the sample addons in sample/ (packing
 with Debian's p7zip `7za`) and serves it with `python3 -m http.server --bind 127.0.0.1`.
-Formats: /work/shared/reference/formats.md sections 1, 2, 3, 6, 8.
+Formats are those the program reads: the .conf records in src/JustSyncArmA/DD.cs, the addon
+list and MD5.txt in src/JC.cs (LoadAddons, ParseChecksums), one file's entry in
+src/JustSyncArmA/JustSyncArmA/FileDescriptorInt.cs, Password.txt in src/R/W/Password.cs.
 
   python3 server.py build <outdir> [--port N] [options]   write the tree
   python3 server.py serve <outdir> [--port N]             serve <outdir>/www
@@ -43,7 +45,7 @@ LIST_NAME = "addons.txt"         # the downloadservers file
 PACKAGE_NAMES = ("TS332", "TS364", "Com32", "Com64")  # plug-in packages, JC:2510-2523
 ARCHIVE_MIN = 1048576            # files of 1 MiB or more are fetched as <file>.j7z (SM:238)
 
-# One block of the addon list per addon (formats.md section 2):
+# One block of the addon list per addon (read by JC.LoadAddons):
 # ServerFolder, optional ('+'), preselected, display name, group, version.
 # The display name "ace" is what the ACE profile-name dialog looks for (CORE:197-210).
 ADDONS = [
@@ -143,7 +145,7 @@ def png(path, width=64, height=48):
 
 
 def conf_text(records_by_key, label, config_id):
-    """Records <label>-<id>~<key>~<value>, LF, no trailing newline (formats.md 1.1)."""
+    """Records <label>-<id>~<key>~<value>, LF, no trailing newline (read by DD.cs)."""
     return "\n".join("%s-%d~%s~%s" % (label, config_id, key, value) for key, value in records_by_key)
 
 
@@ -217,7 +219,7 @@ def build(args):
         shutil.copyfile(args.new_client, os.path.join(client_dir, "JustSyncArmA.exe"))
         records.append(("newclientfile", base + "client/JustSyncArmA.exe"))
     if args.password is not None:
-        # MD5(MD5(MD5(pw))), lower-case hex of UTF-8 text, 32 characters, no newline (formats.md 6)
+        # MD5(MD5(MD5(pw))), lower-case hex of UTF-8 text, 32 characters, no newline (Password.cs)
         digest = args.password
         for _ in range(3):
             digest = hashlib.md5(digest.encode("utf-8")).hexdigest()
