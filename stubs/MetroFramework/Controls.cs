@@ -3,6 +3,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Windows.Forms.VisualStyles;
 
 namespace MetroFramework.Controls
 {
@@ -65,6 +66,17 @@ namespace MetroFramework.Controls
         public bool UseSelectable { get; set; }
 
         public MetroThemeStyle Theme { get; set; }
+
+        // A MetroButton draws its own face, its caption centred in the whole button (Mono's Button leaves out a
+        // caption that does not fit within its inner margins, as on a dialog scaled down from its designed font).
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            bool pressed = Capture && MouseButtons == MouseButtons.Left && ClientRectangle.Contains(PointToClient(MousePosition));
+            ButtonRenderer.DrawButton(e.Graphics, ClientRectangle,
+                !Enabled ? PushButtonState.Disabled : pressed ? PushButtonState.Pressed : PushButtonState.Normal);
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+        }
     }
 
     public class MetroCheckBox : CheckBox
