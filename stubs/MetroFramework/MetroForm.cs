@@ -1,7 +1,7 @@
 // Stand-in for MetroFramework 1.3, written from the program's callers (not the original library).
-// A MetroForm has no system border: its Size is its client area. It draws its own header (the title, a close box
-// and, where MinimizeBox is set, a minimise box), is moved by dragging the header (the top padding) and resized
-// from its bottom-right corner.
+// A MetroForm has no system border: its Size is its client area. It draws its own header (the title where
+// DisplayHeader is set; where ControlBox is set, a close box and, with MinimizeBox, a minimise box), is moved by
+// dragging the header (the top padding) and resized from its bottom-right corner.
 
 using System.Drawing;
 using System.Windows.Forms;
