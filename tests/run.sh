@@ -11,13 +11,14 @@ out=$(mktemp)
 export TMPDIR=$(mktemp -d)
 (MONO_IOMAP=all xvfb-run -a -s "-screen 0 1600x1000x24" mono "$bin/xunit.console.exe" "$bin/JustSyncArmA.Tests.dll" -noshadow -appdomains denied -parallel none "$@" 2>&1 | tee "$out"; exit ${PIPESTATUS[0]}) &
 run=$!
-# A worker thread of the program that a test left running (a foreground thread) keeps the runner alive after its
-# summary: it is ended 30 s after the summary.
+# A worker thread of the program that a test left running (a foreground thread), or Mono aborting in a finalizer
+# (it blocks SIGTERM then), keeps the runner alive after its summary: it is killed 30 s after the summary. Only the
+# Mono runner is killed (xvfb-run's command line names it too): xvfb-run then ends its own Xvfb.
 after=0
 while kill -0 $run 2>/dev/null; do
     if grep -q 'TEST EXECUTION SUMMARY' "$out"; then
         after=$((after + 1))
-        [ $after -gt 30 ] && pkill -f "$bin/xunit.console.exe"
+        [ $after -gt 30 ] && pkill -KILL -f "^mono $bin/xunit.console.exe"
     fi
     sleep 1
 done
