@@ -509,6 +509,7 @@ namespace A
       ParallelOptions parseOptions = new ParallelOptions();
       parseOptions.MaxDegreeOfParallelism = this.sync.Items.Count;
       Parallel.For(0, this.sync.Items.Count, parseOptions, new Action<int>(this.ParseChecksums));
+      this.connectButton.Invoke(new Action<string>(value => this.connectButton.Text = value), new object[] { this.sync.Texts[79] });
       this.UpdateLayoutTexts();
       bool refreshed = this.sync.LoadUpdateCache();
       int num4 = 0;
@@ -525,7 +526,6 @@ namespace A
         num4++;
       }
       this.actionText.Invoke(new Action<string>(value => this.actionText.Text = value), new object[] { this.sync.Texts[1] });
-      this.connectButton.Invoke(new Action<string>(value => this.connectButton.Text = value), new object[] { this.sync.Texts[79] });
       this.gameSearch.Invoke(new Action<bool>(value => this.gameSearch.Enabled = value), new object[] { true });
       this.comSearch.Invoke(new Action<bool>(value => this.comSearch.Enabled = value), new object[] { true });
       this.gamePathText.Invoke(new Action<bool>(value => this.gamePathText.Enabled = value), new object[] { true });
