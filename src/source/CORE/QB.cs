@@ -203,7 +203,7 @@ namespace A
             PC configForm = new PC(this);
             configForm.TopMost = true;
             configForm.ShowInTaskbar = false;
-            configForm.ShowDialog();
+            button.Invoke(new Action(() => configForm.ShowDialog()));
             break;
           }
         }
