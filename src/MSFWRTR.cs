@@ -852,6 +852,10 @@ namespace A
 
 			catch (Exception ex)
 			{
+				if (stream != null)
+				{
+					ZK.A(stream);
+				}
 				QE.G(ex, data, folderName, fileName, extension, path, stream);
 				throw;
 			}
@@ -944,6 +948,7 @@ namespace A
 						{
 							assemblyStream = DZ.A(assembly, candidate);
 							assemblyData = UD.A((long)VD.A(54216), assemblyStream);
+							ZK.A(assemblyStream);
 							symbolData = ACB.A;
 
 							try
@@ -961,6 +966,7 @@ namespace A
 									{
 										symbolStream = DZ.A(assembly, symbolCandidate);
 										symbolData = UD.A((long)VD.A(54224), symbolStream);
+										ZK.A(symbolStream);
 									}
 
 									symbolIndex += VD.A(54228);

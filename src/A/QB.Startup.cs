@@ -60,6 +60,11 @@ namespace A
 			}
 			catch
 			{
+				// A program renamed before the second move failed is put back in its place
+				if (File.Exists(this.AssemblyLocation + ".old") && !File.Exists(this.AssemblyLocation))
+				{
+					File.Move(this.AssemblyLocation + ".old", this.AssemblyLocation);
+				}
 				DialogResult failed = this.ShowMessage(this.Texts[78], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 				Environment.Exit(0);
 			}

@@ -143,18 +143,23 @@ namespace A
                     if (registryKey != null)
                     {
                         registryKey.SetValue(string.Empty, "\"" + Application.ExecutablePath + "\" \"%1\"", RegistryValueKind.String);
+                        registryKey.Close();
                         registryKey = Registry.CurrentUser.OpenSubKey("Software\\Classes\\jsa\\DefaultIcon", true);
                         registryKey.SetValue(string.Empty, Application.ExecutablePath + ",1", RegistryValueKind.String);
+                        registryKey.Close();
                     }
                     else
                     {
                         registryKey2 = Registry.CurrentUser.CreateSubKey("Software\\Classes\\jsa\\shell\\open\\command");
                         registryKey2.SetValue(string.Empty, "\"" + Application.ExecutablePath + "\" \"%1\"", RegistryValueKind.String);
+                        registryKey2.Close();
                         registryKey2 = Registry.CurrentUser.OpenSubKey("Software\\Classes\\jsa", true);
                         registryKey2.SetValue(string.Empty, "\"URL:JustSyncArmA Protocol\"", RegistryValueKind.String);
                         registryKey2.SetValue("URL Protocol", string.Empty, RegistryValueKind.String);
+                        registryKey2.Close();
                         registryKey2 = Registry.CurrentUser.CreateSubKey("Software\\Classes\\jsa\\DefaultIcon");
                         registryKey2.SetValue(string.Empty, Application.ExecutablePath + ",1", RegistryValueKind.String);
+                        registryKey2.Close();
                     }
                 }
                 catch
@@ -192,6 +197,8 @@ namespace A
                             // Pull Configuration
                             try
                             {
+                                // On the first run the target folder does not exist yet
+                                Directory.CreateDirectory(flag ? this.AppDataPath : this.TempPath + "JustSyncArmA");
                                 if (flag)
                                 {
                                     if (File.Exists(this.AppDataPath + "\\" + text))
@@ -202,12 +209,15 @@ namespace A
                                 }
                                 else
                                 {
+                                    // A file of an earlier link must not stand in for a failed download
+                                    File.Delete(this.TempPath + "JustSyncArmA\\" + text);
                                     webClient.DownloadFile(new Uri(mandatory.Substring(4, mandatory.Length - 9)), this.TempPath + "JustSyncArmA\\" + text);
                                 }
                             }
                             catch
                             {
                             }
+                            webClient.Dispose();
                             if ((!flag && File.Exists(this.TempPath + "JustSyncArmA\\" + text) && new FileInfo(this.TempPath + "JustSyncArmA\\" + text).Length > 0L) || (flag && File.Exists(this.AppDataPath + "\\" + text) && new FileInfo(this.AppDataPath + "\\" + text).Length > 0L))
                             {
                                 if (flag)
@@ -309,7 +319,7 @@ namespace A
                     {
                         File.Delete(this.AppDataPath + "\\" + Path.GetFileName(array2[0]));
                     }
-                    File.Copy(text2 + "\\" + Path.GetFileName(array2[0]), this.AppDataPath + "\\" + Path.GetFileName(array2[0]));
+                    File.Copy(array2[0], this.AppDataPath + "\\" + Path.GetFileName(array2[0]));
                     singleConfigCopied = true;
                 }
                 this.ea.DialogResult = DialogResult.Cancel;
@@ -497,7 +507,7 @@ namespace A
                     {
                         array3[num4] = "0" + array3[num4];
                     }
-                    else
+                    else if (array3[num4].Length == 1)
                     {
                         array3[num4] = "00" + array3[num4];
                     }

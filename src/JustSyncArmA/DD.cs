@@ -196,7 +196,7 @@ namespace A {
                         while (partIndex < versionParts.Length) {
                             if (versionParts[partIndex].Length == VD.A(52116)) {
                                 versionParts[partIndex] = "0" + versionParts[partIndex];
-                            } else {
+                            } else if (versionParts[partIndex].Length == 1) {
                                 versionParts[partIndex] = "00" + versionParts[partIndex];
                             }
                             this.current.MaximumVersion += versionParts[partIndex];
@@ -212,7 +212,7 @@ namespace A {
                         while (partIndex < versionParts.Length) {
                             if (versionParts[partIndex].Length == VD.A(52152)) {
                                 versionParts[partIndex] = "0" + versionParts[partIndex];
-                            } else {
+                            } else if (versionParts[partIndex].Length == 1) {
                                 versionParts[partIndex] = "00" + versionParts[partIndex];
                             }
                             this.current.MinimumVersion += versionParts[partIndex];

@@ -12,9 +12,9 @@ namespace JustSyncArmA.Tests
     // (`mono WindowsHost.exe <link>` from a copy of the tests' build folder, in the user's environment).
     public class LinkTests
     {
-        // Job 2: a jsa: link downloads the configuration it names (to the temp folder, as it has no "save") and
-        // selects its server without the chooser: start-up goes on to the server's picture. Start-up also
-        // registers the jsa: protocol and deletes the <exe>.old an update left.
+        // Job 2: a jsa: link downloads the configuration it names (to the temp folder, as it has no "save", which
+        // the first run makes) and selects its server without the chooser: start-up goes on to the server's picture.
+        // Start-up also registers the jsa: protocol and deletes the <exe>.old an update left.
         [Fact]
         public void LinkSelectsTheLinkedServer()
         {
@@ -22,6 +22,7 @@ namespace JustSyncArmA.Tests
             using (var program = new Child())
             {
                 var user = program.User;
+                Directory.Delete(Path.Combine(user.Temp, "JustSyncArmA"));
                 File.WriteAllText(program.Exe + ".old", "old program");
                 program.Start("jsa:" + server.Url("1/sample.conf-http"));
                 Assert.True(App.WaitFor(() => File.Exists(Path.Combine(user.Temp, "JustSyncArmA", "picture.png")), 60));
@@ -36,7 +37,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 2: a link with "save" keeps the configuration in the app-data folder; when the file has no server with
+        // Job 2: a link with "save" keeps the configuration in the app-data folder (made by the first run); when the file has no server with
         // the link's id (text 8), nothing is selected, and with no other configuration (text 42) the program ends.
         [Fact]
         public void SavedLinkToAMissingServerSelectsNothing()
@@ -45,6 +46,7 @@ namespace JustSyncArmA.Tests
             using (var program = new Child())
             {
                 var user = program.User;
+                Directory.Delete(user.AppData);
                 Directory.CreateDirectory(server.Www("7"));
                 File.Copy(server.Conf, server.Www(Path.Combine("7", "sample.conf")));
                 program.Start("jsa:" + server.Url("7/sample.conf-save-http"));

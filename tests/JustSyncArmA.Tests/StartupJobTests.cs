@@ -204,6 +204,40 @@ namespace JustSyncArmA.Tests
             }
         }
 
+        // Job 6, refused: a newclientconfig on a server outside DownloadServers is not fetched; "No" to the question
+        // (text 90) goes on with the chosen file, without a restart.
+        [Fact]
+        public void ConfigurationOfAnotherServerIsNotFetched()
+        {
+            using (var server = new SampleServer())
+            using (var other = new SampleServer("--served-set", "gameparameters=-updated"))
+            {
+                var user = new User();
+                user.Choose(server, user.Game, user.TeamSpeak);
+                string conf = Path.Combine(user.AppData, "sample.conf");
+                string chosen = File.ReadAllText(conf).Replace("~newclientconfig~" + server.Url(""), "~newclientconfig~" + other.Url(""));
+                File.WriteAllText(conf, chosen);
+                string question = null;
+                using (var app = new App(user))
+                {
+                    app.Answer = form =>
+                    {
+                        if (form.GetType().Name != "MessageBoxForm" || question != null)
+                        {
+                            return false;
+                        }
+                        question = MessageText(form);
+                        form.DialogResult = DialogResult.No;
+                        return true;
+                    };
+                    Assert.True(app.StartedUp());
+                    Assert.Equal(string.Format(app.Sync.Texts[90], "NewClientConfig"), question);
+                    Assert.Equal(" -nosplash -world=empty", app.Sync.CurrentConfig.LaunchOptions);
+                    Assert.Equal(chosen, File.ReadAllText(conf));
+                }
+            }
+        }
+
         // Job 24: a .lng file next to the exe ("<slot>=<text>" entries separated by '§') replaces the texts it names;
         // the translated connect button (slot 5) connects.
         [Fact]

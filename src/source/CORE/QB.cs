@@ -275,9 +275,10 @@ namespace A
 
     public string GetProcessPath(string directory)
     {
+      Process[] processes = new Process[0];
       try
       {
-        Process[] processes = Process.GetProcesses();
+        processes = Process.GetProcesses();
         for (int i = 0; i < processes.Length; i++)
         {
           try
@@ -292,6 +293,11 @@ namespace A
       }
       catch
       {
+      }
+      finally
+      {
+        foreach (Process process in processes)
+          process.Dispose();
       }
       return string.Empty;
     }

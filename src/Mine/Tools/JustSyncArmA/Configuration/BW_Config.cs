@@ -47,7 +47,12 @@ namespace A
 					if (!found)
 					{
 						DialogResult dialogResult = ShowMessage(string.Format(Texts[90], "NewClientConfig"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-						bool saved = this.Restart();
+						if (dialogResult == DialogResult.Yes)
+						{
+							bool saved = this.Restart();
+						}
+						// A configuration from a server outside DownloadServers is not downloaded
+						continue;
 					}
 
 					string path = TempPath + "JustSyncArmA";
