@@ -346,8 +346,12 @@ namespace A
                         _mainstuff.UserProfile.SelectedShortcutPath = folderBrowserDialog.SelectedPath;
                         OKButton.Enabled = true;
                     }
-                    catch { }
+                    catch
+                    {
+                        MetroMessageBox.Show(this, _mainstuff.Texts[25], _mainstuff.Texts[61]);
+                    }
                 }
+                folderBrowserDialog.Dispose();
             }
             catch (Exception ex)
             {
@@ -399,6 +403,7 @@ namespace A
                         MetroMessageBox.Show(this, string.Format(_mainstuff.Texts[62], _mainstuff.CurrentConfig.SecondaryEntries[0]), _mainstuff.Texts[61]);
                     }
                 }
+                folderBrowserDialog.Dispose();
             }
             catch (Exception ex)
             {

@@ -183,6 +183,7 @@ namespace A
                 toolTipForm.ToolTipIcon = ToolTipIcon.Warning;
                 toolTipForm.ToolTipTitle = string.Format(this.sync.Texts[20], this.sync.CurrentConfig.ComName);
                 toolTipForm.AutoPopDelay = 15000;
+                this.toolTip?.Dispose();
                 this.toolTip = toolTipForm;
                 this.toolTip.SetToolTip(this.comPathText, string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables));
                 this.toolTip.Show(string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables), this.comPathText, 15000);
@@ -232,6 +233,7 @@ namespace A
             toolTipForm.ToolTipIcon = ToolTipIcon.Warning;
             toolTipForm.AutoPopDelay = 15000;
             toolTipForm.UseFading = true;
+            this.toolTip?.Dispose();
             this.toolTip = toolTipForm;
             this.toolTip.Show(this.sync.Texts[52], checkBox, 15000);
           }
@@ -300,6 +302,7 @@ namespace A
               }
               catch
               {
+                DialogResult writeResult = MessageBox.Show(this.sync.Texts[25]);
               }
               num++;
               continue;
@@ -316,6 +319,7 @@ namespace A
             this.sync.OnGameDirectoryChanged(false);
           }
         }
+        folderBrowserDialog.Dispose();
       }
       catch (Exception ex)
       {
@@ -364,11 +368,13 @@ namespace A
             toolTipForm.ToolTipIcon = ToolTipIcon.Warning;
             toolTipForm.ToolTipTitle = string.Format(this.sync.Texts[20], this.sync.CurrentConfig.ComName);
             toolTipForm.AutoPopDelay = 15000;
+            this.toolTip?.Dispose();
             this.toolTip = toolTipForm;
             this.toolTip.SetToolTip(this.comPathText, string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables));
             this.toolTip.Show(string.Format(this.sync.Texts[21], this.sync.CurrentConfig.ComExecutables), this.comPathText, 15000);
           }
         }
+        folderBrowserDialog.Dispose();
       }
       catch (Exception ex)
       {
@@ -474,7 +480,7 @@ namespace A
             optional = true;
             group = 50;
           }
-          if (array.Length - 1 < i + 4 || array[i + 1].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase) || array[i + 4].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase))
+          if (index >= this.addonCheckBoxes.Length || array.Length - 1 < i + 4 || array[i + 1].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase) || array[i + 4].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase))
           {
             DialogResult dialogResult = this.sync.ShowMessage(this.sync.Texts[29], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             Environment.Exit(-1);
@@ -931,6 +937,7 @@ namespace A
             }
             catch
             {
+              DialogResult failedResult = MessageBox.Show(this.sync.Texts[25]);
             }
           }
         }
@@ -1184,12 +1191,11 @@ namespace A
         this.separateInstall.Text = string.Format(this.sync.Texts[3], this.sync.CurrentConfig.FolderSuffix);
         if (this.sync.PictureFile.Length > 0)
         {
-          FileStream stream = File.Open(this.sync.PictureFile, FileMode.Open, FileAccess.Read);
+          using (FileStream stream = File.Open(this.sync.PictureFile, FileMode.Open, FileAccess.Read))
           using (Image image = Image.FromStream(stream))
           {
             this.pictureBox.Image = new Bitmap(image);
           }
-          stream.Close();
         }
         if (this.sync.ComPath.Length > 0)
         {
@@ -2396,15 +2402,20 @@ namespace A
     private void ParseChecksums(int index)
     {
       B addon = this.sync.Items[index];
+      // DownloadChecksums has reported a list that could not be downloaded: the addon gets no files
+      if (!File.Exists(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder + "\\MD5.txt"))
+      {
+        return;
+      }
       string content = File.ReadAllText(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder + "\\MD5.txt");
-      string[] lines = content.Split(new char[]
+      string[] lines = content.Replace("\r\n", "\n").Split(new char[]
       {
         '\n'
       });
       List<string[]> files = new List<string[]>();
       List<string[]> archives = new List<string[]>();
       int i = 0;
-      while (i < lines.Length)
+      while (i + 3 < lines.Length)
       {
         lines[i] = lines[i].Replace("\r\n", string.Empty);
         if (!lines[i + 1].EndsWith(".j7z", StringComparison.OrdinalIgnoreCase))

@@ -96,7 +96,7 @@ namespace A
 						text = string.Empty;
 					}
 				}
-				string newValue = text2.Replace("ACE_IDENTITY John Doe", "ACE_IDENTITY " + text);
+				string newValue = Regex.Replace(text2, "ACE_IDENTITY [^\r\n]*", match => "ACE_IDENTITY " + text);
 				if (File.Exists(this.owner.GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp"))
 				{
 					File.Delete(this.owner.GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp");
@@ -167,7 +167,7 @@ namespace A
 				}
 				if (this.profileComboBox.Items.Count == 0)
 				{
-					this.profileComboBox.Enabled = true;
+					this.profileComboBox.Enabled = false;
 				}
 				if (Directory.Exists(this.owner.GameDirectory + "\\userconfig\\ace"))
 				{

@@ -549,11 +549,14 @@ namespace A
 						}
 						nodeIndex += VD.A(49832);
 					}
+					// The maximum set above counted no files yet: the checked files are known once the tree has been scanned
+					maximumArgs[VD.A(49804)] = (object)(AU.A(BU.A(addonFileView)) + HF.A(files) * VD.A(49808));
+					VE.A(progressBar, new System.Action<int>(this.SetProgressMaximum), maximumArgs);
 					fileIndex = VD.A(49836);
 					while (fileIndex < HF.A(files))
 					{
 						object[] deleteArgs = ZZ.A(VD.A(49840));
-						deleteArgs[VD.A(49844)] = (object)(NV.A(progressBar) + fileIndex + VD.A(49848));
+						deleteArgs[VD.A(49844)] = (object)(AU.A(BU.A(addonFileView)) + fileIndex + VD.A(49848));
 						VE.A(progressBar, new System.Action<int>(SetDeleteProgress), deleteArgs);
 						try
 						{
@@ -569,7 +572,7 @@ namespace A
 					while (folderIndex < HF.A(files))
 					{
 						object[] cleanupArgs = ZZ.A(VD.A(49860));
-						cleanupArgs[VD.A(49864)] = (object)(NV.A(progressBar) + folderIndex + VD.A(49868));
+						cleanupArgs[VD.A(49864)] = (object)(AU.A(BU.A(addonFileView)) + HF.A(files) + folderIndex + VD.A(49868));
 						VE.A(progressBar, new System.Action<int>(SetCleanupProgress), cleanupArgs);
 						if (HI.A(WG.A(KF.A(files, folderIndex))))
 						{
@@ -883,9 +886,6 @@ namespace A
 		{
 			try
 			{
-				// DeleteSelected sets the maximum before it collects the checked files (it counts none of them) and adds
-				// the running index to the bar's value: the bar grows with the value instead of refusing it
-				if (value > progressBar.Maximum) { progressBar.Maximum = value; }
 				EW.A(progressBar, value);
 			}
 			catch (System.Exception ex)
@@ -899,9 +899,6 @@ namespace A
 		{
 			try
 			{
-				// DeleteSelected sets the maximum before it collects the checked files (it counts none of them) and adds
-				// the running index to the bar's value: the bar grows with the value instead of refusing it
-				if (value > progressBar.Maximum) { progressBar.Maximum = value; }
 				EW.A(progressBar, value);
 			}
 			catch (System.Exception ex)

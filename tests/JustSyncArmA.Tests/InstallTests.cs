@@ -98,7 +98,10 @@ namespace JustSyncArmA.Tests
                     Assert.True(File.Exists(Path.Combine(user.Game, "@task_force_radio/addons/task_force_radio.pbo")));
                     Assert.Single(Directory.GetFiles(Path.Combine(user.TeamSpeak, "plugins"), "task_force_radio_win*.dll"));
 
-                    // The hpp changed by the ACE name: "No" to the userconfig question (text 73) keeps it.
+                    // The hpp changed by the ACE name (and by the user): "No" to the userconfig question (text 73) keeps it;
+                    // the name chosen again replaces the one it holds.
+                    string hpp = Path.Combine(user.Game, "userconfig/ace/ace_clientside_config.hpp");
+                    File.AppendAllText(hpp, "\n// kept");
                     string question = string.Format(app.Sync.Texts[73], "ace");
                     bool asked = false;
                     app.Answer = form =>
@@ -113,7 +116,8 @@ namespace JustSyncArmA.Tests
                     };
                     Assert.Equal(app.Sync.Texts[35], Install(app));
                     Assert.True(asked);
-                    Assert.Contains("ACE_IDENTITY Max Mustermann", File.ReadAllText(Path.Combine(user.Game, "userconfig/ace/ace_clientside_config.hpp")));
+                    Assert.Contains("ACE_IDENTITY Erika\n", File.ReadAllText(hpp));
+                    Assert.EndsWith("\n// kept", File.ReadAllText(hpp));
                 }
             }
         }

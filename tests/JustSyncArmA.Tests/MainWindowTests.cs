@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -172,6 +173,44 @@ namespace JustSyncArmA.Tests
                     Assert.Equal(new[] { "@ace" }, ace.ModFolders.Select(m => m.GetModName()));
                     Assert.True(Steps.Addon(app, "addon_tfar").IsPackage);
                     Assert.Empty(app.Messages);
+                }
+            }
+        }
+
+        // Runs p7zip's 7za in the given folder.
+        private static void SevenZip(string folder, string arguments)
+        {
+            var run = Process.Start(new ProcessStartInfo("7za", arguments) { UseShellExecute = false, WorkingDirectory = folder, RedirectStandardOutput = true });
+            run.StandardOutput.ReadToEnd();
+            run.WaitForExit();
+        }
+
+        // Job 10: a checksum list with CRLF line ends and a final line end is read as with LF (the TeamSpeak package
+        // is found, the hashes have 32 characters); an addon whose list is missing is reported (text 54) and loads no files.
+        [Fact]
+        public void ConnectReadsCrlfChecksumListsAndReportsAMissingOne()
+        {
+            using (var server = new SampleServer())
+            {
+                foreach (string folder in new[] { "addon_ace", "addon_tfar" })
+                {
+                    string www = server.Www(Path.Combine("jsa", folder));
+                    SevenZip(www, "x -y MD5.7z");
+                    File.WriteAllText(Path.Combine(www, "MD5.txt"), File.ReadAllText(Path.Combine(www, "MD5.txt")).Replace("\n", "\r\n") + "\r\n");
+                    File.Delete(Path.Combine(www, "MD5.7z"));
+                    SevenZip(www, "a -t7z -bd -y MD5.7z -- MD5.txt");
+                }
+                File.Delete(server.Www(Path.Combine("jsa", "addon_maps_a", "MD5.7z")));
+                var user = new User();
+                user.Choose(server, user.Game, user.TeamSpeak);
+                using (var app = Steps.Connected(user))
+                {
+                    B ace = Steps.Addon(app, "addon_ace");
+                    Assert.Equal(6, ace.Files.Count);
+                    Assert.All(ace.Files, file => Assert.Equal(32, file.Hash.Length));
+                    Assert.True(Steps.Addon(app, "addon_tfar").IsPackage);
+                    Assert.Empty(Steps.Addon(app, "addon_maps_a").Files);
+                    Assert.Equal(new[] { string.Format(app.Sync.Texts[54], server.Url("jsa/addon_maps_a/MD5.7z")) }, app.Messages);
                 }
             }
         }
