@@ -751,7 +751,7 @@ namespace A
             {
                 try
                 {
-                    this.uy.HandlerDownloadCompleted(this.uv, this.uw, this.ux);
+                    this.uy.HandlerDownloadCompleted(B, this.uv, this.uw, this.ux);
                 }
                 catch(Exception e)
                 {

@@ -982,8 +982,11 @@ namespace A
                         deltaBuilder = Process.Start(startInfo);
                         deltaBuilder.BeginErrorReadLine();
                         deltaBuilder.OutputDataReceived += new DataReceivedEventHandler(OnOutputDataReceived);
+                        deltaBuilder.BeginOutputReadLine();
                         while(BM.A(ref patchSize) == 0L)
                             UF.A(VD.A(51512));
+                        deltaBuilder.WaitForExit();
+                        deltaBuilder.Dispose();
                         DG.A(ref owner.cr);
                         if(patchSize == VD.A(51516) || archiveSize <= patchSize + patchSize / VD.A(51520))
                         {

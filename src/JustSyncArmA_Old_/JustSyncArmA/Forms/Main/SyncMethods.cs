@@ -69,7 +69,7 @@ namespace A
 				FStream.Close();
 				return BitConverter.ToString(Hash).Replace("-", string.Empty).ToLower(CultureInfo.InvariantCulture);
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, FilePath, FStream, Hash); throw; }
+			catch (Exception ex) { if (FStream != null) { FStream.Close(); } Main_CS.DetectPreRelease(ex, this, FilePath, FStream, Hash); throw; }
 		}
 
 		public string SanitizePath(string PathToSanitize)
@@ -151,6 +151,18 @@ namespace A
 					Interlocked.Decrement(ref ct);
 					return;
 				}
+				// A copy that does not match is taken back from the progress and tried again; after the fourth the file is downloaded
+				Interlocked.Add(ref cq, File.ExpectedSize < 1048576 ? -File.ExpectedSize : -new FileInfo(File.GetExternalAbsolutePath()).Length);
+				File.DownloadFailures += 1;
+				if (File.DownloadFailures > 3)
+				{
+					File.DownloadFailures = 0;
+					Interlocked.Decrement(ref ct);
+					Interlocked.Increment(ref cr);
+					Interlocked.Increment(ref cu);
+					DownloadFile(File, null, false, false);
+					return;
+				}
 				CopyLocalFile(File);
 			}
 			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, Buffer, SourceStream, TargetStream, BytesRead, FileInformation); throw; }
@@ -193,6 +205,10 @@ namespace A
 					}
 				}
 				catch
+				{
+					NewClient.Dispose();
+				}
+				finally
 				{
 					NewClient.Dispose();
 				}
@@ -239,6 +255,7 @@ namespace A
 								System.IO.File.Delete(File.GetExternalAbsolutePath());
 							}
 							NewClient.DownloadFile(new Uri(File.Url), File.GetExternalAbsolutePath());
+							NewClient.Dispose();
 							if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 							{
 								Interlocked.Decrement(ref cr);
@@ -275,6 +292,7 @@ namespace A
 						ReDownload = false;
 
 						File.DownloadedBytes = 0;
+						NewClient.Dispose();
 
 						ExtractionProcessInfo = new ProcessStartInfo();
 						ExtractionProcessInfo.FileName = "\"" + AppDataPath + "\\JustSyncArmA Delta Update Tool.exe\"";
@@ -288,8 +306,8 @@ namespace A
 						ExtractionProcessInfo.WorkingDirectory = AppDataPath;
 
 						ExtractionProcess = Process.Start(ExtractionProcessInfo);
-						ExtractionProcess.BeginOutputReadLine();
 						ExtractionProcess.OutputDataReceived += (sender, args) => HandlerHandleHex(sender, args, File);
+						ExtractionProcess.BeginOutputReadLine();
 						ExtractionProcess.WaitForExit();
 						ExtractionProcess.Dispose();
 
@@ -328,7 +346,7 @@ namespace A
 					else
 					{
 						NewClient.DownloadProgressChanged += (sender, args) => HandlerProgressChanged(args, File, Node, IsTestingSpeed);
-						NewClient.DownloadFileCompleted += (sender, args) => HandlerDownloadCompleted(File, Node, IsTestingSpeed);
+						NewClient.DownloadFileCompleted += (sender, args) => { NewClient.Dispose(); HandlerDownloadCompleted(args, File, Node, IsTestingSpeed); };
 
 						if (IsTestingSpeed)
 						{
@@ -419,13 +437,14 @@ namespace A
 			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, e, File, Node, IsTestingSpeed, NewValueTestSpeed, NewValue); throw; }
 		}
 
-		private void HandlerDownloadCompleted(FileDescriptorInt File, CD Node, bool IsTestingSpeed)
+		private void HandlerDownloadCompleted(System.ComponentModel.AsyncCompletedEventArgs e, FileDescriptorInt File, CD Node, bool IsTestingSpeed)
 		{
 			try
 			{
 				if (IsTestingSpeed)
 				{
-					if (ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
+					// A download that ended with an error or was cancelled counts as one whose hash does not match
+					if (e.Error == null && !e.Cancelled && ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
 					{
 						Interlocked.Decrement(ref cr);
 						Interlocked.Increment(ref cs);
@@ -451,7 +470,7 @@ namespace A
 					return;
 				}
 
-				if (File.SecondHash == null || ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash)
+				if (e.Error == null && !e.Cancelled && (File.SecondHash == null || ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash))
 				{
 					Interlocked.Decrement(ref cr);
 					Interlocked.Increment(ref cs);
@@ -509,7 +528,7 @@ namespace A
 					var Loop1Result = Parallel.For(0, Buffer.Length, parallelOptions1, (int Index) =>
 					{
 						Buffer[Index] = new byte[1048576];
-						Randomizer.NextBytes(Buffer[Index]);
+						lock (Randomizer) { Randomizer.NextBytes(Buffer[Index]); }
 					});
 
 					FStream = new FileStream(SpeedTestPath, FileMode.Create, FileAccess.Write, FileShare.None, 4096, FileOptions.SequentialScan);
