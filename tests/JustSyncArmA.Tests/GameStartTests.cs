@@ -163,7 +163,9 @@ namespace JustSyncArmA.Tests
                     string profile = Steps.Profile(user);
                     Assert.Contains("-a1", profile);
                     Assert.Contains("-c3", profile);
-                    Assert.DoesNotContain("-b2", profile);
+                    // (the profile's paths hold the random name of the test's folder, which may contain "-b2")
+                    string parameters = profile.Substring(0, profile.IndexOf("|WindowSize4Configs~")).Substring(profile.IndexOf("|CustomGameParameters~"));
+                    Assert.DoesNotContain("-b2", parameters);
                     Assert.Contains("LastSelectedCustomGameParameterIndex~0", profile);
                 }
             }
