@@ -443,8 +443,8 @@ namespace A
 			{
 				if (IsTestingSpeed)
 				{
-					// A download that ended with an error or was cancelled counts as one whose hash does not match
-					if (e.Error == null && !e.Cancelled && ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
+					// A download that ended with an error counts as one whose hash does not match
+					if (e.Error == null && ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
 					{
 						Interlocked.Decrement(ref cr);
 						Interlocked.Increment(ref cs);
@@ -470,7 +470,7 @@ namespace A
 					return;
 				}
 
-				if (e.Error == null && !e.Cancelled && (File.SecondHash == null || ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash))
+				if (e.Error == null && (File.SecondHash == null || ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash))
 				{
 					Interlocked.Decrement(ref cr);
 					Interlocked.Increment(ref cs);
