@@ -1,773 +1,806 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.IO.Compression;
-using System.Linq;
-using System.Windows.Forms;
-using Microsoft.Win32;
-using MetroFramework.Components;
 using System.Diagnostics;
-using System.Net;
-using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Text;
 using System.Threading.Tasks;
-using System.Xml.XPath;
+using System.Windows.Forms;
+using MetroFramework;
 using MetroFramework.Controls;
-using System.Xml.Serialization;
 
 namespace A
 {
-    internal sealed partial class QB
-    {
-        private sealed partial class g
-        {
-            public DD sa;
-            public QB.h sb;
-            internal void A(int A)
-            {
-                try
-                {
-                    if(HH.A(this.sa.Configs, A).Id == this.sb.A) { this.sb.sc.CurrentConfig = HH.A(this.sa.Configs, A); }
-                }
-                catch(Exception @is)
-                {
-                    QE.E(@is, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class h
-        {
-            public int A;
-            public QB sc;
-        }
-        private sealed class i
-        {
-            public DD sd;
-            public QB.j se;
-            internal void A(int A)
-            {
-                try
-                {
-                    if(!((DD)HH.A(this.sd.Configs, A)).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
-                }
-                catch(Exception on)
-                {
-                    QE.E(on, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class j
-        {
-            public long A;
-            public QB sf;
-        }
-        private sealed class k
-        {
-            public int A;
-            public QB sg;
-        }
-        private sealed class l
-        {
-            public object sh;
-            public bool si;
-            public QB.k sj;
-            internal void A(int A)
-            {
-                object e = default; bool @as = default; object by = default; bool @do = default;
+	internal sealed partial class QB
+	{
+		internal QB(MetroLabel statusLabel)
+		{
+			this.statusLabel = statusLabel;
+			this.appDataPath = JF.A(MG.A((Environment.SpecialFolder)VD.A(5372)), "\\JustSyncArmA");
+			this.windowsPath = OG.A("windir");
+			this.environmentText = NG.A();
+			this.specialFolderPath = MG.A((Environment.SpecialFolder)VD.A(5376));
+			this.assemblyVersionText = JG.A(KG.A(LG.A(IG.A())));
+			this.assemblyLocation = HG.A(IG.A());
+			this.cr = VD.A(5380);
+			this.cs = VD.A(5384);
+			this.ct = VD.A(5388);
+			this.cq = VD.A(5392);
+			this.co = VD.A(5396);
+			this.firstOption = (VD.A(5400) != 0);
+			this.secondOption = (VD.A(5404) != 0);
+			this.thirdOption = (VD.A(5408) != 0);
+			this.fourthOption = (VD.A(5412) != 0);
+			this.fifthOption = (VD.A(5416) != 0);
+			this.sixthOption = (VD.A(5420) != 0);
+			this.lastOption = (VD.A(5424) != 0);
+			this.inputText = string.Empty;
+			this.convertedText = string.Empty;
+			this.parameter = string.Empty;
+			this.secondaryParameter = string.Empty;
+			this.checkedValue = string.Empty;
+			this.extraText = string.Empty;
+			this.additionalText = string.Empty;
+			this.state = PAB.A;
+			this.defaultMode = QAB.A;
+			this.helper = RAB.A;
+			this.settings = SAB.A;
+			this.texts = FAB.A(VD.A(5428));
+			this.performanceCounter = new PerformanceCounter();
+			this.syncRoot = new object();
+			this.builder = new StringBuilder();
+			this.urlEscapes = FAB.A(VD.A(5432));
+			this.urlEscapes[VD.A(5436)] = "%";
+			this.urlEscapes[VD.A(5440)] = "%25";
+			this.urlEscapes[VD.A(5444)] = "?";
+			this.urlEscapes[VD.A(5448)] = "%3F";
+			this.urlEscapes[VD.A(5452)] = "Ä";
+			this.urlEscapes[VD.A(5456)] = "%C4";
+			this.urlEscapes[VD.A(5460)] = "Ü";
+			this.urlEscapes[VD.A(5464)] = "%DC";
+			this.urlEscapes[VD.A(5468)] = "Ö";
+			this.urlEscapes[VD.A(5472)] = "%D6";
+			this.urlEscapes[VD.A(5476)] = "ä";
+			this.urlEscapes[VD.A(5480)] = "%E4";
+			this.urlEscapes[VD.A(5484)] = "ü";
+			this.urlEscapes[VD.A(5488)] = "%FC";
+			this.urlEscapes[VD.A(5492)] = "ö";
+			this.urlEscapes[VD.A(5496)] = "%F6";
+			this.urlEscapes[VD.A(5500)] = "ß";
+			this.urlEscapes[VD.A(5504)] = "%DF";
+			this.urlEscapes[VD.A(5508)] = " ";
+			this.urlEscapes[VD.A(5512)] = "%20";
+			this.urlEscapes[VD.A(5516)] = ";";
+			this.urlEscapes[VD.A(5520)] = "%3B";
+			this.urlEscapes[VD.A(5524)] = "=";
+			this.urlEscapes[VD.A(5528)] = "%3D";
+			this.urlEscapes[VD.A(5532)] = "(";
+			this.urlEscapes[VD.A(5536)] = "%28";
+			this.urlEscapes[VD.A(5540)] = ")";
+			this.urlEscapes[VD.A(5544)] = "%29";
+			this.urlEscapes[VD.A(5548)] = "<";
+			this.urlEscapes[VD.A(5552)] = "%3C";
+			this.urlEscapes[VD.A(5556)] = ">";
+			this.urlEscapes[VD.A(5560)] = "%3E";
+			this.urlEscapes[VD.A(5564)] = "@";
+			this.urlEscapes[VD.A(5568)] = "%40";
+			this.urlEscapes[VD.A(5572)] = "[";
+			this.urlEscapes[VD.A(5576)] = "%5B";
+			this.urlEscapes[VD.A(5580)] = "]";
+			this.urlEscapes[VD.A(5584)] = "%5D";
+			this.urlEscapes[VD.A(5588)] = "\\";
+			this.urlEscapes[VD.A(5592)] = "%5C";
+			this.urlEscapes[VD.A(5596)] = "^";
+			this.urlEscapes[VD.A(5600)] = "%5E";
+			this.urlEscapes[VD.A(5604)] = "{";
+			this.urlEscapes[VD.A(5608)] = "%7B";
+			this.urlEscapes[VD.A(5612)] = "}";
+			this.urlEscapes[VD.A(5616)] = "%7D";
+			this.urlEscapes[VD.A(5620)] = "&";
+			this.urlEscapes[VD.A(5624)] = "%26";
+			this.urlEscapes[VD.A(5628)] = "#";
+			this.urlEscapes[VD.A(5632)] = "%23";
+			this.urlEscapesPercentLast = FAB.A(VD.A(5636));
+			this.urlEscapesPercentLast[VD.A(5640)] = "?";
+			this.urlEscapesPercentLast[VD.A(5644)] = "%3F";
+			this.urlEscapesPercentLast[VD.A(5648)] = "Ä";
+			this.urlEscapesPercentLast[VD.A(5652)] = "%C4";
+			this.urlEscapesPercentLast[VD.A(5656)] = "Ü";
+			this.urlEscapesPercentLast[VD.A(5660)] = "%DC";
+			this.urlEscapesPercentLast[VD.A(5664)] = "Ö";
+			this.urlEscapesPercentLast[VD.A(5668)] = "%D6";
+			this.urlEscapesPercentLast[VD.A(5672)] = "ä";
+			this.urlEscapesPercentLast[VD.A(5676)] = "%E4";
+			this.urlEscapesPercentLast[VD.A(5680)] = "ü";
+			this.urlEscapesPercentLast[VD.A(5684)] = "%FC";
+			this.urlEscapesPercentLast[VD.A(5688)] = "ö";
+			this.urlEscapesPercentLast[VD.A(5692)] = "%F6";
+			this.urlEscapesPercentLast[VD.A(5696)] = "ß";
+			this.urlEscapesPercentLast[VD.A(5700)] = "%DF";
+			this.urlEscapesPercentLast[VD.A(5704)] = " ";
+			this.urlEscapesPercentLast[VD.A(5708)] = "%20";
+			this.urlEscapesPercentLast[VD.A(5712)] = ";";
+			this.urlEscapesPercentLast[VD.A(5716)] = "%3B";
+			this.urlEscapesPercentLast[VD.A(5720)] = "=";
+			this.urlEscapesPercentLast[VD.A(5724)] = "%3D";
+			this.urlEscapesPercentLast[VD.A(5728)] = "(";
+			this.urlEscapesPercentLast[VD.A(5732)] = "%28";
+			this.urlEscapesPercentLast[VD.A(5736)] = ")";
+			this.urlEscapesPercentLast[VD.A(5740)] = "%29";
+			this.urlEscapesPercentLast[VD.A(5744)] = "<";
+			this.urlEscapesPercentLast[VD.A(5748)] = "%3C";
+			this.urlEscapesPercentLast[VD.A(5752)] = ">";
+			this.urlEscapesPercentLast[VD.A(5756)] = "%3E";
+			this.urlEscapesPercentLast[VD.A(5760)] = "@";
+			this.urlEscapesPercentLast[VD.A(5764)] = "%40";
+			this.urlEscapesPercentLast[VD.A(5768)] = "[";
+			this.urlEscapesPercentLast[VD.A(5772)] = "%5B";
+			this.urlEscapesPercentLast[VD.A(5776)] = "]";
+			this.urlEscapesPercentLast[VD.A(5780)] = "%5D";
+			this.urlEscapesPercentLast[VD.A(5784)] = "\\";
+			this.urlEscapesPercentLast[VD.A(5788)] = "%5C";
+			this.urlEscapesPercentLast[VD.A(5792)] = "^";
+			this.urlEscapesPercentLast[VD.A(5796)] = "%5E";
+			this.urlEscapesPercentLast[VD.A(5800)] = "{";
+			this.urlEscapesPercentLast[VD.A(5804)] = "%7B";
+			this.urlEscapesPercentLast[VD.A(5808)] = "}";
+			this.urlEscapesPercentLast[VD.A(5812)] = "%7D";
+			this.urlEscapesPercentLast[VD.A(5816)] = "&";
+			this.urlEscapesPercentLast[VD.A(5820)] = "%26";
+			this.urlEscapesPercentLast[VD.A(5824)] = "#";
+			this.urlEscapesPercentLast[VD.A(5828)] = "%23";
+			this.urlEscapesPercentLast[VD.A(5832)] = "%";
+			this.urlEscapesPercentLast[VD.A(5836)] = "%25";
+			this.userProfile = new UserProfile(this, JF.A(this.AppDataPath, "\\Userprofile"), "Userprofile.conf");
+			this.items = new List<B>();
+			this.helper = new RB(this);
+		}
 
-                try
-                {
-                    if(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).BypassValidation) { if(FF.A(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath())) { try { if(!EF.A(this.sj.sg.ComputeBinaryMD5(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath()), OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).Hash))
-                                {
-                                    e = this.sh; @as = VD.A(53080) != 0; try { CF.A(e, ref @as); this.si = VD.A(53084) != 0; }
-                                    finally { if(@as) { AF.A(e); } }
-                                } } catch { by = this.sh; @do = VD.A(53088) != 0; try { CF.A(by, ref @do); this.si = VD.A(53092) != 0; } finally { if(@do) { AF.A(by); } } } } }
-                }
-                catch(Exception avg)
-                {
-                    QE.G(avg, (object)this, (object)A, e, (object)@as, by, (object)@do);
-                    throw;
-                }
-            }
-        }
-        private sealed class m
-        {
-            public List<string> sk;
-            public string sl;
-            public QB.o sm;
-            internal void A(int A)
-            {
-                try
-                {
-                    if(HI.A(KF.A(this.sk, A))) { bool @if = this.sm.ss.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
-                    else if(FF.A(KF.A(this.sk, A))) { bool @add = this.sm.ss.GrantFileAccess(KF.A(this.sk, A), this.sl); }
-                }
-                catch(Exception @and)
-                {
-                    QE.E(@and, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class n
-        {
-            public int sn;
-            public QB.o so;
-            internal void A(int A)
-            {
-                try
-                {
-                    if(HI.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath())) { bool @and = this.so.ss.GrantDirectoryAccess(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
-                    if(EF.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.so.ss.ConvertedText)) { int aux = PK.A(ref this.so.sp); }
-                }
-                catch(Exception auy)
-                {
-                    QE.E(auy, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class o
-        {
-            public int sp;
-            public List<string> sq;
-            public List<SyncEntry> sr;
-            public QB ss;
-            internal void A(int A)
-            {
-                QB.t e = default;
+		public string AppDataPath
+		{
+			get
+			{
+				return this.appDataPath;
+			}
+		}
 
-                try
-                {
-                    e = new QB.t();
-                    e.tc = this;
-                    e.tb = A;
-                    int @as = VD.A(53128);
-                    int @do = UJ.A(this.ss.Items);
-                    ParallelOptions @if = RG.A();
-                    QG.A(@if, UJ.A(this.ss.Items));
-                    ParallelLoopResult @or = PG.A(@as, @do, @if, new Action<int>(e.A));
-                }
-                catch(Exception @add)
-                {
-                    QE.B(@add, (object)this, (object)A, (object)e);
-                    throw;
-                }
-            }
-            internal void B(int A)
-            {
-                QB.v e = default; FileInfo @as = default; int by = default; object @do = default; bool @if = default; DateTime @in = default; object @is = default; bool on = default; FileInfo @or = default; object @add = default; bool @and = default;
+		public string WindowsPath
+		{
+			get
+			{
+				return this.windowsPath;
+			}
+		}
 
-                try
-                {
-                    e = new QB.v();
-                    e.tg = this;
-                    e.tf = A;
-                    int aut = VD.A(53132);
-                    int auv = UJ.A(this.ss.Items);
-                    ParallelOptions auw = RG.A();
-                    QG.A(auw, UJ.A(this.ss.Items));
-                    ParallelLoopResult ava = PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
-                    {
-                        try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
-                        catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @is = this.ss.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
-                    }
-                    else if(JX.A(this.sr, e.tf).Counter > VD.A(53160)) { try { @or = JI.A(JX.A(this.sr, e.tf).Source); ZK.A(LL.A(JX.A(this.sr, e.tf).Source, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @add = this.ss.syncRoot; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(@and) { AF.A(@add); } } } } }
-                }
-                catch(Exception axt)
-                {
-                    object[] aus = ZZ.A(VD.A(53176)); aus[VD.A(53180)] = (object)this; aus[VD.A(53184)] = (object)A; aus[VD.A(53188)] = (object)e; aus[VD.A(53192)] = (object)@as; aus[VD.A(53196)] = (object)by; aus[VD.A(53200)] = (object)@do; aus[VD.A(53204)] = (object)@if; aus[VD.A(53208)] = (object)@in; aus[VD.A(53212)] = (object)@is; aus[VD.A(53216)] = (object)on; aus[VD.A(53220)] = (object)@or; aus[VD.A(53224)] = (object)@add; aus[VD.A(53228)] = (object)@and;
-                    QE.A(axt, (object[])aus);
-                    throw;
-                }
-            }
-        }
-        private sealed class p
-        {
-            public string[] st;
-            public QB.o su;
-            internal void A(int A)
-            {
-                QB.q e = default;
+		public string TempPath
+		{
+			get
+			{
+				return this.environmentText;
+			}
+		}
 
-                try
-                {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = (int)CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, (int)CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
-                }
-                catch(Exception auz)
-                {
-                    QE.B(auz, (object)this, (object)A, (object)e);
-                    throw;
-                }
-            }
-        }
-        private sealed class q
-        {
-            public string[] sv;
-            public QB.p sw;
-            internal void A(int A)
-            {
-                object e = default; bool @as = default;
+		public string SpecialFolderPath
+		{
+			get
+			{
+				return this.specialFolderPath;
+			}
+		}
 
-                try
-                {
-                    if(RI.A(this.sv[A], "issions", (StringComparison)VD.A(53240))) { string @do = this.sv[A]; char[] @if = BAB.A(VD.A(53244)); @if[VD.A(53248)] = (char)VD.A(53252); if(!RF.A(System.Linq.Enumerable.Last<string>(NF.A(@do, @if)), "@")) { return; } }
-                    try { bool @or = this.sw.su.ss.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
-                }
-                catch(Exception auu)
-                {
-                    QE.F(auu, (object)this, (object)A, e, (object)@as);
-                    throw;
-                }
-            }
-        }
-        private sealed class r
-        {
-            public int sx;
-            public QB sy;
-            internal void A(int A)
-            {
-                try
-                {
-                    OF.A(FK.A(this.sy.Items, this.sx).Files, A).CopySource = QAB.A; WW.A(OF.A(FK.A(this.sy.Items, this.sx).Files, A).SubFiles);
-                }
-                catch(Exception on)
-                {
-                    QE.E(on, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class s
-        {
-            public int sz;
-            public QB.t ta;
-            internal void A(int A)
-            {
-                FileDescriptor e = default; int @as = default;
+		public string AssemblyVersionText
+		{
+			get
+			{
+				return this.assemblyVersionText;
+			}
+		}
 
-                try
-                {
-                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.sr, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.sr, this.ta.tb).Parent, JX.A(this.ta.tc.sr, this.ta.tb).Name); bool avh = OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } bool avp = JX.A(this.ta.tc.sr, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A)); JX.A(this.ta.tc.sr, this.ta.tb).Counter = VD.A(53284); }
-                }
-                catch(Exception avr)
-                {
-                    QE.F(avr, (object)this, (object)A, (object)e, (object)@as);
-                    throw;
-                }
-            }
-        }
-        private sealed class t
-        {
-            public int tb;
-            public QB.o tc;
-            internal void A(int A)
-            {
-                QB.s e = default;
+		public string AssemblyLocation
+		{
+			get
+			{
+				return this.assemblyLocation;
+			}
+		}
 
-                try
-                {
-                    e = new QB.s();
-                    e.ta = this;
-                    e.sz = A;
-                    int @as = VD.A(53288);
-                    int @in = LF.A(FK.A(this.tc.ss.Items, e.sz).Files);
-                    ParallelOptions @is = RG.A();
-                    QG.A(@is, LF.A(FK.A(this.tc.ss.Items, e.sz).Files));
-                    ParallelLoopResult aut = PG.A(@as, @in, @is, new Action<int>(e.A));
-                }
-                catch(Exception auu)
-                {
-                    QE.B(auu, (object)this, (object)A, (object)e);
-                    throw;
-                }
-            }
-        }
-        private sealed class u
-        {
-            public int td;
-            public QB.v te;
-            internal void A(int A)
-            {
-                try
-                {
-                    if(EF.A(MS.A(FK.A(this.te.tg.ss.Items, this.td).Folders, A).GetAbsolutePathKey(), JX.A(this.te.tg.sr, this.te.tf).ParentKey)) { JX.A(this.te.tg.sr, this.te.tf).Finished = VD.A(53292) != 0; }
-                }
-                catch(Exception @add)
-                {
-                    QE.E(@add, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class v
-        {
-            public int tf;
-            public QB.o tg;
-            internal void A(int A)
-            {
-                QB.u e = default;
+		public string GameDirectory
+		{
+			get
+			{
+				return this.inputText;
+			}
+			set
+			{
+				this.inputText = value;
+				this.convertedText = YE.A(value, ZE.A());
+			}
+		}
 
-                try
-                {
-                    e = new QB.u();
-                    e.te = this;
-                    e.td = A;
-                    if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); ParallelLoopResult auw = PG.A(@if, @or, @add, new Action<int>(e.A)); }
-                }
-                catch(Exception aux)
-                {
-                    QE.B(aux, (object)this, (object)A, (object)e);
-                    throw;
-                }
-            }
-        }
-        private sealed class w
-        {
-            public int th;
-            public QB.ab ti;
-            public Action<int> tj; public Action<int> tk; public Action<int> tl; public Action<int> tm; public Action<int> tn; public Action<int> to;
-            internal void A(int A)
-            {
-                QB.y e = default; QB.x @as = default;
+		public string ConvertedText
+		{
+			get
+			{
+				return this.convertedText;
+			}
+		}
 
-                try
-                {
-                    e = new QB.y();
-                    e.tr = this;
-                    e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = (int)CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, (int)CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
-                }
-                catch(Exception avh)
-                {
-                    QE.F(avh, (object)this, (object)A, (object)e, (object)@as);
-                    throw;
-                }
-            }
-            internal void B(int A)
-            {
-                try
-                {
-                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void C(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void D(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void E(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void F(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void G(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void H(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void I(int A)
-            {
-                try
-                {
-                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void J(int A)
-            {
-                try
-                {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
-                }
-                catch(Exception by)
-                {
-                    QE.E(by, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void K(int A)
-            {
-                string e = default;
+		public string ComPath
+		{
+			get
+			{
+				return this.parameter;
+			}
+			set
+			{
+				this.parameter = value;
+			}
+		}
 
-                try
-                {
-                    e = GF.A(this.ti.tx.GameDirectory, "\\", MS.A(FK.A(this.ti.tx.Items, this.th).ModFolders, A).GetModName()); if(FF.A(JF.A(e, "\\jsa_version.txt"))) { JH.A(JF.A(e, "\\jsa_version.txt")); }
-                    IH.A(JF.A(e, "\\jsa_version.txt"), FK.A(this.ti.tx.Items, this.th).Version);
-                }
-                catch(Exception auv)
-                {
-                    QE.B(auv, (object)this, (object)A, (object)e);
-                    throw;
-                }
-            }
-        }
-        private sealed class x
-        {
-            public string[] tp;
-            public QB.y tq;
-            internal void A(int A)
-            {
-                QB.z e = default; QB.aa @as = default;
+		public string PasswordHash
+		{
+			get
+			{
+				return this.checkedValue;
+			}
+			set
+			{
+				if (SF.A(value) == VD.A(308))
+				{
+					this.checkedValue = value;
+				}
+			}
+		}
 
-                try
-                {
-                    e = new QB.z();
-                    e.ts = this;
-                    e.A = A;
-                    if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.tq.tr.ti.tx.ConvertedText, (StringComparison)VD.A(53308))) { return; } }
-                    @as = new QB.aa();
-                    @as.tv = e;
-                    @as.tu = VD.A(53312) != 0;
-                    @as.tt = FN.A();
-                    int @add = VD.A(53316);
-                    int auv = LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files);
-                    ParallelOptions auw = RG.A();
-                    QG.A(auw, LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files));
-                    ParallelLoopResult avd = PG.A(@add, auv, auw, new Action<int>(@as.A)); if(!@as.tu) { JH.A(this.tp[@as.tv.A]); }
-                }
-                catch(Exception ave)
-                {
-                    QE.F(ave, (object)this, (object)A, (object)e, (object)@as);
-                    throw;
-                }
-            }
-        }
-        private sealed class y
-        {
-            public int A;
-            public QB.w tr;
-        }
-        private sealed class z
-        {
-            public int A;
-            public QB.x ts;
-        }
-        private sealed class aa
-        {
-            public object tt;
-            public bool tu;
-            public QB.z tv;
-            internal void A(int A)
-            {
-                object e = default; bool @as = default;
+		public string PictureFile
+		{
+			get
+			{
+				return this.extraText;
+			}
+			set
+			{
+				this.extraText = value;
+			}
+		}
 
-                try
-                {
-                    if(TH.A(this.tv.ts.tp[this.tv.A].Replace('\\', '/'), OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.Items, this.tv.ts.tq.tr.th).Folders, this.tv.ts.tq.A).Files, A).GetOutgoingPath().Replace('\\', '/'), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
-                }
-                catch(Exception @and)
-                {
-                    QE.F(@and, (object)this, (object)A, e, (object)@as);
-                    throw;
-                }
-            }
-        }
-        private sealed class ab
-        {
-            public MetroButton tw;
-            public QB tx;
-            public Action<bool> ty; public Action<string> tz; public Action<bool> ua; public Action<string> ub;
-            internal void A(bool A)
-            {
-                try
-                {
-                    YN.A(this.tw, A);
-                }
-                catch(Exception e)
-                {
-                    QE.E(e, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void A(string A)
-            {
-                try
-                {
-                    GG.A(this.tw, A);
-                }
-                catch(Exception e)
-                {
-                    QE.E(e, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void B(bool A)
-            {
-                try
-                {
-                    YN.A(this.tw, A);
-                }
-                catch(Exception e)
-                {
-                    QE.E(e, (object)this, (object)A);
-                    throw;
-                }
-            }
-            internal void B(string A)
-            {
-                try
-                {
-                    GG.A(this.tw, A);
-                }
-                catch(Exception e)
-                {
-                    QE.E(e, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class ac
-        {
-            public int uc;
-            public int B;
-            public QB.w ud;
-            internal void A()
-            {
-                try
-                {
-                    this.ud.ti.tx.CopyLocalFile(OF.A(FK.A(this.ud.ti.tx.Items, this.uc).Files, this.B));
-                }
-                catch(Exception @if)
-                {
-                    QE.A(@if, (object)this);
-                    throw;
-                }
-            }
-        }
-        private sealed class ad
-        {
-            public int ue;
-            public int B;
-            public QB.w uf;
-            internal void A()
-            {
-                try
-                {
-                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), (CD)null, VD.A(53332) != 0, VD.A(53336) != 0);
-                }
-                catch(Exception @if)
-                {
-                    QE.A(@if, (object)this);
-                    throw;
-                }
-            }
-        }
-        private sealed class ae
-        {
-            public int ug;
-            public int B;
-            public QB.w uh;
-            internal void A()
-            {
-                try
-                {
-                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), (CD)null, VD.A(53340) != 0, VD.A(53344) != 0);
-                }
-                catch(Exception @if)
-                {
-                    QE.A(@if, (object)this);
-                    throw;
-                }
-            }
-        }
-        private sealed class af
-        {
-            public int ui;
-            public string[] uj;
-            public QB.w uk;
-            internal void A()
-            {
-                try
-                {
-                    this.uk.ti.tx.DownloadFile((FileDescriptorInt)null, FK.A(this.uk.ti.tx.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
-                }
-                catch(Exception @do)
-                {
-                    QE.A(@do, (object)this);
-                    throw;
-                }
-            }
-        }
-        private sealed class ag
-        {
-            public string[] ul;
-            internal void A(int A)
-            {
-                try
-                {
-                    try { JH.A(this.ul[A]); } catch { }
-                }
-                catch(Exception @as)
-                {
-                    QE.E(@as, (object)this, (object)A);
-                    throw;
-                }
-            }
-        }
-        private sealed class IB
-        {
-            public bool um;
-            public Random un;
-            public QB.af uo;
-            internal void A(int A)
-            {
-                bool e = default; double @as = default; object by = default; bool @do = default;
+		public string AdditionalText
+		{
+			get
+			{
+				return this.additionalText;
+			}
+			set
+			{
+				this.additionalText = value;
+			}
+		}
 
-                try {
-                    this.uo.uj[A] = SG.A(this.uo.uj[A], JF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS"), string.Empty);
-                    e = VD.A(53356)!=0;
-                    if(FF.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))) { try { if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53360), VD.A(53364))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53368), VD.A(53372)))); } } catch { if(!this.uo.uk.ti.tx.GrantFileAccess(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), MAB.A)) { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + this.uo.uj[A] + "|"); e = VD.A(53376)!=0; } else if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53380), VD.A(53384))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53388), VD.A(53392)))); } } }
-                    by = this.uo.uk.ti.tx.syncRoot; @do = VD.A(53396)!=0; try { CF.A(by, ref @do); if(!HI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])))) { try { GI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))); } catch { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + "|"); e = VD.A(53400)!=0; } } }
-                    finally { if(@do) { AF.A(by); } }
-                    if(!e) { EI.A(GF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS", this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])); }
-                }
-                catch(Exception awv)
-                {
-                    QE.G(awv, (object)this, (object)A, (object)e, (object)@as, (object)by, (object)@do);
-                    throw;
-                }
-            }
-        }
-        private sealed class JB
-        {
-            public DialogResult up;
-            public string uq;
-            public MessageBoxButtons ur;
-            public MessageBoxIcon us;
-            public MessageBoxDefaultButton ut;
-            public QB uu;
-            internal void A()
-            {
-                try
-                {
-                    this.up = VO.A(this.uu.form, this.uq, string.Empty, this.ur, this.us, this.ut);
-                }
-                catch(Exception @by)
-                {
-                    QE.A(@by, (object)this);
-                    throw;
-                }
-            }
-        }
-        private sealed class KB
-        {
-            public FileDescriptorInt uv;
-            public CD uw;
-            public bool ux;
-            public QB uy;
-            internal void A(object A, DataReceivedEventArgs B)
-            {
-                try
-                {
-                    this.uy.HandlerHandleHex(A, B, this.uv);
-                }
-                catch(Exception e)
-                {
-                    QE.B(e, (object)this, A, (object)B);
-                    throw;
-                }
-            }
-            internal void A(object A, DownloadProgressChangedEventArgs B)
-            {
-                try
-                {
-                    this.uy.HandlerProgressChanged(B, this.uv, this.uw, this.ux);
-                }
-                catch(Exception e)
-                {
-                    QE.B(e, (object)this, A, (object)B);
-                    throw;
-                }
-            }
-            internal void A(object A, AsyncCompletedEventArgs B)
-            {
-                try
-                {
-                    this.uy.HandlerDownloadCompleted(B, this.uv, this.uw, this.ux);
-                }
-                catch(Exception e)
-                {
-                    QE.B(e, (object)this, A, (object)B);
-                    throw;
-                }
-            }
-        }
-        private sealed partial class LB
-        {
-            public string uz;
-            public bool va;
-            public string B;
-            public bool vb;
-            public string[] vc;
-            public string C;
-        }
-    }
+		public bool SeparateInstall
+		{
+			get
+			{
+				return this.firstOption;
+			}
+			set
+			{
+				this.firstOption = value;
+			}
+		}
+
+		public bool RealSpeed
+		{
+			get
+			{
+				return this.secondOption;
+			}
+			private set
+			{
+				this.secondOption = value;
+			}
+		}
+
+		public bool HasWriteAccess
+		{
+			get
+			{
+				return this.thirdOption;
+			}
+			private set
+			{
+				this.thirdOption = value;
+			}
+		}
+
+		public bool Paused
+		{
+			get
+			{
+				return this.fourthOption;
+			}
+			set
+			{
+				this.fourthOption = value;
+			}
+		}
+
+		public bool CalculatingSizes
+		{
+			get
+			{
+				return this.lastOption;
+			}
+			set
+			{
+				this.lastOption = value;
+			}
+		}
+
+		public string[] Texts
+		{
+			get
+			{
+				return this.texts;
+			}
+		}
+
+		public MetroLabel StatusLabel
+		{
+			get
+			{
+				return this.statusLabel;
+			}
+		}
+
+		public List<B> Items
+		{
+			get
+			{
+				return this.items;
+			}
+			set
+			{
+				this.items = value;
+			}
+		}
+
+		public ServerConfig CurrentConfig
+		{
+			get
+			{
+				return this.state;
+			}
+			set
+			{
+				this.state = value;
+			}
+		}
+
+		public UserProfile UserProfile
+		{
+			get
+			{
+				return this.userProfile;
+			}
+		}
+
+		public PerformanceCounter AvailableMemoryCounter
+		{
+			get
+			{
+				return this.performanceCounter;
+			}
+			set
+			{
+				this.performanceCounter = value;
+			}
+		}
+
+		public RB Helper
+		{
+			get
+			{
+				return this.helper;
+			}
+			set
+			{
+				this.helper = value;
+			}
+		}
+
+		public bool AnythingUpdated
+		{
+			get
+			{
+				return this.fifthOption;
+			}
+			set
+			{
+				this.fifthOption = value;
+			}
+		}
+
+		public FileDescriptor MirrorFile
+		{
+			get
+			{
+				return this.defaultMode;
+			}
+			set
+			{
+				this.defaultMode = value;
+			}
+		}
+
+		public QC ea
+		{
+			get
+			{
+				return this.settings;
+			}
+			set
+			{
+				this.settings = value;
+			}
+		}
+
+		public bool LoadLanguage()
+		{
+			QB.b languageState = new QB.b();
+			languageState.rq = this;
+			this.texts[VD.A(312)] = "{0} Pfad:";
+			this.texts[VD.A(316)] = "";
+			this.texts[VD.A(320)] = "Durchsuchen";
+			this.texts[VD.A(324)] = "Separate Installation (+ {0})";
+			this.texts[VD.A(328)] = "Aktion";
+			this.texts[VD.A(332)] = "Verbinden";
+			this.texts[VD.A(336)] = "Verknüpfung erstellen";
+			this.texts[VD.A(340)] = "Aktualisierung starten";
+			this.texts[VD.A(344)] = "Die angegebene ID konnte nicht gefunden werden.";
+			this.texts[VD.A(348)] = "Addons";
+			this.texts[VD.A(352)] = "Bereits installierte Version";
+			this.texts[VD.A(356)] = "Aktuelle Version";
+			this.texts[VD.A(360)] = "ACE-Profilname";
+			this.texts[VD.A(364)] = "Info";
+			this.texts[VD.A(368)] = "oder wählen Sie ein vorhandenen\n{0} Profilnamen als ACE Profilnamen aus:";
+			this.texts[VD.A(372)] = "JustSyncArmA wird gestartet";
+			this.texts[VD.A(376)] = "Bitte warten";
+			this.texts[VD.A(380)] = "Auswahl der Konfigurationsdatei";
+			this.texts[VD.A(384)] = "Wählen Sie eines der Konfigurationsdateien aus:";
+			this.texts[VD.A(388)] = "Der {0} Pfad ist ungültig, bitte korrigieren!";
+			this.texts[VD.A(392)] = "Ungültiger {0} Pfad";
+			this.texts[VD.A(396)] = "Die {0} oder die {1} Datei muss sich in diesen Pfad befinden";
+			this.texts[VD.A(400)] = "{0} Pfad auswählen";
+			this.texts[VD.A(404)] = "Wird pausiert";
+			this.texts[VD.A(408)] = "Folgende Datei konnte nicht vollständig entpackt werden:\n{0}\nBitte informieren Sie den zuständigen Server-Administrator, falls Sie alle Fehler, die Ihrerseits bestehen könnten, ausschließen können.";
+			this.texts[VD.A(412)] = "Sie haben keine Schreibrechte für diesen Ordner";
+			this.texts[VD.A(416)] = "";
+			this.texts[VD.A(420)] = "Die Datei {0} muss sich in diesen Pfad befinden";
+			this.texts[VD.A(424)] = "{0} Pfad auswählen";
+			this.texts[VD.A(428)] = "Zurzeit werden Wartungsarbeiten durchgeführt.\nBitte versuchen Sie es später erneut.";
+			this.texts[VD.A(432)] = "{0} Dateien werden gesucht";
+			this.texts[VD.A(436)] = "Die URL in der Konfigurationsdatei ist ungültig.\nEntweder stehen die Serverdaten nicht mehr zur Verfügung oder Sie haben eine ungültige URL eingegeben";
+			this.texts[VD.A(440)] = "Alle notwendigen Tools wurden erfolgreich erstellt";
+			this.texts[VD.A(444)] = "Achtung! JustSyncArmA wurde mit Administrator-Rechten gestartet. Wenn es nicht notwendig sein sollte, das Spiel mit Administrator-Rechten zu starten, dann klicken Sie bitte auf Nein und erstellen Sie stattdessen eine Verknüpfung. Es ist schon vorgekommen, dass durch die Installation von Addons Viren auf den Computern verteilt und durch das Starten des Spiels aktiviert wurden. Wenn Sie nun das Spiel mit Administrator-Rechten starten, besteht die Gefahr, dass solche Viren und weitere Sicherheitslücken des Spiels Schaden auf Ihr System anrichten können.\n\nSind Sie sich sicher, dass Sie das Spiel mit Administrator-Rechten starten wollen?";
+			this.texts[VD.A(448)] = "Ungefähre Downloadgröße wird für {0} vorberechnet";
+			this.texts[VD.A(452)] = "Die vorhandenen Dateien sind bereits aktuell";
+			this.texts[VD.A(456)] = "Installiere:";
+			this.texts[VD.A(460)] = "Wählen Sie zuerst ein Addon aus";
+			this.texts[VD.A(464)] = "Die Addons wurden erfolgreich installiert";
+			this.texts[VD.A(468)] = "Das Programm läuft bereits";
+			this.texts[VD.A(472)] = "Die Konfigurationsdatei wurde automatisch nach {0} verschoben";
+			this.texts[VD.A(476)] = "Die Konfigurationsdateien wurden automatisch nach {0} verschoben";
+			this.texts[VD.A(480)] = "Unter {0} konnte keine gültige Konfigurationsdatei gefunden werden";
+			this.texts[VD.A(484)] = "Die ausgewählte Konfigurationsdatei ist ungültig";
+			this.texts[VD.A(488)] = "Die URL in der Konfigurationsdatei ist ungültig.\nEs dürfen keine Leerzeichen enthalten sein, außerdem muss in der Konfigurationsdatei mindestens ein Eintrag existieren.";
+			this.texts[VD.A(492)] = "Die Server sind momentan nicht erreichbar.\nBitte vergewissern Sie sich, dass das Programm Zugriff auf das Internet hat und überprüfen Sie die URLs in der Konfigurationsdatei:";
+			this.texts[VD.A(496)] = "Anzahl der verbleibenden Entpackprozesse: {0}";
+			this.texts[VD.A(500)] = "JustSyncArmA benötigt für die Ordner erhöhte Rechte.\nBitte starten Sie die Aktualisierung einmalig erneut als Administrator, damit die Rechte automatisch korrigiert werden.";
+			this.texts[VD.A(504)] = "Speicherort der Verknüpfung";
+			this.texts[VD.A(508)] = "Verknüpfung wurde erstellt";
+			this.texts[VD.A(512)] = "Entpacke:";
+			this.texts[VD.A(516)] = "Download:";
+			this.texts[VD.A(520)] = "Dieses Addon wird vom Server vorausgesetzt";
+			this.texts[VD.A(524)] = "Schreibrechte werden überprüft und ggf. korrigiert";
+			this.texts[VD.A(528)] = "Folgende Datei konnte nicht vollständig heruntergeladen werden:\n{0}\nBitte informieren Sie den zuständigen Server-Administrator, falls Sie alle Fehler, die Ihrerseits bestehen könnten, ausschließen können.";
+			this.texts[VD.A(532)] = "Pause";
+			this.texts[VD.A(536)] = "Weiter";
+			this.texts[VD.A(540)] = "Fehlende Parameter:\n{0}";
+			this.texts[VD.A(544)] = "Soll ein weiteres ArmA Spiel als Mod integriert werden? (Wird für Steam benötigt)";
+			this.texts[VD.A(548)] = "Batch wurde erstellt";
+			this.texts[VD.A(552)] = "Sie müssen zuerst die Anwendung beenden, bevor Sie die Addons aktualisieren können:\n{0}";
+			this.texts[VD.A(556)] = "Ungültiger Ordner";
+			this.texts[VD.A(560)] = "Dieser Ordner muss folgende Datei enthalten: {0} . Außerdem darf hier nicht der selbe Ordner ausgewählt werden, indem die Addons bereits installiert wurden.";
+			this.texts[VD.A(564)] = "Nicht lesbar";
+			this.texts[VD.A(568)] = "Updategröße";
+			this.texts[VD.A(572)] = "Durch den ACE-Profilnamen können Sie später während des Spiels eindeutig identifiziert werden. Für die meisten Server ist es dringend erforderlich, dass Sie hierfür den gleichen Namen wie Ihren {0} Nicknamen verwenden";
+			this.texts[VD.A(576)] = "Löschen";
+			this.texts[VD.A(580)] = "Sonstige";
+			this.texts[VD.A(584)] = "Zusätzlicher ArmA Pfad als Mod integrieren";
+			this.texts[VD.A(588)] = "Config-Updates werden gesucht";
+			this.texts[VD.A(592)] = "Server werden überprüft";
+			this.texts[VD.A(596)] = "{0} und {1} Pfade werden gesucht";
+			this.texts[VD.A(600)] = "Versionen";
+			this.texts[VD.A(604)] = "Soll die Userconfig für {0} aktualisiert werden?";
+			this.texts[VD.A(608)] = "Cache wird gesäubert";
+			this.texts[VD.A(612)] = "Anwendung wird aktualisiert";
+			this.texts[VD.A(616)] = "Die Version dieser Anwendung ist veraltet und wird nicht vom Server unterstützt.";
+			this.texts[VD.A(620)] = "Die Version dieser Anwendung ist zu aktuell und wird nicht vom Server unterstützt.";
+			this.texts[VD.A(624)] = "Update fehlgeschlagen.\nBitte informieren Sie den zuständigen Server-Administrator, falls Sie alle Fehler, die Ihrerseits bestehen könnten, ausschließen können.";
+			this.texts[VD.A(628)] = "Spiel starten";
+			this.texts[VD.A(632)] = "Nicht genügend Speicher vorhanden";
+			this.texts[VD.A(636)] = "Neustart";
+			this.texts[VD.A(640)] = "Passworteingabe";
+			this.texts[VD.A(644)] = "Passwort:";
+			this.texts[VD.A(648)] = "Falsches Passwort!";
+			this.texts[VD.A(652)] = "Die Zeichenfolgen der Leistungsindikatoren müssen erneuert werden.\nDazu muss JustSyncArmA einmalig als Administrator ausgeführt werden.";
+			this.texts[VD.A(656)] = "Die heruntergeladene JustSyncArmA-Version entspricht nicht der vorgegebenen Version. Bitte informieren Sie den zuständigen Administrator darüber.";
+			this.texts[VD.A(660)] = "Der Server erfordert folgende JustSyncArmA Version:\n{0}";
+			this.texts[VD.A(664)] = "Werkseinstellungen";
+			this.texts[VD.A(668)] = "Alle Einstellungen wurden erfolgreich zurückgesetzt.";
+			this.texts[VD.A(672)] = "Die Serveradresse des Parameters {0} muss im Parameter DownloadServers vorkommen. Es sind keine externe Server erlaubt!";
+			this.texts[VD.A(676)] = "Diese Konfigurationsdatei ist nicht mehr gültig.";
+			this.texts[VD.A(680)] = "Bild wird heruntergeladen";
+			this.texts[VD.A(684)] = "Cache wird überprüft:";
+			this.texts[VD.A(688)] = "Alte Dateien löschen";
+			this.texts[VD.A(692)] = "Seit dem letzten Update werden einige Dateien und Ordner nicht mehr angeboten. Welche sollen gelöscht werden?";
+			this.texts[VD.A(696)] = "Alle selektieren";
+			this.texts[VD.A(700)] = "Alle deselektieren";
+			this.texts[VD.A(704)] = "Folgende Dateien/Ordner konnten nicht gelöscht werden:\n{0}";
+			this.texts[VD.A(708)] = "Zusätzliche Angaben";
+			this.texts[VD.A(712)] = "Eigene Spiel Parameter verwenden";
+			this.texts[VD.A(716)] = "Bitte geben Sie hier die gewünschten Parameter ein. (Die Angabe muss nicht mit einem Leerzeichen anfangen oder enden. Folgende Zeichen werden nicht unterstützt: | ° ~ ) (Beispiel: -cpuCount=8 -exThreads=7)";
+			this.texts[VD.A(720)] = "Das Programm wurde immer noch nicht mit Administratorrechten gestartet. Die Benutzer-Rechte werden erst dann korrigiert, wenn Sie die Aktualisierung als Administrator ausführen. Falls Sie die Schreibrechte selbst korrigiert haben sollten, dann löschen Sie bitte folgende Datei, damit diese Meldung nicht mehr erscheint: {0}";
+			this.texts[VD.A(724)] = "Der Performance-Counter konnte trotz Zurücksetzung nicht angesprochen werden.";
+			this.texts[VD.A(728)] = "Dadurch, dass diese Konfiguration mit anderen verknüpft ist, würden folgende Konfigurationen ebenfalls gelöscht werden:\n\n{0}\nTrotzdem löschen?";
+			this.texts[VD.A(732)] = "JustSyncArmA darf sich nicht im ausgewählten {0} Pfad befinden.";
+			this.texts[VD.A(736)] = "(D)";
+			this.texts[VD.A(740)] = "(K)";
+			this.texts[VD.A(744)] = "D {0} Downloadgröße, K {0} Kopiergröße";
+			languageState.rp = VG.A(WG.A(HG.A(XG.A())), "*.lng", (SearchOption)VD.A(748));
+			if (CAB.A(languageState.rp) != 0)
+			{
+				int fromInclusive = VD.A(752);
+				int toExclusive = (int)CAB.A(languageState.rp);
+				ParallelOptions parallelOptions = RG.A();
+				QG.A(parallelOptions, (int)CAB.A(languageState.rp));
+				PG.A(fromInclusive, toExclusive, parallelOptions, new Action<int>(languageState.A));
+			}
+			string language = TG.A(UG.A());
+			if (!FF.A(ZF.A(this.AppDataPath, "\\", language, ".lng")))
+			{
+				if (FF.A(JF.A(this.AppDataPath, "\\All.lng")))
+				{
+					language = "All";
+				}
+			}
+			if (FF.A(ZF.A(this.AppDataPath, "\\", language, ".lng")))
+			{
+				QB.c lineState = new QB.c();
+				lineState.ru = languageState;
+				string content = IF.A(ZF.A(this.AppDataPath, "\\", language, ".lng"));
+				content = SG.A(SG.A(content, "\r", string.Empty), "\n", string.Empty);
+				char[] separators = BAB.A(VD.A(756));
+				separators[VD.A(760)] = (char)VD.A(764);
+				lineState.rt = NF.A(content, separators);
+				if (CAB.A(lineState.rt) != 0)
+				{
+					int lineFrom = VD.A(768);
+					int lineTo = (int)CAB.A(lineState.rt);
+					ParallelOptions lineOptions = RG.A();
+					QG.A(lineOptions, (int)CAB.A(lineState.rt));
+					PG.A(lineFrom, lineTo, lineOptions, new Action<int>(lineState.A));
+				}
+			}
+			return VD.A(772) != 0;
+		}
+
+		public string FitText(MetroLabel label, MetroButton button, int maxWidth, bool useButton)
+		{
+			QB.f controls = new QB.f();
+			controls.rx = button;
+			controls.ry = label;
+			if (useButton)
+			{
+				string buttonText = DH.A(controls.rx);
+				Size buttonSize = AH.A(buttonText, BH.A(controls.rx));
+				if (ZG.A(ref buttonSize) > maxWidth)
+				{
+					object[] sizeArgs = ZZ.A(VD.A(776));
+					sizeArgs[VD.A(780)] = (MetroButtonSize)VD.A(784);
+					VE.A(controls.rx, new Action<MetroButtonSize>(controls.A), sizeArgs);
+				}
+				buttonSize = AH.A(buttonText, BH.A(controls.rx));
+				while (ZG.A(ref buttonSize) > maxWidth && SF.A(buttonText) > VD.A(804))
+				{
+					buttonText = CH.A(buttonText, VD.A(792), SF.A(buttonText) - VD.A(796));
+					buttonSize = AH.A(buttonText, BH.A(controls.rx));
+				}
+				return buttonText;
+			}
+			string labelText = DH.A(controls.ry);
+			if (YG.A(controls.ry) > maxWidth)
+			{
+				object[] labelSizeArgs = ZZ.A(VD.A(808));
+				labelSizeArgs[VD.A(812)] = (MetroLabelSize)VD.A(816);
+				VE.A(controls.ry, new Action<MetroLabelSize>(controls.A), labelSizeArgs);
+			}
+			if (YG.A(controls.ry) > maxWidth)
+			{
+				object[] textArgs = ZZ.A(VD.A(820));
+				textArgs[VD.A(824)] = CH.A(labelText, VD.A(828), SF.A(labelText) - VD.A(832));
+				VE.A(controls.ry, new Action<string>(controls.A), textArgs);
+			}
+			bool shortened = VD.A(836) != 0;
+			Size labelSize = AH.A(JF.A(labelText, "..."), BH.A(controls.ry));
+			while ((ZG.A(ref labelSize) > maxWidth || YG.A(controls.ry) > maxWidth) && SF.A(labelText) > VD.A(860))
+			{
+				labelText = CH.A(labelText, VD.A(840), SF.A(labelText) - VD.A(844));
+				object[] loopArgs = ZZ.A(VD.A(848));
+				loopArgs[VD.A(852)] = labelText;
+				VE.A(controls.ry, new Action<string>(controls.B), loopArgs);
+				if (!shortened)
+				{
+					shortened = VD.A(856) != 0;
+				}
+				labelSize = AH.A(JF.A(labelText, "..."), BH.A(controls.ry));
+			}
+			if (shortened)
+			{
+				if (SF.A(labelText) > VD.A(864))
+				{
+					labelText = JF.A(labelText, "...");
+				}
+			}
+			return labelText;
+		}
+
+		private sealed class b
+		{
+			public QB rq;
+
+			public string[] rp;
+
+			// Installs the language file rp[i] found next to the program into AppDataPath
+			internal void A(int i)
+			{
+				if (!Directory.Exists(this.rq.AppDataPath))
+				{
+					Directory.CreateDirectory(this.rq.AppDataPath);
+				}
+				File.Copy(this.rp[i], Path.Combine(this.rq.AppDataPath, Path.GetFileName(this.rp[i])), true);
+			}
+		}
+
+		private sealed class c
+		{
+			public QB.b ru;
+
+			public string[] rt;
+
+			// Parses the entry "<slot>=<text>" rt[i] into the text table ("\n" stands for a line break)
+			internal void A(int i)
+			{
+				int separator = this.rt[i].IndexOf('=');
+				int slot;
+				if (separator > 0 && int.TryParse(this.rt[i].Substring(0, separator).Trim(), out slot) && slot >= 0 && slot < this.ru.rq.texts.Length)
+				{
+					string text = this.rt[i].Substring(separator + 1);
+					if (text.Length > 0)
+					{
+						this.ru.rq.texts[slot] = text.Replace("\\n", "\n");
+					}
+				}
+			}
+		}
+
+		private sealed class f
+		{
+			public MetroButton rx;
+
+			public MetroLabel ry;
+
+			internal void A(MetroButtonSize size)
+			{
+				this.rx.FontSize = size;
+			}
+
+			internal void A(MetroLabelSize size)
+			{
+				this.ry.FontSize = size;
+			}
+
+			internal void A(string text)
+			{
+				this.ry.Text = text;
+			}
+
+			internal void B(string text)
+			{
+				this.ry.Text = text;
+			}
+		}
+
+		public int co;
+
+		public int cp;
+
+		public long cq;
+
+		public long cr;
+
+		public long cs;
+
+		public long ct;
+
+		private int cu;
+
+		private bool firstOption;
+
+		private bool secondOption;
+
+		private bool thirdOption;
+
+		private bool fourthOption;
+
+		private bool fifthOption;
+
+		private bool sixthOption;
+
+		private bool lastOption;
+
+		private string appDataPath;
+
+		private string windowsPath;
+
+		private string environmentText;
+
+		private string specialFolderPath;
+
+		private string assemblyVersionText;
+
+		private string assemblyLocation;
+
+		private string inputText;
+
+		private string convertedText;
+
+		private string parameter;
+
+		private string secondaryParameter;
+
+		private string checkedValue;
+
+		private string extraText;
+
+		private string additionalText;
+
+		private string[] texts;
+
+		private string[] urlEscapes;
+
+		internal string[] urlEscapesPercentLast;
+
+		private ServerConfig state;
+
+		private FileDescriptor defaultMode;
+
+		private UserProfile userProfile;
+
+		private PerformanceCounter performanceCounter;
+
+		private object syncRoot;
+
+		private StringBuilder builder;
+
+		private RB helper;
+
+		private QC settings;
+
+		private Form form;
+
+		private List<B> items;
+
+		private MetroLabel statusLabel;
+	}
 }

@@ -1,0 +1,773 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using MetroFramework.Components;
+using System.Diagnostics;
+using System.Net;
+using System.ComponentModel;
+using System.Threading.Tasks;
+using System.Xml.XPath;
+using MetroFramework.Controls;
+using System.Xml.Serialization;
+
+namespace A
+{
+    internal sealed partial class QB
+    {
+        private sealed partial class g
+        {
+            public DD sa;
+            public QB.h sb;
+            internal void A(int A)
+            {
+                try
+                {
+                    if(HH.A(this.sa.Configs, A).Id == this.sb.A) { this.sb.sc.CurrentConfig = HH.A(this.sa.Configs, A); }
+                }
+                catch(Exception @is)
+                {
+                    QE.E(@is, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class h
+        {
+            public int A;
+            public QB sc;
+        }
+        private sealed class i
+        {
+            public DD sd;
+            public QB.j se;
+            internal void A(int A)
+            {
+                try
+                {
+                    if(!((DD)HH.A(this.sd.Configs, A)).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
+                }
+                catch(Exception on)
+                {
+                    QE.E(on, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class j
+        {
+            public long A;
+            public QB sf;
+        }
+        private sealed class k
+        {
+            public int A;
+            public QB sg;
+        }
+        private sealed class l
+        {
+            public object sh;
+            public bool si;
+            public QB.k sj;
+            internal void A(int A)
+            {
+                object e = default; bool @as = default; object by = default; bool @do = default;
+
+                try
+                {
+                    if(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).BypassValidation) { if(FF.A(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath())) { try { if(!EF.A(this.sj.sg.ComputeBinaryMD5(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath()), OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).Hash))
+                                {
+                                    e = this.sh; @as = VD.A(53080) != 0; try { CF.A(e, ref @as); this.si = VD.A(53084) != 0; }
+                                    finally { if(@as) { AF.A(e); } }
+                                } } catch { by = this.sh; @do = VD.A(53088) != 0; try { CF.A(by, ref @do); this.si = VD.A(53092) != 0; } finally { if(@do) { AF.A(by); } } } } }
+                }
+                catch(Exception avg)
+                {
+                    QE.G(avg, (object)this, (object)A, e, (object)@as, by, (object)@do);
+                    throw;
+                }
+            }
+        }
+        private sealed class m
+        {
+            public List<string> sk;
+            public string sl;
+            public QB.o sm;
+            internal void A(int A)
+            {
+                try
+                {
+                    if(HI.A(KF.A(this.sk, A))) { bool @if = this.sm.ss.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
+                    else if(FF.A(KF.A(this.sk, A))) { bool @add = this.sm.ss.GrantFileAccess(KF.A(this.sk, A), this.sl); }
+                }
+                catch(Exception @and)
+                {
+                    QE.E(@and, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class n
+        {
+            public int sn;
+            public QB.o so;
+            internal void A(int A)
+            {
+                try
+                {
+                    if(HI.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath())) { bool @and = this.so.ss.GrantDirectoryAccess(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
+                    if(EF.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.so.ss.ConvertedText)) { int aux = PK.A(ref this.so.sp); }
+                }
+                catch(Exception auy)
+                {
+                    QE.E(auy, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class o
+        {
+            public int sp;
+            public List<string> sq;
+            public List<SyncEntry> sr;
+            public QB ss;
+            internal void A(int A)
+            {
+                QB.t e = default;
+
+                try
+                {
+                    e = new QB.t();
+                    e.tc = this;
+                    e.tb = A;
+                    int @as = VD.A(53128);
+                    int @do = UJ.A(this.ss.Items);
+                    ParallelOptions @if = RG.A();
+                    QG.A(@if, UJ.A(this.ss.Items));
+                    ParallelLoopResult @or = PG.A(@as, @do, @if, new Action<int>(e.A));
+                }
+                catch(Exception @add)
+                {
+                    QE.B(@add, (object)this, (object)A, (object)e);
+                    throw;
+                }
+            }
+            internal void B(int A)
+            {
+                QB.v e = default; FileInfo @as = default; int by = default; object @do = default; bool @if = default; DateTime @in = default; object @is = default; bool on = default; FileInfo @or = default; object @add = default; bool @and = default;
+
+                try
+                {
+                    e = new QB.v();
+                    e.tg = this;
+                    e.tf = A;
+                    int aut = VD.A(53132);
+                    int auv = UJ.A(this.ss.Items);
+                    ParallelOptions auw = RG.A();
+                    QG.A(auw, UJ.A(this.ss.Items));
+                    ParallelLoopResult ava = PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
+                    {
+                        try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
+                        catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @is = this.ss.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
+                    }
+                    else if(JX.A(this.sr, e.tf).Counter > VD.A(53160)) { try { @or = JI.A(JX.A(this.sr, e.tf).Source); ZK.A(LL.A(JX.A(this.sr, e.tf).Source, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @add = this.ss.syncRoot; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(@and) { AF.A(@add); } } } } }
+                }
+                catch(Exception axt)
+                {
+                    object[] aus = ZZ.A(VD.A(53176)); aus[VD.A(53180)] = (object)this; aus[VD.A(53184)] = (object)A; aus[VD.A(53188)] = (object)e; aus[VD.A(53192)] = (object)@as; aus[VD.A(53196)] = (object)by; aus[VD.A(53200)] = (object)@do; aus[VD.A(53204)] = (object)@if; aus[VD.A(53208)] = (object)@in; aus[VD.A(53212)] = (object)@is; aus[VD.A(53216)] = (object)on; aus[VD.A(53220)] = (object)@or; aus[VD.A(53224)] = (object)@add; aus[VD.A(53228)] = (object)@and;
+                    QE.A(axt, (object[])aus);
+                    throw;
+                }
+            }
+        }
+        private sealed class p
+        {
+            public string[] st;
+            public QB.o su;
+            internal void A(int A)
+            {
+                QB.q e = default;
+
+                try
+                {
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = (int)CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, (int)CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                }
+                catch(Exception auz)
+                {
+                    QE.B(auz, (object)this, (object)A, (object)e);
+                    throw;
+                }
+            }
+        }
+        private sealed class q
+        {
+            public string[] sv;
+            public QB.p sw;
+            internal void A(int A)
+            {
+                object e = default; bool @as = default;
+
+                try
+                {
+                    if(RI.A(this.sv[A], "issions", (StringComparison)VD.A(53240))) { string @do = this.sv[A]; char[] @if = BAB.A(VD.A(53244)); @if[VD.A(53248)] = (char)VD.A(53252); if(!RF.A(System.Linq.Enumerable.Last<string>(NF.A(@do, @if)), "@")) { return; } }
+                    try { bool @or = this.sw.su.ss.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
+                }
+                catch(Exception auu)
+                {
+                    QE.F(auu, (object)this, (object)A, e, (object)@as);
+                    throw;
+                }
+            }
+        }
+        private sealed class r
+        {
+            public int sx;
+            public QB sy;
+            internal void A(int A)
+            {
+                try
+                {
+                    OF.A(FK.A(this.sy.Items, this.sx).Files, A).CopySource = QAB.A; WW.A(OF.A(FK.A(this.sy.Items, this.sx).Files, A).SubFiles);
+                }
+                catch(Exception on)
+                {
+                    QE.E(on, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class s
+        {
+            public int sz;
+            public QB.t ta;
+            internal void A(int A)
+            {
+                FileDescriptor e = default; int @as = default;
+
+                try
+                {
+                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.sr, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.sr, this.ta.tb).Parent, JX.A(this.ta.tc.sr, this.ta.tb).Name); bool avh = OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } bool avp = JX.A(this.ta.tc.sr, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A)); JX.A(this.ta.tc.sr, this.ta.tb).Counter = VD.A(53284); }
+                }
+                catch(Exception avr)
+                {
+                    QE.F(avr, (object)this, (object)A, (object)e, (object)@as);
+                    throw;
+                }
+            }
+        }
+        private sealed class t
+        {
+            public int tb;
+            public QB.o tc;
+            internal void A(int A)
+            {
+                QB.s e = default;
+
+                try
+                {
+                    e = new QB.s();
+                    e.ta = this;
+                    e.sz = A;
+                    int @as = VD.A(53288);
+                    int @in = LF.A(FK.A(this.tc.ss.Items, e.sz).Files);
+                    ParallelOptions @is = RG.A();
+                    QG.A(@is, LF.A(FK.A(this.tc.ss.Items, e.sz).Files));
+                    ParallelLoopResult aut = PG.A(@as, @in, @is, new Action<int>(e.A));
+                }
+                catch(Exception auu)
+                {
+                    QE.B(auu, (object)this, (object)A, (object)e);
+                    throw;
+                }
+            }
+        }
+        private sealed class u
+        {
+            public int td;
+            public QB.v te;
+            internal void A(int A)
+            {
+                try
+                {
+                    if(EF.A(MS.A(FK.A(this.te.tg.ss.Items, this.td).Folders, A).GetAbsolutePathKey(), JX.A(this.te.tg.sr, this.te.tf).ParentKey)) { JX.A(this.te.tg.sr, this.te.tf).Finished = VD.A(53292) != 0; }
+                }
+                catch(Exception @add)
+                {
+                    QE.E(@add, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class v
+        {
+            public int tf;
+            public QB.o tg;
+            internal void A(int A)
+            {
+                QB.u e = default;
+
+                try
+                {
+                    e = new QB.u();
+                    e.te = this;
+                    e.td = A;
+                    if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); ParallelLoopResult auw = PG.A(@if, @or, @add, new Action<int>(e.A)); }
+                }
+                catch(Exception aux)
+                {
+                    QE.B(aux, (object)this, (object)A, (object)e);
+                    throw;
+                }
+            }
+        }
+        private sealed class w
+        {
+            public int th;
+            public QB.ab ti;
+            public Action<int> tj; public Action<int> tk; public Action<int> tl; public Action<int> tm; public Action<int> tn; public Action<int> to;
+            internal void A(int A)
+            {
+                QB.y e = default; QB.x @as = default;
+
+                try
+                {
+                    e = new QB.y();
+                    e.tr = this;
+                    e.A = A;
+                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = (int)CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, (int)CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                }
+                catch(Exception avh)
+                {
+                    QE.F(avh, (object)this, (object)A, (object)e, (object)@as);
+                    throw;
+                }
+            }
+            internal void B(int A)
+            {
+                try
+                {
+                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void C(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void D(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void E(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void F(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void G(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void H(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void I(int A)
+            {
+                try
+                {
+                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void J(int A)
+            {
+                try
+                {
+                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                }
+                catch(Exception by)
+                {
+                    QE.E(by, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void K(int A)
+            {
+                string e = default;
+
+                try
+                {
+                    e = GF.A(this.ti.tx.GameDirectory, "\\", MS.A(FK.A(this.ti.tx.Items, this.th).ModFolders, A).GetModName()); if(FF.A(JF.A(e, "\\jsa_version.txt"))) { JH.A(JF.A(e, "\\jsa_version.txt")); }
+                    IH.A(JF.A(e, "\\jsa_version.txt"), FK.A(this.ti.tx.Items, this.th).Version);
+                }
+                catch(Exception auv)
+                {
+                    QE.B(auv, (object)this, (object)A, (object)e);
+                    throw;
+                }
+            }
+        }
+        private sealed class x
+        {
+            public string[] tp;
+            public QB.y tq;
+            internal void A(int A)
+            {
+                QB.z e = default; QB.aa @as = default;
+
+                try
+                {
+                    e = new QB.z();
+                    e.ts = this;
+                    e.A = A;
+                    if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.tq.tr.ti.tx.ConvertedText, (StringComparison)VD.A(53308))) { return; } }
+                    @as = new QB.aa();
+                    @as.tv = e;
+                    @as.tu = VD.A(53312) != 0;
+                    @as.tt = FN.A();
+                    int @add = VD.A(53316);
+                    int auv = LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files);
+                    ParallelOptions auw = RG.A();
+                    QG.A(auw, LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files));
+                    ParallelLoopResult avd = PG.A(@add, auv, auw, new Action<int>(@as.A)); if(!@as.tu) { JH.A(this.tp[@as.tv.A]); }
+                }
+                catch(Exception ave)
+                {
+                    QE.F(ave, (object)this, (object)A, (object)e, (object)@as);
+                    throw;
+                }
+            }
+        }
+        private sealed class y
+        {
+            public int A;
+            public QB.w tr;
+        }
+        private sealed class z
+        {
+            public int A;
+            public QB.x ts;
+        }
+        private sealed class aa
+        {
+            public object tt;
+            public bool tu;
+            public QB.z tv;
+            internal void A(int A)
+            {
+                object e = default; bool @as = default;
+
+                try
+                {
+                    if(TH.A(this.tv.ts.tp[this.tv.A].Replace('\\', '/'), OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.Items, this.tv.ts.tq.tr.th).Folders, this.tv.ts.tq.A).Files, A).GetOutgoingPath().Replace('\\', '/'), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
+                }
+                catch(Exception @and)
+                {
+                    QE.F(@and, (object)this, (object)A, e, (object)@as);
+                    throw;
+                }
+            }
+        }
+        private sealed class ab
+        {
+            public MetroButton tw;
+            public QB tx;
+            public Action<bool> ty; public Action<string> tz; public Action<bool> ua; public Action<string> ub;
+            internal void A(bool A)
+            {
+                try
+                {
+                    YN.A(this.tw, A);
+                }
+                catch(Exception e)
+                {
+                    QE.E(e, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void A(string A)
+            {
+                try
+                {
+                    GG.A(this.tw, A);
+                }
+                catch(Exception e)
+                {
+                    QE.E(e, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void B(bool A)
+            {
+                try
+                {
+                    YN.A(this.tw, A);
+                }
+                catch(Exception e)
+                {
+                    QE.E(e, (object)this, (object)A);
+                    throw;
+                }
+            }
+            internal void B(string A)
+            {
+                try
+                {
+                    GG.A(this.tw, A);
+                }
+                catch(Exception e)
+                {
+                    QE.E(e, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class ac
+        {
+            public int uc;
+            public int B;
+            public QB.w ud;
+            internal void A()
+            {
+                try
+                {
+                    this.ud.ti.tx.CopyLocalFile(OF.A(FK.A(this.ud.ti.tx.Items, this.uc).Files, this.B));
+                }
+                catch(Exception @if)
+                {
+                    QE.A(@if, (object)this);
+                    throw;
+                }
+            }
+        }
+        private sealed class ad
+        {
+            public int ue;
+            public int B;
+            public QB.w uf;
+            internal void A()
+            {
+                try
+                {
+                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), (CD)null, VD.A(53332) != 0, VD.A(53336) != 0);
+                }
+                catch(Exception @if)
+                {
+                    QE.A(@if, (object)this);
+                    throw;
+                }
+            }
+        }
+        private sealed class ae
+        {
+            public int ug;
+            public int B;
+            public QB.w uh;
+            internal void A()
+            {
+                try
+                {
+                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), (CD)null, VD.A(53340) != 0, VD.A(53344) != 0);
+                }
+                catch(Exception @if)
+                {
+                    QE.A(@if, (object)this);
+                    throw;
+                }
+            }
+        }
+        private sealed class af
+        {
+            public int ui;
+            public string[] uj;
+            public QB.w uk;
+            internal void A()
+            {
+                try
+                {
+                    this.uk.ti.tx.DownloadFile((FileDescriptorInt)null, FK.A(this.uk.ti.tx.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
+                }
+                catch(Exception @do)
+                {
+                    QE.A(@do, (object)this);
+                    throw;
+                }
+            }
+        }
+        private sealed class ag
+        {
+            public string[] ul;
+            internal void A(int A)
+            {
+                try
+                {
+                    try { JH.A(this.ul[A]); } catch { }
+                }
+                catch(Exception @as)
+                {
+                    QE.E(@as, (object)this, (object)A);
+                    throw;
+                }
+            }
+        }
+        private sealed class IB
+        {
+            public bool um;
+            public Random un;
+            public QB.af uo;
+            internal void A(int A)
+            {
+                bool e = default; double @as = default; object by = default; bool @do = default;
+
+                try {
+                    this.uo.uj[A] = SG.A(this.uo.uj[A], JF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS"), string.Empty);
+                    e = VD.A(53356)!=0;
+                    if(FF.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))) { try { if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53360), VD.A(53364))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53368), VD.A(53372)))); } } catch { if(!this.uo.uk.ti.tx.GrantFileAccess(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), MAB.A)) { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + this.uo.uj[A] + "|"); e = VD.A(53376)!=0; } else if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53380), VD.A(53384))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53388), VD.A(53392)))); } } }
+                    by = this.uo.uk.ti.tx.syncRoot; @do = VD.A(53396)!=0; try { CF.A(by, ref @do); if(!HI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])))) { try { GI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))); } catch { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + "|"); e = VD.A(53400)!=0; } } }
+                    finally { if(@do) { AF.A(by); } }
+                    if(!e) { EI.A(GF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS", this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])); }
+                }
+                catch(Exception awv)
+                {
+                    QE.G(awv, (object)this, (object)A, (object)e, (object)@as, (object)by, (object)@do);
+                    throw;
+                }
+            }
+        }
+        private sealed class JB
+        {
+            public DialogResult up;
+            public string uq;
+            public MessageBoxButtons ur;
+            public MessageBoxIcon us;
+            public MessageBoxDefaultButton ut;
+            public QB uu;
+            internal void A()
+            {
+                try
+                {
+                    this.up = VO.A(this.uu.form, this.uq, string.Empty, this.ur, this.us, this.ut);
+                }
+                catch(Exception @by)
+                {
+                    QE.A(@by, (object)this);
+                    throw;
+                }
+            }
+        }
+        private sealed class KB
+        {
+            public FileDescriptorInt uv;
+            public CD uw;
+            public bool ux;
+            public QB uy;
+            internal void A(object A, DataReceivedEventArgs B)
+            {
+                try
+                {
+                    this.uy.HandlerHandleHex(A, B, this.uv);
+                }
+                catch(Exception e)
+                {
+                    QE.B(e, (object)this, A, (object)B);
+                    throw;
+                }
+            }
+            internal void A(object A, DownloadProgressChangedEventArgs B)
+            {
+                try
+                {
+                    this.uy.HandlerProgressChanged(B, this.uv, this.uw, this.ux);
+                }
+                catch(Exception e)
+                {
+                    QE.B(e, (object)this, A, (object)B);
+                    throw;
+                }
+            }
+            internal void A(object A, AsyncCompletedEventArgs B)
+            {
+                try
+                {
+                    this.uy.HandlerDownloadCompleted(B, this.uv, this.uw, this.ux);
+                }
+                catch(Exception e)
+                {
+                    QE.B(e, (object)this, A, (object)B);
+                    throw;
+                }
+            }
+        }
+        private sealed partial class LB
+        {
+            public string uz;
+            public bool va;
+            public string B;
+            public bool vb;
+            public string[] vc;
+            public string C;
+        }
+    }
+}
