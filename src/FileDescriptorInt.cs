@@ -13,7 +13,7 @@ namespace A
         private bool replaceAuthorized,patchEnabled,recreateReference,bypassValidation;
         private long patchSize,archiveSize,expectedSize;
         private long[] downloadTimes;
-        private UB[] threadStates;
+        private UpdateCacheEntry[] threadStates;
         private List<FileDescriptor> subFiles;
         private FileDescriptor reference;
         private QB owner;
@@ -541,7 +541,7 @@ namespace A
         /// </summary>
         /// <param name="fix">Uses parameter to define the operating thread</param>
 
-        public bool SetState(UB state, bool fix)
+        public bool SetState(UpdateCacheEntry state, bool fix)
         {
             try
             {
@@ -559,7 +559,7 @@ namespace A
         /// This function is used to get the thread operating state
         /// </summary>
         /// <returns>Thread state</returns>
-        public UB GetState()
+        public UpdateCacheEntry GetState()
         {
             try
             {
@@ -567,7 +567,7 @@ namespace A
             }
             catch (Exception ex){QE.A(ex,this);throw;}
         }
-        public UB[] ThreadStates
+        public UpdateCacheEntry[] ThreadStates
         {
             get
             {
@@ -752,7 +752,7 @@ namespace A
                                 if(hash != localHash)
                                     needsUpdate = VD.A(51268) != 0;
                                 localFile = JI.A(GetExternalAbsolutePath());
-                                RB register = owner.Helper;
+                                UpdateCache register = owner.UpdateCache;
                                 string path = GetExternalAbsolutePath();
                                 string outgoing = GetOutgoingPath();
                                 long length = II.B(localFile);
@@ -780,7 +780,7 @@ namespace A
                             if(hash != newHash)
                                 needsUpdate = VD.A(51284) != 0;
                             newFile = JI.A(GetExternalAbsolutePath());
-                            RB register = owner.Helper;
+                            UpdateCache register = owner.UpdateCache;
                             string path = GetExternalAbsolutePath();
                             string outgoing = GetOutgoingPath();
                             long length = II.B(newFile);

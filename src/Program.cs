@@ -5,13 +5,13 @@ namespace A
 {
     internal static class Program
     {
-        // The program's start: the main window JC drives start-up from its Shown event.
+        // The program's start: the main window drives start-up from its Shown event.
         [STAThread]
         private static void Main()
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new JC());
+            Application.Run(new MainWindow());
         }
 
         // Password.cs closes the program through Program.exit when the dialog ends without the right password.

@@ -67,7 +67,7 @@ namespace A
 					}
 					if (DownloadFile(clientConfig))
 					{
-						DD repository = new DD(this, clientConfig.RelativePath, clientConfig.FileName);
+						ConfigFile repository = new ConfigFile(this, clientConfig.RelativePath, clientConfig.FileName);
 						bool updated = repository.Load();
 						if (!repository.HasErrors)
 						{
@@ -115,10 +115,10 @@ namespace A
 
 		private void ShowProgress()
 		{
-			ea = new QC(this);
-			ea.MaximizeBox = false;
-			ea.MinimizeBox = false;
-			DialogResult dialogResult = ea.ShowDialog();
+			ProgressWindow = new ProgressWindow(this);
+			ProgressWindow.MaximizeBox = false;
+			ProgressWindow.MinimizeBox = false;
+			DialogResult dialogResult = ProgressWindow.ShowDialog();
 		}
 
 		#endregion

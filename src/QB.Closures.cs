@@ -20,7 +20,7 @@ namespace A
     {
         private sealed partial class g
         {
-            public DD sa;
+            public ConfigFile sa;
             public QB.h sb;
             internal void A(int A)
             {
@@ -42,13 +42,13 @@ namespace A
         }
         private sealed class i
         {
-            public DD sd;
+            public ConfigFile sd;
             public QB.j se;
             internal void A(int A)
             {
                 try
                 {
-                    if(!((DD)HH.A(this.sd.Configs, A)).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
+                    if(!((ConfigFile)HH.A(this.sd.Configs, A)).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
                 }
                 catch(Exception on)
                 {
@@ -611,7 +611,7 @@ namespace A
             {
                 try
                 {
-                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), (CD)null, VD.A(53332) != 0, VD.A(53336) != 0);
+                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), (PluginPackage)null, VD.A(53332) != 0, VD.A(53336) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -629,7 +629,7 @@ namespace A
             {
                 try
                 {
-                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), (CD)null, VD.A(53340) != 0, VD.A(53344) != 0);
+                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), (PluginPackage)null, VD.A(53340) != 0, VD.A(53344) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -720,7 +720,7 @@ namespace A
         private sealed class KB
         {
             public FileDescriptorInt uv;
-            public CD uw;
+            public PluginPackage uw;
             public bool ux;
             public QB uy;
             internal void A(object A, DataReceivedEventArgs B)
@@ -760,7 +760,7 @@ namespace A
                 }
             }
         }
-        private sealed partial class LB
+        private sealed partial class RegistrySearch
         {
             public string uz;
             public bool va;

@@ -43,12 +43,12 @@ namespace A
             var flag = false;
             string text = null;
             WebClient webClient = null;
-            DD dd = null;
+            ConfigFile dd = null;
             var num = 0;
             long serverCount = 0L;
             var num2 = 0;
-            DD localConfig = null;
-            VC serverSelection = null;
+            ConfigFile localConfig = null;
+            ServerChooser serverSelection = null;
             var mirrorIndex = 0;
             FileDescriptor mirrorFile = null;
             Random random = null;
@@ -236,7 +236,7 @@ namespace A
                             }
                             if (parameter.Length > 0)
                             {
-                                dd = new DD(this, Path.GetDirectoryName(parameter), Path.GetFileName(parameter));
+                                dd = new ConfigFile(this, Path.GetDirectoryName(parameter), Path.GetFileName(parameter));
                                 var loaded = dd.Load();
                                 if (!dd.HasErrors)
                                 {
@@ -322,7 +322,7 @@ namespace A
                     File.Copy(array2[0], this.AppDataPath + "\\" + Path.GetFileName(array2[0]));
                     singleConfigCopied = true;
                 }
-                this.ea.DialogResult = DialogResult.Cancel;
+                this.ProgressWindow.DialogResult = DialogResult.Cancel;
                 if (string.Equals(parameter, string.Empty))
                 {
                     array2 = Directory.GetFiles(this.AppDataPath, "*.conf", SearchOption.AllDirectories);
@@ -337,7 +337,7 @@ namespace A
                         // For Each .CONF File Count Its Servers in Parallel
                         for (num2 = 0; num2 < array2.Length; num2++)
                         {
-                            localConfig = new DD(this, Path.GetDirectoryName(array2[num2]), Path.GetFileName(array2[num2]));
+                            localConfig = new ConfigFile(this, Path.GetDirectoryName(array2[num2]), Path.GetFileName(array2[num2]));
                             var loaded2 = localConfig.Load();
                             if (!localConfig.HasErrors)
                             {
@@ -356,7 +356,7 @@ namespace A
                         if (serverCount > 0L)
                         {
                             // Let the User Pick a Server
-                            serverSelection = new VC(this);
+                            serverSelection = new ServerChooser(this);
                             serverSelection.TopMost = true;
                             serverSelection.ShowInTaskbar = false;
                             DialogResult dialogResult10 = serverSelection.ShowDialog();
@@ -378,7 +378,7 @@ namespace A
                 {
                     if (!this.CurrentConfig.MirrorUrls[mirrorIndex].Contains("/"))
                     {
-                        this.ea.DialogResult = DialogResult.OK;
+                        this.ProgressWindow.DialogResult = DialogResult.OK;
                         if (singleConfigCopied)
                         {
                             DialogResult dialogResult12 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
@@ -417,7 +417,7 @@ namespace A
                     }
                     if (this.CurrentConfig.MirrorUrls.Count == 0)
                     {
-                        this.ea.DialogResult = DialogResult.OK;
+                        this.ProgressWindow.DialogResult = DialogResult.OK;
                         if (singleConfigCopied)
                         {
                             DialogResult dialogResult15 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
@@ -458,7 +458,7 @@ namespace A
                     // Ask for the Password When the Server Requires One
                     if (this.PasswordHash.Length > 1)
                     {
-                        this.ea.DialogResult = DialogResult.OK;
+                        this.ProgressWindow.DialogResult = DialogResult.OK;
                         passwordForm = new Password(this);
                         passwordForm.TopMost = true;
                         passwordForm.ShowInTaskbar = false;
@@ -588,7 +588,7 @@ namespace A
                     this.CurrentConfig.ComName
                 });
                 Parallel.For(0, 6, new ParallelOptions { MaxDegreeOfParallelism = 6 }, this.SyncWorker);
-                this.ea.DialogResult = DialogResult.Abort;
+                this.ProgressWindow.DialogResult = DialogResult.Abort;
                 if (singleConfigCopied)
                 {
                     DialogResult dialogResult23 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);

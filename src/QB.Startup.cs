@@ -9,7 +9,7 @@ namespace A
 {
 	internal sealed partial class QB
 	{
-		// Registry keys holding the game folder (value "MAIN"), searched like Form8 does for the additional ArmA folder
+		// Registry keys holding the game folder (value "MAIN"), searched like GameStartDialog does for the additional ArmA folder
 		private static readonly string[] gameRegistryKeys = new string[]
 		{
 			"SOFTWARE\\Wow6432Node\\Bohemia Interactive Studio",

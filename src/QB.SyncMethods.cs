@@ -146,7 +146,7 @@ namespace A
 				if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 				{
 					FileInformation = new FileInfo(File.GetExternalAbsolutePath());
-					bool Registered = Helper.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
+					bool Registered = UpdateCache.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 					Interlocked.Increment(ref cu);
 					Interlocked.Decrement(ref ct);
 					return;
@@ -219,7 +219,7 @@ namespace A
 #endregion
 
 #region Download Files
-		public void DownloadFile(FileDescriptorInt File, CD Node, bool IsTestingSpeed, bool IsDeltaDownload)
+		public void DownloadFile(FileDescriptorInt File, PluginPackage Node, bool IsTestingSpeed, bool IsDeltaDownload)
 		{
 			WebClient NewClient = default;
 			long RequiredMemory = default;
@@ -318,7 +318,7 @@ namespace A
 								System.IO.File.Delete(File.CompressedOSPath + ".dus");
 							}
 							FileInformation = new FileInfo(FilePath);
-							bool Registered = Helper.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
+							bool Registered = UpdateCache.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 							Interlocked.Add(ref cq, File.PartSizes[0] % 1048576);
 							Interlocked.Decrement(ref cr);
 						}
@@ -411,7 +411,7 @@ namespace A
 			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, sender, e, File, NewValue); throw; }
 		}
 
-		private void HandlerProgressChanged(DownloadProgressChangedEventArgs e, FileDescriptorInt File, CD Node, bool IsTestingSpeed)
+		private void HandlerProgressChanged(DownloadProgressChangedEventArgs e, FileDescriptorInt File, PluginPackage Node, bool IsTestingSpeed)
 		{
 			long NewValue = default, NewValueTestSpeed = default;
 			try
@@ -437,7 +437,7 @@ namespace A
 			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, e, File, Node, IsTestingSpeed, NewValueTestSpeed, NewValue); throw; }
 		}
 
-		private void HandlerDownloadCompleted(System.ComponentModel.AsyncCompletedEventArgs e, FileDescriptorInt File, CD Node, bool IsTestingSpeed)
+		private void HandlerDownloadCompleted(System.ComponentModel.AsyncCompletedEventArgs e, FileDescriptorInt File, PluginPackage Node, bool IsTestingSpeed)
 		{
 			try
 			{

@@ -13,13 +13,13 @@ namespace A
     internal sealed partial class QB
     {
         /// <summary>
-        /// Result of RegLocationRecursive when no folder was found (Form8 compares against it).
+        /// Result of RegLocationRecursive when no folder was found (GameStartDialog compares against it).
         /// </summary>
         public readonly string notfoundText = "notfound";
 
         /// <summary>
         /// Unpacks an archive with 7za.exe (AppDataPath) into the folder of target.
-        /// The download completions count the unpack job in cs before they call this; the MD5 list (JC) is not counted.
+        /// The download completions count the unpack job in cs before they call this; the MD5 list (MainWindow) is not counted.
         /// </summary>
         public bool ExtractArchive(string archive, string target, FileDescriptorInt file, bool checksumList, bool option)
         {
@@ -41,7 +41,7 @@ namespace A
                 if (extracted && file != null)
                 {
                     FileInfo fileInformation = new FileInfo(file.GetExternalAbsolutePath());
-                    bool registered = Helper.RegisterSyncedFile(file.GetExternalAbsolutePath(), file.GetOutgoingPath(), fileInformation.Length, ComputeStringMD5(fileInformation.CreationTime.ToString() + fileInformation.LastWriteTime.ToString()), file.Hash, file);
+                    bool registered = UpdateCache.RegisterSyncedFile(file.GetExternalAbsolutePath(), file.GetOutgoingPath(), fileInformation.Length, ComputeStringMD5(fileInformation.CreationTime.ToString() + fileInformation.LastWriteTime.ToString()), file.Hash, file);
                 }
             }
             catch
@@ -310,7 +310,7 @@ namespace A
         }
 
         /// <summary>
-        /// Writes jsa_version.txt (the server version) into every @mod folder of the addon (read back by OC).
+        /// Writes jsa_version.txt (the server version) into every @mod folder of the addon (read back by VersionsDialog).
         /// </summary>
         public void WriteModVersions(int addon)
         {
@@ -322,13 +322,13 @@ namespace A
         }
 
         /// <summary>
-        /// Reads the update cache of the selected server into Helper and matches it against the addons (text 93).
+        /// Reads the update cache of the selected server into UpdateCache and matches it against the addons (text 93).
         /// </summary>
         public bool LoadUpdateCache()
         {
             SetStatusText(Texts[93]);
-            bool loaded = Helper.Load();
-            bool matched = Helper.MatchAll();
+            bool loaded = UpdateCache.Load();
+            bool matched = UpdateCache.MatchAll();
             SetStatusText(string.Empty);
             return true;
         }
@@ -338,7 +338,7 @@ namespace A
         /// </summary>
         public bool OnGameDirectoryChanged(bool flag)
         {
-            return Helper.Cleanup();
+            return UpdateCache.Cleanup();
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace A
         /// </summary>
         public string RegLocationRecursive(string key, string valueName, string[] files, bool searchSubKeys, bool allFilesRequired)
         {
-            QB.LB search = new QB.LB();
+            QB.RegistrySearch search = new QB.RegistrySearch();
             search.uz = key;
             search.B = valueName;
             search.vc = files;

@@ -20,7 +20,7 @@ namespace A
       StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Empty);
       for (int modIndex = 0; modIndex < Items.Count; modIndex++)
       {
-        B mod = Items[modIndex];
+        Addon mod = Items[modIndex];
         if (mod.IsSelected)
         {
           ParallelOptions checkOptions = new ParallelOptions();
@@ -175,32 +175,32 @@ namespace A
         }
       }
       StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Empty);
-      Helper.MatchAll();
+      UpdateCache.MatchAll();
       List<string> missing = new List<string>();
-      for (int i = 0; i < Helper.Items.Count; i++)
+      for (int i = 0; i < UpdateCache.Items.Count; i++)
       {
-        if (!Helper.Items[i].Matched)
+        if (!UpdateCache.Items[i].Matched)
         {
-          missing.Add(Helper.Items[i].FilePath);
-          Helper.Items.Remove(Helper.Items[i]);
+          missing.Add(UpdateCache.Items[i].FilePath);
+          UpdateCache.Items.Remove(UpdateCache.Items[i]);
           i--;
         }
       }
       if (missing.Count > 0)
       {
-        YC missingForm = new YC(this, missing);
+        ObsoleteFilesDialog missingForm = new ObsoleteFilesDialog(this, missing);
         missingForm.TopMost = true;
         missingForm.ShowInTaskbar = false;
         button.Invoke(new Action(() => missingForm.ShowDialog()));
       }
-      Helper.Save();
+      UpdateCache.Save();
       for (int i = 0; i < Items.Count; i++)
       {
         if (string.Equals(Items[i].Name, "ace"))
         {
           if (Items[i].IsSelected && (!Items[i].IsOptional || Items[i].IsRequired) && File.Exists(GameDirectory + "\\userconfig\\ace\\ace_clientside_config.hpp"))
           {
-            PC configForm = new PC(this);
+            AceProfileDialog configForm = new AceProfileDialog(this);
             configForm.TopMost = true;
             configForm.ShowInTaskbar = false;
             button.Invoke(new Action(() => configForm.ShowDialog()));
@@ -215,7 +215,7 @@ namespace A
       return true;
     }
 
-    private void ShowFileProgress(B mod)
+    private void ShowFileProgress(Addon mod)
     {
       long total = mod.DownloadSize + mod.UpdateSize;
       string text;

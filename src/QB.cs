@@ -152,8 +152,8 @@ namespace A
 			this.urlEscapesPercentLast[VD.A(5832)] = "%";
 			this.urlEscapesPercentLast[VD.A(5836)] = "%25";
 			this.userProfile = new UserProfile(this, JF.A(this.AppDataPath, "\\Userprofile"), "Userprofile.conf");
-			this.items = new List<B>();
-			this.helper = new RB(this);
+			this.items = new List<Addon>();
+			this.helper = new UpdateCache(this);
 		}
 
 		public string AppDataPath
@@ -352,7 +352,7 @@ namespace A
 			}
 		}
 
-		public List<B> Items
+		public List<Addon> Items
 		{
 			get
 			{
@@ -396,7 +396,7 @@ namespace A
 			}
 		}
 
-		public RB Helper
+		public UpdateCache UpdateCache
 		{
 			get
 			{
@@ -432,7 +432,7 @@ namespace A
 			}
 		}
 
-		public QC ea
+		public ProgressWindow ProgressWindow
 		{
 			get
 			{
@@ -793,13 +793,13 @@ namespace A
 
 		private StringBuilder builder;
 
-		private RB helper;
+		private UpdateCache helper;
 
-		private QC settings;
+		private ProgressWindow settings;
 
 		private Form form;
 
-		private List<B> items;
+		private List<Addon> items;
 
 		private MetroLabel statusLabel;
 	}

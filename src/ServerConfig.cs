@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace A
 {
-    internal sealed class ServerConfig : DD
+    internal sealed class ServerConfig : ConfigFile
     {
         public string[] PrimaryEntries
         {

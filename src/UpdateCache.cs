@@ -14,7 +14,7 @@ namespace A
 {
 	internal sealed partial class QB
 	{
-		private sealed partial class LB
+		private sealed partial class RegistrySearch
 		{
 			internal void A(int hive)
 			{
@@ -299,18 +299,18 @@ namespace A
 		}
 	}
 
-	internal sealed class RB
+	internal sealed class UpdateCache
 	{
 		private QB owner;
 		private object syncRoot;
-		private List<UB> entries;
+		private List<UpdateCacheEntry> entries;
 		private bool assigned;
 
-		internal RB(QB owner)
+		internal UpdateCache(QB owner)
 		{
 			this.owner = owner;
 			syncRoot = new Object();
-			entries = new List<UB>();
+			entries = new List<UpdateCacheEntry>();
 
 			GN.A(this, VD.A(6052) != 0);
 		}
@@ -346,7 +346,7 @@ namespace A
 			}
 		}
 
-		public List<UB> Items
+		public List<UpdateCacheEntry> Items
 		{
 			get
 			{
@@ -435,7 +435,7 @@ namespace A
 				{
 					CF.A(lockObject, ref lockTaken);
 
-					IN.A(entries, new UB(filePath, size, checksum, stamp));
+					IN.A(entries, new UpdateCacheEntry(filePath, size, checksum, stamp));
 
 					if (!HN.A(owner.ConvertedText))
 					{
@@ -470,7 +470,7 @@ namespace A
 			}
 		}
 
-		public bool A(UB entry)
+		public bool A(UpdateCacheEntry entry)
 		{
 			object lockObject = null;
 			bool lockTaken = false;
@@ -623,7 +623,7 @@ namespace A
 
 					if (parts.Length >= 4 && long.TryParse(parts[1], out size))
 					{
-						entries.Add(new UB(parts[0], size, parts[2], parts[3]));
+						entries.Add(new UpdateCacheEntry(parts[0], size, parts[2], parts[3]));
 					}
 				}
 			}
@@ -1099,7 +1099,7 @@ namespace A
 		}
 	}
 
-	internal sealed class UB
+	internal sealed class UpdateCacheEntry
 	{
 		private string filePath;
 		private string checksum;
@@ -1111,7 +1111,7 @@ namespace A
 
 		private FileDescriptorInt matchedDefinition;
 
-		internal UB(string filePath, long size, string checksum, string stamp)
+		internal UpdateCacheEntry(string filePath, long size, string checksum, string stamp)
 		{
 			this.size = size;
 			this.filePath = filePath;
@@ -1321,7 +1321,7 @@ namespace A
 			}
 		}
 
-		public bool A(List<B> groups, string folder)
+		public bool A(List<Addon> groups, string folder)
 		{
 			try
 			{

@@ -17,7 +17,7 @@ namespace A
     // project-typed (canonical names)
     internal static class PAB { internal static ServerConfig A; }
     internal static class QAB { internal static FileDescriptor A; }
-    internal static class RAB { internal static RB A; }
-    internal static class SAB { internal static QC A; }
+    internal static class RAB { internal static UpdateCache A; }
+    internal static class SAB { internal static ProgressWindow A; }
     internal static class TAB { internal static FileDescriptorInt A; }
 }

@@ -25,7 +25,7 @@ namespace A
     internal static class AAB { internal static long[] A(int n) { return new long[n]; } }
     internal static class AF { internal static void A(object o) { Monitor.Exit(o); } }
     // Mono's libgdiplus measures through pango and fontconfig, which are not safe from several threads at once
-    // (JC.UpdateLayoutTexts measures from eight tasks): one measurement at a time.
+    // (MainWindow.UpdateLayoutTexts measures from eight tasks): one measurement at a time.
     internal static class AH { private static readonly object Lock = new object(); internal static Size A(string text, Font font) { lock (Lock) { return TextRenderer.MeasureText(text, font); } } }
     internal static class AI { internal static string A(string s, int startIndex, int count) { return s.Remove(startIndex, count); } }
     internal static class AQ { internal static void A(Form f, EventHandler h) { f.Load += h; } }

@@ -3,7 +3,7 @@ using System.Net;
 
 namespace A
 {
-    // Readable names under which the older, hand-renamed files (SyncMethods.cs, CL.cs, Password.cs) call
+    // Readable names under which the older, hand-renamed files (QB.SyncMethods.cs, QB.Initialize.cs, Password.cs) call
     // the obfuscator's error reporter QE and its exception text.
     internal static class Main_CS
     {

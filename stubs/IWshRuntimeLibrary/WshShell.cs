@@ -1,8 +1,8 @@
 // Stand-in for the COM interop types IWshRuntimeLibrary.WshShell / IWshShortcut of Windows
-// Script Host, used by JC.CreateShortcut_Click (src/JC.cs, "Verknüpfung erstellen") to write
+// Script Host, used by MainWindow.CreateShortcut_Click (src/MainWindow.cs, "Verknüpfung erstellen") to write
 // <SelectedShortcutPath>\<ShortcutName>.lnk. There is no COM here: Save() writes the shortcut's
 // fields to its path as plain text lines "Key=Value" (UTF-8, LF) instead of a binary .lnk.
-// Only the members JC uses.
+// Only the members MainWindow uses.
 using System.IO;
 using System.Text;
 

@@ -1,5 +1,5 @@
 // Stand-in for the game exe (ArmA: arma3.exe, the first neededgamefiles entry) that
-// "Spiel starten" starts from GameDirectory with "-mod=..." arguments (JC:666-699).
+// "Spiel starten" starts from GameDirectory with "-mod=..." arguments (MainWindow.Connect_Click).
 // It writes what it was started with to "<its own file name>.commandline.txt" beside itself
 // (line 1: Environment.CommandLine, line 2: working directory, then one line per argument)
 // and exits with 0. The file name is its own, so copies under other names (arma3_x64.exe) work.

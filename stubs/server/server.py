@@ -4,9 +4,9 @@ the mirror with its addon list, each addon's MD5.7z and files, the TeamSpeak plu
 packages, Password.txt, the picture, the newer .conf (newclientconfig) and a newer client
 (newclientfile). It builds a small server tree from the sample addons in sample/ (packing
 with Debian's p7zip `7za`) and serves it with `python3 -m http.server --bind 127.0.0.1`.
-Formats are those the program reads: the .conf records in src/JustSyncArmA/DD.cs, the addon
-list and MD5.txt in src/JC.cs (LoadAddons, ParseChecksums), one file's entry in
-src/JustSyncArmA/JustSyncArmA/FileDescriptorInt.cs, Password.txt in src/R/W/Password.cs.
+Formats are those the program reads: the .conf records in src/ConfigFile.cs, the addon
+list and MD5.txt in src/MainWindow.cs (LoadAddons, ParseChecksums), one file's entry in
+src/FileDescriptorInt.cs, Password.txt in src/Password.cs.
 
   python3 server.py build <outdir> [--port N] [options]   write the tree
   python3 server.py serve <outdir> [--port N]             serve <outdir>/www
@@ -42,12 +42,12 @@ HOST = "127.0.0.1"
 LABEL, CONFIG_ID, CONF_NAME = "Sample", 1, "sample.conf"   # records "Sample-1~key~value" in sample.conf
 BASE_DIR = "jsa"                 # the mirror's folder below the server root
 LIST_NAME = "addons.txt"         # the downloadservers file
-PACKAGE_NAMES = ("TS332", "TS364", "Com32", "Com64")  # plug-in packages, JC:2510-2523
-ARCHIVE_MIN = 1048576            # files of 1 MiB or more are fetched as <file>.j7z (SM:238)
+PACKAGE_NAMES = ("TS332", "TS364", "Com32", "Com64")  # plug-in packages, MainWindow.MatchArchive
+ARCHIVE_MIN = 1048576            # files of 1 MiB or more are fetched as <file>.j7z (QB.DownloadFile)
 
 # One block of the addon list per addon (read by JC.LoadAddons):
 # ServerFolder, optional ('+'), preselected, display name, group, version.
-# The display name "ace" is what the ACE profile-name dialog looks for (CORE:197-210).
+# The display name "ace" is what the ACE profile-name dialog looks for (QB.Synchronize).
 ADDONS = [
     ("addon_ace", False, "true", "ace", "0", "3.12.6"),
     ("addon_maps_a", True, "false", "Maps A (optional)", "50", "1.2"),
@@ -99,7 +99,7 @@ def build_addon(www, folder, roots):
         os.makedirs(dest_dir, exist_ok=True)
         dest = os.path.join(dest_dir, name)
         shutil.copyfile(path, dest)
-        # line 0: folder relative to the game root, starting with '\' (FDInt:361)
+        # line 0: folder relative to the game root, starting with '\' (FileDescriptorInt)
         records.append(("" if rel_dir == "." else "\\" + rel_dir.replace(os.sep, "\\"), name, dest))
     for package in PACKAGE_NAMES:
         package_dir = os.path.join(source, package)
@@ -107,14 +107,14 @@ def build_addon(www, folder, roots):
             archive = os.path.join(target, package + ".j7z")
             os.makedirs(target, exist_ok=True)
             sevenzip(archive, package_dir, sorted(os.listdir(package_dir)))
-            # a package sits at <base><ServerFolder>/<name> (JC:2510-2523): folder line empty
+            # a package sits at <base><ServerFolder>/<name> (MainWindow.MatchArchive): folder line empty
             records.append(("", package + ".j7z", archive))
     lines = []
     for rel_folder, name, path in records:
         size = os.path.getsize(path)
         lines += [rel_folder, name, str(size), md5_of(path)]
         if size >= ARCHIVE_MIN and not name.lower().endswith(".j7z"):
-            # <file>.j7z beside the file; no MD5.txt record needed below 500 MB (JC:2480-2548)
+            # <file>.j7z beside the file; no MD5.txt record needed below 500 MB (MainWindow.ProcessFile)
             sevenzip(path + ".j7z", os.path.dirname(path), [name])
     md5_txt = os.path.join(target, "MD5.txt")
     write_text(md5_txt, "\n".join(lines))  # LF, no final newline: 4 lines per record
@@ -145,7 +145,7 @@ def png(path, width=64, height=48):
 
 
 def conf_text(records_by_key, label, config_id):
-    """Records <label>-<id>~<key>~<value>, LF, no trailing newline (read by DD.cs)."""
+    """Records <label>-<id>~<key>~<value>, LF, no trailing newline (read by ConfigFile.cs)."""
     return "\n".join("%s-%d~%s~%s" % (label, config_id, key, value) for key, value in records_by_key)
 
 
@@ -174,7 +174,7 @@ def build(args):
     base = "http://%s:%d/%s/" % (HOST, args.port, BASE_DIR)
 
     if args.big:
-        # one file of 1 MiB or more, so that the <file>.j7z path is used (SM:238)
+        # one file of 1 MiB or more, so that the <file>.j7z path is used (QB.DownloadFile)
         big_dir = os.path.join(out, "generated", "addon_ace", "@ace", "addons")
         os.makedirs(big_dir, exist_ok=True)
         line = "JustSyncArmA sample: generated file above 1 MiB, fetched as .j7z\n"

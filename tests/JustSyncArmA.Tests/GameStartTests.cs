@@ -11,9 +11,9 @@ namespace JustSyncArmA.Tests
 {
     public class GameStartTests
     {
-        // Answers Form8 as a user would: "Durchsuchen" for the shortcut folder (when none is set), then the
+        // Answers the game start dialog as a user would: "Durchsuchen" for the shortcut folder (when none is set), then the
         // given entries, then OK. The question of an elevated start (text 33) is answered with Yes.
-        private static Func<Form, bool> Options(string shortcutFolder, Action<Form8> fill = null)
+        private static Func<Form, bool> Options(string shortcutFolder, Action<GameStartDialog> fill = null)
         {
             bool searched = false;
             return form =>
@@ -27,7 +27,7 @@ namespace JustSyncArmA.Tests
                     form.DialogResult = DialogResult.Yes;
                     return true;
                 }
-                if (!(form is Form8 options))
+                if (!(form is GameStartDialog options))
                 {
                     return false;
                 }
@@ -46,9 +46,9 @@ namespace JustSyncArmA.Tests
             };
         }
 
-        private static void Check(Form8 options, string name) => Steps.Field<MetroCheckBox>(options, name).Checked = true;
+        private static void Check(GameStartDialog options, string name) => Steps.Field<MetroCheckBox>(options, name).Checked = true;
 
-        private static void Type(Form8 options, string text) => Steps.Field<TextBox>(options, "CustomParametersTextbox").Text = text;
+        private static void Type(GameStartDialog options, string text) => Steps.Field<TextBox>(options, "CustomParametersTextbox").Text = text;
 
         private static string[] Arguments(User user)
         {
@@ -57,7 +57,7 @@ namespace JustSyncArmA.Tests
             return File.ReadAllLines(file).Where(l => l.StartsWith("Arg")).Select(l => l.Substring(l.IndexOf('=') + 1)).ToArray();
         }
 
-        // Job 19: "Spiel starten" asks Form8, then starts arma3.exe with the server's and the custom parameters and
+        // "Spiel starten" asks the game start dialog, then starts arma3.exe with the server's and the custom parameters and
         // the @mod folders of every selected addon.
         [Fact]
         public void StartGameWithTheSelectedMods()
@@ -68,7 +68,7 @@ namespace JustSyncArmA.Tests
                 user.Choose(server, user.Game, user.TeamSpeak);
                 using (var app = Steps.Connected(user))
                 {
-                    B maps = Steps.Addon(app, "addon_maps_b");
+                    Addon maps = Steps.Addon(app, "addon_maps_b");
                     app.Do(() => maps.CheckBox.Checked = true);
                     app.Answer = Options(user.Home, options =>
                     {
@@ -82,7 +82,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 20: "Verknüpfung erstellen" writes <shortcut folder>\<shortcutname>.lnk with the same command line (text 49).
+        // "Verknüpfung erstellen" writes <shortcut folder>\<shortcutname>.lnk with the same command line (text 49).
         [Fact]
         public void CreateShortcutWritesALink()
         {
@@ -105,7 +105,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 20: a command line longer than 254 characters gives a .bat instead (text 59).
+        // A command line longer than 254 characters gives a .bat instead (text 59).
         [Fact]
         public void LongCommandLineGivesABatchFile()
         {
@@ -131,7 +131,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 21: custom parameters are cleaned of | ° ~, added, picked and removed in Form8 and kept in the profile.
+        // Custom parameters are cleaned of | ° ~, added, picked and removed in the game start dialog and kept in the profile.
         [Fact]
         public void CustomParametersAreKeptInTheProfile()
         {
@@ -149,10 +149,10 @@ namespace JustSyncArmA.Tests
                         foreach (string text in new[] { "-a|1", "-b°2", "-c~3" })
                         {
                             Type(options, text);
-                            typeof(Form8).GetMethod("CustomParameterAddButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
+                            typeof(GameStartDialog).GetMethod("CustomParameterAddButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
                         }
                         combo.SelectedIndex = 1;
-                        typeof(Form8).GetMethod("CustomParameterRemoveButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
+                        typeof(GameStartDialog).GetMethod("CustomParameterRemoveButton_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(options, new object[] { null, EventArgs.Empty });
                         combo.SelectedIndex = 0;
                         kept = combo.Items.Cast<string>().ToArray();
                     });
@@ -171,7 +171,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 22: Form8 finds the second game (secondneededgamefiles arma2oa.exe) through the Bohemia registry key
+        // The game start dialog finds the second game (secondneededgamefiles arma2oa.exe) through the Bohemia registry key
         // and adds it before the mods: -mod=<folder>;EXPANSION;ca;...
         [Fact]
         public void SecondArmAFromTheRegistryIsAddedAsMod()

@@ -161,13 +161,13 @@ namespace JustSyncArmA.Tests
         }
     }
 
-    // The program's main window JC on the tests' UI thread (one for the whole run, as X11 under Mono wants one
+    // The program's main window on the tests' UI thread (one for the whole run, as X11 under Mono wants one
     // thread taking the display's events), with a watcher that answers the dialogs it opens: message boxes are
     // noted and confirmed, the server chooser takes the preselected server, and further dialogs can be answered
     // by the test.
     internal sealed class App : IDisposable
     {
-        internal JC Window;
+        internal MainWindow Window;
         internal readonly List<string> Messages = new List<string>();
         internal Func<Form, bool> Answer = form => false;
         private readonly ManualResetEventSlim shown = new ManualResetEventSlim();
@@ -201,7 +201,7 @@ namespace JustSyncArmA.Tests
             watcher = new System.Threading.Timer(_ => Watch(), null, 200, 200);
             UI.Value.BeginInvoke(new Action(() =>
             {
-                Window = new JC();
+                Window = new MainWindow();
                 Window.Shown += (s, e) => shown.Set();
                 ready.Set();
                 Window.Show();
@@ -209,9 +209,9 @@ namespace JustSyncArmA.Tests
             ready.Wait(TimeSpan.FromSeconds(60));
         }
 
-        internal QB Sync => (QB)typeof(JC).GetField("sync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
+        internal QB Sync => (QB)typeof(MainWindow).GetField("sync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
 
-        internal T Field<T>(string name) => (T)typeof(JC).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
+        internal T Field<T>(string name) => (T)typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
 
         // Runs on the UI thread and waits for it.
         internal void Do(Action action)
@@ -227,10 +227,10 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Raises a control's Click (or another handler of JC by name) as the user would.
+        // Raises a control's Click (or another handler of the main window by name) as the user would.
         internal void Click(string handler)
         {
-            MethodInfo method = typeof(JC).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
+            MethodInfo method = typeof(MainWindow).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
             Window.BeginInvoke(new Action(() => method.Invoke(Window, new object[] { Window, EventArgs.Empty })));
         }
 
@@ -294,9 +294,9 @@ namespace JustSyncArmA.Tests
                 }
                 form.DialogResult = DialogResult.OK;
             }
-            else if (form is VC)
+            else if (form is ServerChooser)
             {
-                var button = (Button)typeof(VC).GetField("switchButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                var button = (Button)typeof(ServerChooser).GetField("switchButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 button.PerformClick();
             }
         }

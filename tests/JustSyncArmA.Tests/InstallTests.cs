@@ -9,7 +9,7 @@ using Xunit;
 
 namespace JustSyncArmA.Tests
 {
-    // Jobs 13-16: install / update the selected addons, pause, delete obsolete files, ACE profile name.
+    // Install / update the selected addons, pause, delete obsolete files, ACE profile name.
     public class InstallTests
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
@@ -45,15 +45,15 @@ namespace JustSyncArmA.Tests
             Assert.True(App.WaitFor(() => app.Sync.Items.Where(item => !item.IsRequired).All(item => item.CheckBox.Enabled), 30));
         }
 
-        // Answers the ACE profile dialog PC with a name typed into its text box.
+        // Answers the ACE profile dialog with a name typed into its text box.
         private static bool AnswerAce(Form form, string name)
         {
-            if (!(form is PC))
+            if (!(form is AceProfileDialog))
             {
                 return false;
             }
-            ((TextBox)typeof(PC).GetField("nameTextBox", Private).GetValue(form)).Text = name;
-            typeof(PC).GetMethod("okButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
+            ((TextBox)typeof(AceProfileDialog).GetField("nameTextBox", Private).GetValue(form)).Text = name;
+            typeof(AceProfileDialog).GetMethod("okButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
             return true;
         }
 
@@ -71,7 +71,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 13 + 16: the preselected "ace" and the TeamSpeak addon (plug-in package) are installed; "ace" is downloaded (the big file as .j7z and unpacked), jsa_version.txt and
+        // The preselected "ace" and the TeamSpeak addon (plug-in package) are installed; "ace" is downloaded (the big file as .j7z and unpacked), jsa_version.txt and
         // the update cache are written, the ACE name is set; a second run reports "already current".
         [Fact]
         public void InstallWritesTheSelectedAddons()
@@ -122,8 +122,8 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 15: a file of an earlier update that the server no longer lists (in the update cache, in a folder the
-        // server does not list) is offered in YC, on the main window's thread, below its mod folder; "Alle selektieren"
+        // A file of an earlier update that the server no longer lists (in the update cache, in a folder the
+        // server does not list) is offered in the obsolete-files dialog, on the main window's thread, below its mod folder; "Alle selektieren"
         // + delete removes it and its empty folder.
         [Fact]
         public void ObsoleteFilesAreOfferedAndDeleted()
@@ -145,15 +145,15 @@ namespace JustSyncArmA.Tests
                     string top = null;
                     app.Answer = form =>
                     {
-                        if (form is YC && !offered && ((Control)typeof(YC).GetField("deleteButton", Private).GetValue(form)).Enabled)
+                        if (form is ObsoleteFilesDialog && !offered && ((Control)typeof(ObsoleteFilesDialog).GetField("deleteButton", Private).GetValue(form)).Enabled)
                         {
                             offered = true;
                             onMainThread = !app.Window.InvokeRequired;
-                            top = ((TreeView)typeof(YC).GetField("addonFileView", Private).GetValue(form)).Nodes[0].Text;
-                            typeof(YC).GetMethod("SelectAllButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
-                            typeof(YC).GetMethod("DeleteButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
+                            top = ((TreeView)typeof(ObsoleteFilesDialog).GetField("addonFileView", Private).GetValue(form)).Nodes[0].Text;
+                            typeof(ObsoleteFilesDialog).GetMethod("SelectAllButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
+                            typeof(ObsoleteFilesDialog).GetMethod("DeleteButton_Click", Private).Invoke(form, new object[] { form, EventArgs.Empty });
                         }
-                        return form is YC || AnswerAce(form, "Max");
+                        return form is ObsoleteFilesDialog || AnswerAce(form, "Max");
                     };
                     Assert.Equal(app.Sync.Texts[38], Install(app));
                     Assert.True(offered);
@@ -166,7 +166,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 14: "Pause" while the files are fetched holds the update (text 23, then "Weiter" once the running downloads
+        // "Pause" while the files are fetched holds the update (text 23, then "Weiter" once the running downloads
         // are done, no final message); "Weiter" lets it finish.
         [Fact]
         public void PauseHoldsTheUpdateUntilResumed()

@@ -8,11 +8,11 @@ using Xunit;
 
 namespace JustSyncArmA.Tests
 {
-    // Jobs 2 and 7, which need argv[1] or end the program: the program runs in a child process
+    // jsa: links and the client version checks, which need argv[1] or end the program: the program runs in a child process
     // (`mono WindowsHost.exe <link>` from a copy of the tests' build folder, in the user's environment).
     public class LinkTests
     {
-        // Job 2: a jsa: link downloads the configuration it names (to the temp folder, as it has no "save", which
+        // A jsa: link downloads the configuration it names (to the temp folder, as it has no "save", which
         // the first run makes) and selects its server without the chooser: start-up goes on to the server's picture.
         // Start-up also registers the jsa: protocol and deletes the <exe>.old an update left.
         [Fact]
@@ -37,7 +37,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 2: a link with "save" keeps the configuration in the app-data folder (made by the first run); when the file has no server with
+        // A link with "save" keeps the configuration in the app-data folder (made by the first run); when the file has no server with
         // the link's id (text 8), nothing is selected, and with no other configuration (text 42) the program ends.
         [Fact]
         public void SavedLinkToAMissingServerSelectsNothing()
@@ -57,7 +57,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 5: closing the password dialog without the right password ends the program (before 7za is installed).
+        // Closing the password dialog without the right password ends the program (before 7za is installed).
         [Fact]
         public void ClosingThePasswordDialogEndsTheProgram()
         {
@@ -72,7 +72,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 7: a client older than minclientversion (text 76), newer than maxclientversion (text 77) or other than
+        // A client older than minclientversion (text 76), newer than maxclientversion (text 77) or other than
         // neededclientversion (text 87), with no newclientfile, is refused: start-up stops after installing 7za and
         // before the picture, and the program ends.
         [Theory]
@@ -93,7 +93,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 7: with a newclientfile the too-old client updates itself: the running exe becomes <exe>.old, the
+        // With a newclientfile the too-old client updates itself: the running exe becomes <exe>.old, the
         // downloaded file takes its place and the program restarts. The restart goes through the launcher
         // (Application.ExecutablePath), which runs the new exe - here the game stand-in, which notes its command line.
         [Fact]

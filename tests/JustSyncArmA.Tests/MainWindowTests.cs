@@ -59,12 +59,12 @@ namespace JustSyncArmA.Tests
             return app;
         }
 
-        internal static B Addon(App app, string serverFolder) => app.Sync.Items.First(b => b.ServerFolder == serverFolder);
+        internal static Addon Addon(App app, string serverFolder) => app.Sync.Items.First(b => b.ServerFolder == serverFolder);
     }
 
     public class MainWindowTests
     {
-        // Job 8: "Durchsuchen" for the game folder keeps a folder with the game files in the profile; the next start takes it.
+        // "Durchsuchen" for the game folder keeps a folder with the game files in the profile; the next start takes it.
         [Fact]
         public void GameFolderIsSavedAndRestored()
         {
@@ -90,7 +90,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 8, refused: a folder without arma3.exe leaves "Verbinden" and the shortcut disabled.
+        // A folder without arma3.exe leaves "Verbinden" and the shortcut disabled.
         [Fact]
         public void GameFolderWithoutTheGameIsRefused()
         {
@@ -110,7 +110,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 9: "Durchsuchen" for TeamSpeak keeps a folder with ts3client in the profile.
+        // "Durchsuchen" for TeamSpeak keeps a folder with ts3client in the profile.
         [Fact]
         public void TeamSpeakFolderIsSaved()
         {
@@ -129,7 +129,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 9, refused: a folder without ts3client gives text 19 and the balloon tip (text 20) at the path box.
+        // A folder without ts3client gives text 19 and the balloon tip (text 20) at the path box.
         [Fact]
         public void TeamSpeakFolderWithoutTheClientIsRefused()
         {
@@ -155,7 +155,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 10: "Verbinden" loads one row per addon with its files and folders; the button then reads "Spiel starten".
+        // "Verbinden" loads one row per addon with its files and folders; the button then reads "Spiel starten".
         [Fact]
         public void ConnectLoadsTheAddons()
         {
@@ -166,7 +166,7 @@ namespace JustSyncArmA.Tests
                 using (var app = Steps.Connected(user))
                 {
                     Assert.Equal(new[] { "addon_ace", "addon_maps_a", "addon_maps_b", "addon_tfar" }, app.Sync.Items.Select(b => b.ServerFolder));
-                    B ace = Steps.Addon(app, "addon_ace");
+                    Addon ace = Steps.Addon(app, "addon_ace");
                     Assert.Equal("ace", ace.NameLabel.Text);
                     Assert.Equal("3.12.6", ace.VersionLabel.Text);
                     Assert.Equal(6, ace.Files.Count);
@@ -185,7 +185,7 @@ namespace JustSyncArmA.Tests
             run.WaitForExit();
         }
 
-        // Job 10: a checksum list with CRLF line ends and a final line end is read as with LF (the TeamSpeak package
+        // A checksum list with CRLF line ends and a final line end is read as with LF (the TeamSpeak package
         // is found, the hashes have 32 characters); an addon whose list is missing is reported (text 54) and loads no files.
         [Fact]
         public void ConnectReadsCrlfChecksumListsAndReportsAMissingOne()
@@ -205,7 +205,7 @@ namespace JustSyncArmA.Tests
                 user.Choose(server, user.Game, user.TeamSpeak);
                 using (var app = Steps.Connected(user))
                 {
-                    B ace = Steps.Addon(app, "addon_ace");
+                    Addon ace = Steps.Addon(app, "addon_ace");
                     Assert.Equal(6, ace.Files.Count);
                     Assert.All(ace.Files, file => Assert.Equal(32, file.Hash.Length));
                     Assert.True(Steps.Addon(app, "addon_tfar").IsPackage);
@@ -215,7 +215,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 11: the required addon stays checked and locked; of the two maps addons (group 50) only one stays selected.
+        // The required addon stays checked and locked; of the two maps addons (group 50) only one stays selected.
         [Fact]
         public void SelectionKeepsRequiredAddonsAndOneAddonPerGroup()
         {
@@ -225,7 +225,7 @@ namespace JustSyncArmA.Tests
                 user.Choose(server, user.Game, user.TeamSpeak);
                 using (var app = Steps.Connected(user))
                 {
-                    B ace = Steps.Addon(app, "addon_ace"), mapsA = Steps.Addon(app, "addon_maps_a"), mapsB = Steps.Addon(app, "addon_maps_b"), tfar = Steps.Addon(app, "addon_tfar");
+                    Addon ace = Steps.Addon(app, "addon_ace"), mapsA = Steps.Addon(app, "addon_maps_a"), mapsB = Steps.Addon(app, "addon_maps_b"), tfar = Steps.Addon(app, "addon_tfar");
                     Assert.True(ace.CheckBox.Checked && !ace.CheckBox.Enabled && ace.IsSelected);
                     app.Do(() => mapsA.CheckBox.Checked = true);
                     Assert.True(mapsA.IsSelected);
@@ -238,7 +238,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 11: without a TeamSpeak folder the addon with a TeamSpeak package is unchecked and locked (text 19).
+        // Without a TeamSpeak folder the addon with a TeamSpeak package is unchecked and locked (text 19).
         [Fact]
         public void TeamSpeakAddonNeedsTheTeamSpeakFolder()
         {
@@ -248,14 +248,14 @@ namespace JustSyncArmA.Tests
                 user.Choose(server, user.Game, null);
                 using (var app = Steps.Connected(user))
                 {
-                    B tfar = Steps.Addon(app, "addon_tfar");
+                    Addon tfar = Steps.Addon(app, "addon_tfar");
                     Assert.False(tfar.IsSelected || tfar.CheckBox.Checked || tfar.CheckBox.Enabled);
                     Assert.Contains(string.Format(app.Sync.Texts[19], "Teamspeak 3"), app.Messages);
                 }
             }
         }
 
-        // Job 12: "Separate Installation" makes the mods @mod + FolderSuffix ("_js").
+        // "Separate Installation" makes the mods @mod + FolderSuffix ("_js").
         [Fact]
         public void SeparateInstallationUsesTheSuffixedModFolders()
         {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace JustSyncArmA.Tests
 {
-    // Jobs 3-6 and 24 of start-up, run in the test process: the server chooser, deleting a configuration,
+    // Start-up in the test process: the server chooser, deleting a configuration,
     // the password dialog, the configuration update (newclientconfig) and a language file next to the exe.
     public class StartupJobTests
     {
@@ -32,7 +32,7 @@ namespace JustSyncArmA.Tests
         }
 
         // Selects the chooser's leaf with the given text; false while the chooser has no such leaf (yet).
-        private static bool Select(VC chooser, string displayName)
+        private static bool Select(ServerChooser chooser, string displayName)
         {
             var tree = Field<TreeView>(chooser, "configTreeView");
             TreeNode node = tree.Nodes.Cast<TreeNode>().SelectMany(group => group.Nodes.Cast<TreeNode>()).FirstOrDefault(leaf => leaf.Text == displayName);
@@ -45,7 +45,7 @@ namespace JustSyncArmA.Tests
 
         private static void Press(Form form, string button) => form.BeginInvoke(new MethodInvoker(() => Field<Button>(form, button).PerformClick()));
 
-        // Job 3: the chooser lists the servers of a file with two configurations; the one picked becomes current and is remembered.
+        // The chooser lists the servers of a file with two configurations; the one picked becomes current and is remembered.
         [Fact]
         public void ChooserTakesThePickedServerAndRemembersIt()
         {
@@ -58,7 +58,7 @@ namespace JustSyncArmA.Tests
                 {
                     app.Answer = form =>
                     {
-                        if (form is VC chooser)
+                        if (form is ServerChooser chooser)
                         {
                             if (!picked && Select(chooser, "JSA Second Server"))
                             {
@@ -79,7 +79,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 4: "Löschen" deletes a file with one configuration at once; a file with other configurations only after
+        // "Löschen" deletes a file with one configuration at once; a file with other configurations only after
         // the question (text 104) that names them. The chooser then offers what is left.
         [Fact]
         public void DeleteRemovesTheFileAfterAskingForItsOtherConfigurations()
@@ -96,7 +96,7 @@ namespace JustSyncArmA.Tests
                 {
                     app.Answer = form =>
                     {
-                        if (form is VC chooser)
+                        if (form is ServerChooser chooser)
                         {
                             if (step == 0 && Select(chooser, "JSA Single Server"))
                             {
@@ -136,7 +136,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 5: with a Password.txt the dialog opens; a wrong password shows "Falsches Passwort!", the right one lets start-up go on.
+        // With a Password.txt the dialog opens; a wrong password shows "Falsches Passwort!", the right one lets start-up go on.
         [Fact]
         public void PasswordDialogAcceptsOnlyTheRightPassword()
         {
@@ -184,7 +184,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 6: a newclientconfig that differs from the chosen file replaces it, and its configuration becomes current.
+        // A newclientconfig that differs from the chosen file replaces it, and its configuration becomes current.
         [Fact]
         public void ServedConfigurationReplacesTheChosenOne()
         {
@@ -204,7 +204,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 6, refused: a newclientconfig on a server outside DownloadServers is not fetched; "No" to the question
+        // A newclientconfig on a server outside DownloadServers is not fetched; "No" to the question
         // (text 90) goes on with the chosen file, without a restart.
         [Fact]
         public void ConfigurationOfAnotherServerIsNotFetched()
@@ -238,7 +238,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 24: a .lng file next to the exe ("<slot>=<text>" entries separated by '§') replaces the texts it names;
+        // A .lng file next to the exe ("<slot>=<text>" entries separated by '§') replaces the texts it names;
         // the translated connect button (slot 5) connects.
         [Fact]
         public void LanguageFileNextToTheProgramReplacesTexts()

@@ -5,7 +5,7 @@ namespace JustSyncArmA.Tests
 {
     public class StartupTests
     {
-        // Job 1: start-up reads the chosen server's configuration and shows its game name, paths and picture.
+        // Start-up reads the chosen server's configuration and shows its game name, paths and picture.
         [Fact]
         public void StartUpShowsTheChosenServer()
         {
@@ -25,7 +25,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 1: the one configuration file below the program's folder, here in a subfolder of it, is copied to the
+        // The one configuration file below the program's folder, here in a subfolder of it, is copied to the
         // app-data folder (text 40) and offered.
         [Fact]
         public void ConfigurationInASubfolderOfTheProgramIsCopied()

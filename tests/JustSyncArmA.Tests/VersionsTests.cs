@@ -8,12 +8,12 @@ using Xunit;
 
 namespace JustSyncArmA.Tests
 {
-    // Jobs 17 and 18: the versions dialog OC ("Updategröße") with the installed and current version per addon, the
+    // The versions dialog ("Updategröße") with the installed and current version per addon, the
     // update size, and its "Werkseinstellungen" button.
     public class VersionsTests
     {
-        private static T Get<T>(OC dialog, string name) =>
-            (T)typeof(OC).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+        private static T Get<T>(VersionsDialog dialog, string name) =>
+            (T)typeof(VersionsDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
 
         // An installed ace of the version before the server's: its jsa_version.txt, the unchanged mod.cpp and a
         // changed ace_main.pbo (the other files are missing).
@@ -27,17 +27,17 @@ namespace JustSyncArmA.Tests
         }
 
         // Start-up, Connect (the addon list), then "Updategröße"; returns the shown dialog.
-        private static OC OpenVersions(App app)
+        private static VersionsDialog OpenVersions(App app)
         {
             Assert.True(app.StartedUp());
             app.Click("Connect_Click");
             Assert.True(App.WaitFor(() => app.Field<Control>("versionsButton").Enabled));
-            OC dialog = null;
+            VersionsDialog dialog = null;
             app.Answer = form =>
             {
-                if (form is OC)
+                if (form is VersionsDialog)
                 {
-                    dialog = (OC)form;
+                    dialog = (VersionsDialog)form;
                     return true;
                 }
                 return false;
@@ -47,14 +47,14 @@ namespace JustSyncArmA.Tests
             return dialog;
         }
 
-        private static string[] Texts(App app, OC dialog, string labels)
+        private static string[] Texts(App app, VersionsDialog dialog, string labels)
         {
             string[] texts = null;
             app.Do(() => texts = Get<Label[]>(dialog, labels).Take(app.Sync.Items.Count).Select(l => l.Text).ToArray());
             return texts;
         }
 
-        // Job 17: per addon its name, the version installed (jsa_version.txt of its mod folder, else text 63) and the
+        // Per addon its name, the version installed (jsa_version.txt of its mod folder, else text 63) and the
         // server's version.
         [Fact]
         public void VersionsShowTheInstalledAndTheServersVersion()
@@ -66,7 +66,7 @@ namespace JustSyncArmA.Tests
                 InstallOldAce(user);
                 using (var app = new App(user))
                 {
-                    OC dialog = OpenVersions(app);
+                    VersionsDialog dialog = OpenVersions(app);
                     // the text fitting writes the rows back from tasks of its own
                     App.WaitFor(() => Texts(app, dialog, "addonLabels")[0] == "ace", 5);
                     Assert.Equal(new[] { "ace", "Maps A (optional)", "Maps B (optional)", "Task Force Radio" }, Texts(app, dialog, "addonLabels"));
@@ -78,7 +78,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 17: "Updategröße" scans the local files and sums per selected addon what is to be downloaded (the changed
+        // "Updategröße" scans the local files and sums per selected addon what is to be downloaded (the changed
         // and the missing files) and what to be copied; addons not selected show "0 B".
         [Fact]
         public void UpdateSizeOfAChangedAddonComesFromItsFiles()
@@ -90,13 +90,13 @@ namespace JustSyncArmA.Tests
                 InstallOldAce(user);
                 using (var app = new App(user))
                 {
-                    OC dialog = OpenVersions(app);
+                    VersionsDialog dialog = OpenVersions(app);
                     // QB.co (VD 5396) limits the parallel hash jobs; 0 makes every hash of GetDownloadTimes wait forever
                     Assert.True(app.Sync.co > 0, "QB.co is " + app.Sync.co + ": the size calculation would never end");
                     Button sizeButton = Get<Button>(dialog, "updateSizeButton");
                     app.Do(() => sizeButton.PerformClick());
                     Assert.True(App.WaitFor(() => sizeButton.Enabled, 30));
-                    B ace = app.Sync.Items[0];
+                    Addon ace = app.Sync.Items[0];
                     // ace_main.pbo (changed), ace_common.pbo, ace.bikey and the userconfig file (missing); mod.cpp is current
                     long missing = new[] { "@ace/addons/ace_main.pbo", "@ace/addons/ace_common.pbo", "@ace/keys/ace.bikey", "userconfig/ace/ace_clientside_config.hpp" }
                         .Sum(f => new FileInfo(server.Www("jsa/addon_ace/" + f)).Length);
@@ -112,7 +112,7 @@ namespace JustSyncArmA.Tests
             }
         }
 
-        // Job 18: "Werkseinstellungen" deletes the user profile and confirms (text 89); the next start asks again.
+        // "Werkseinstellungen" deletes the user profile and confirms (text 89); the next start asks again.
         [Fact]
         public void ResetDeletesTheUserProfile()
         {
@@ -123,7 +123,7 @@ namespace JustSyncArmA.Tests
                 string profile = Path.Combine(user.AppData, "Userprofile", "Userprofile.conf");
                 using (var app = new App(user))
                 {
-                    OC dialog = OpenVersions(app);
+                    VersionsDialog dialog = OpenVersions(app);
                     app.Do(() => Get<Button>(dialog, "userconfigResetButton").PerformClick());
                     Assert.False(File.Exists(profile));
                     Assert.True(App.WaitFor(() => app.Messages.Count > 0, 10));

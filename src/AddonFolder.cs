@@ -6,7 +6,7 @@ namespace A
 {
 	// One folder of an addon (relative to the game root, e.g. "\@ace\addons") with the files listed
 	// for it; as a top-level folder (B.ModFolders) it stands for the @mod folder itself.
-	internal sealed class C
+	internal sealed class AddonFolder
 	{
 		// Folder as listed on the server (key)
 		public string Folder
@@ -64,7 +64,7 @@ namespace A
 
 		private object syncRoot;
 
-		internal C(QB owner, string folder, string localFolder, FileDescriptorInt firstFile)
+		internal AddonFolder(QB owner, string folder, string localFolder, FileDescriptorInt firstFile)
 		{
 			this.owner = owner;
 			this.folder = folder;

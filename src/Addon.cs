@@ -6,9 +6,9 @@ using MetroFramework.Controls;
 
 namespace A
 {
-	// One addon of the selected server: a 5-line block of the addon list (JC.LoadAddons) and its row
+	// One addon of the selected server: a 5-line block of the addon list (MainWindow.LoadAddons) and its row
 	// in the main window (check box, name, version, progress bar).
-	internal sealed class B
+	internal sealed class Addon
 	{
 		public MetroCheckBox CheckBox
 		{
@@ -127,7 +127,7 @@ namespace A
 		}
 
 		// Every folder of the addon
-		public List<C> Folders
+		public List<AddonFolder> Folders
 		{
 			get
 			{
@@ -136,7 +136,7 @@ namespace A
 		}
 
 		// Top-level @mod folders of the addon
-		public List<C> ModFolders
+		public List<AddonFolder> ModFolders
 		{
 			get
 			{
@@ -145,7 +145,7 @@ namespace A
 		}
 
 		// TeamSpeak plug-in package (32/64 bit)
-		public CD Package
+		public PluginPackage Package
 		{
 			get
 			{
@@ -181,7 +181,7 @@ namespace A
 		}
 
 		// Two packages may be listed (32 and 64 bit); the one that fits the operating system is kept
-		public bool SetPackage(CD package)
+		public bool SetPackage(PluginPackage package)
 		{
 			string bitness = Environment.Is64BitOperatingSystem ? "64Bit" : "32Bit";
 			lock (this.syncRoot)
@@ -195,7 +195,7 @@ namespace A
 			return true;
 		}
 
-		public bool AddFolder(C folder)
+		public bool AddFolder(AddonFolder folder)
 		{
 			lock (this.syncRoot)
 			{
@@ -204,7 +204,7 @@ namespace A
 			return true;
 		}
 
-		public bool AddModFolder(C folder)
+		public bool AddModFolder(AddonFolder folder)
 		{
 			lock (this.syncRoot)
 			{
@@ -265,11 +265,11 @@ namespace A
 
 		private List<FileDescriptorInt> files;
 
-		private List<C> folders;
+		private List<AddonFolder> folders;
 
-		private List<C> modFolders;
+		private List<AddonFolder> modFolders;
 
-		private CD package;
+		private PluginPackage package;
 
 		private long downloadSize;
 
@@ -277,7 +277,7 @@ namespace A
 
 		private object syncRoot;
 
-		internal B(QB owner, MetroCheckBox checkBox, MetroLabel nameLabel, MetroLabel versionLabel, MetroProgressBar progressBar, string name, string serverFolder, string version, bool isOptional, bool isPreselected, int group)
+		internal Addon(QB owner, MetroCheckBox checkBox, MetroLabel nameLabel, MetroLabel versionLabel, MetroProgressBar progressBar, string name, string serverFolder, string version, bool isOptional, bool isPreselected, int group)
 		{
 			this.owner = owner;
 			this.checkBox = checkBox;
@@ -292,8 +292,8 @@ namespace A
 			this.isSelected = isPreselected;
 			this.group = group;
 			this.files = new List<FileDescriptorInt>();
-			this.folders = new List<C>();
-			this.modFolders = new List<C>();
+			this.folders = new List<AddonFolder>();
+			this.modFolders = new List<AddonFolder>();
 			this.syncRoot = new object();
 			if (this.IsRequired)
 			{

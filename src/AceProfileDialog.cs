@@ -14,7 +14,7 @@ using MetroFramework.Forms;
 
 namespace A
 {
-	public partial class PC : MetroForm
+	public partial class AceProfileDialog : MetroForm
 	{
 		private QB owner;
 		private List<string> profiles;
@@ -29,7 +29,7 @@ namespace A
 		private MetroLabel titleLabel;
 		private MetroComboBox profileComboBox;
 
-		internal PC(QB owner)
+		internal AceProfileDialog(QB owner)
 		{
 			this.owner = owner;
 			this.profiles = new List<string>();

@@ -1,6 +1,6 @@
 namespace A
 {
-	public class YC
+	public class ObsoleteFilesDialog
 		: MetroFramework.Forms.MetroForm
 	{
 		private QB config;
@@ -19,7 +19,7 @@ namespace A
 		private System.Windows.Forms.ImageList ioImageList;
 		private System.Windows.Forms.Label questionLabel;
 
-		internal YC(QB config, System.Collections.Generic.List<string> files)
+		internal ObsoleteFilesDialog(QB config, System.Collections.Generic.List<string> files)
 		{
 			this.config = config;
 			this.files = files;
@@ -121,7 +121,7 @@ namespace A
 									fileArgs[VD.A(49496)] = currentNodes;
 									fileArgs[VD.A(49500)] = parts[partIndex];
 									fileArgs[VD.A(49504)] = (object)VD.A(49508);
-									VE.B(this, new YC.XC(this.AddNode), fileArgs);
+									VE.B(this, new ObsoleteFilesDialog.AddNodeCallback(this.AddNode), fileArgs);
 								}
 								else
 								{
@@ -129,7 +129,7 @@ namespace A
 									folderArgs[VD.A(49516)] = currentNodes;
 									folderArgs[VD.A(49520)] = parts[partIndex];
 									folderArgs[VD.A(49524)] = (object)VD.A(49528);
-									VE.B(this, new YC.XC(this.AddNode), folderArgs);
+									VE.B(this, new ObsoleteFilesDialog.AddNodeCallback(this.AddNode), folderArgs);
 								}
 							}
 							else
@@ -727,7 +727,7 @@ namespace A
 				VV.A(addonFileView, new System.Windows.Forms.TreeViewEventHandler(this.AddonFileView_AfterCollapse));
 				UV.A(ioImageList, OBB.A(JQ.A(resources, "IOImageList.ImageStream")));
 				SV.A(ioImageList, TV.A());
-				// Class7.resx holds no IOImageList.ImageStream (the file and folder pictures): blank stand-ins carry the three keys
+				// ObsoleteFilesDialog.resx holds no IOImageList.ImageStream (the file and folder pictures): blank stand-ins carry the three keys
 				while (ioImageList.Images.Count < 3) { ioImageList.Images.Add(new System.Drawing.Bitmap(16, 16)); }
 				QV.A(RV.A(ioImageList), VD.A(49980), "File.png");
 				QV.A(RV.A(ioImageList), VD.A(49984), "Folder.png");
@@ -921,6 +921,6 @@ namespace A
 			}
 		}
 
-		protected delegate void XC(System.Windows.Forms.TreeNodeCollection treeNodes, string nodeText, int imageIndex);
+		protected delegate void AddNodeCallback(System.Windows.Forms.TreeNodeCollection treeNodes, string nodeText, int imageIndex);
 	}
 }

@@ -17,7 +17,7 @@ using File = System.IO.File;
 
 namespace A
 {
-  public class JC : MetroForm
+  public class MainWindow : MetroForm
   {
     private QB sync;
     private bool comPathSet;
@@ -126,7 +126,7 @@ namespace A
     private MetroButton createShortcutButton;
     private PictureBox pictureBox;
 
-    public JC()
+    public MainWindow()
     {
       this.addonCheckBoxes = new MetroCheckBox[20];
       this.addonNameLabels = new MetroLabel[20];
@@ -387,7 +387,7 @@ namespace A
     {
       try
       {
-        OC versionsDialog = new OC(this.sync);
+        VersionsDialog versionsDialog = new VersionsDialog(this.sync);
         versionsDialog.MinimizeBox = false;
         versionsDialog.TopMost = true;
         DialogResult dialogResult = versionsDialog.ShowDialog();
@@ -490,7 +490,7 @@ namespace A
             bool.TryParse(array[i + 1], out preselected);
             int.TryParse(array[i + 3], out group);
           }
-          this.sync.Items.Add(new B(this.sync, this.addonCheckBoxes[index], this.addonNameLabels[index], this.addonVersionLabels[index], this.addonProgressBars[index], array[i + 2], array[i], array[i + 4], optional, preselected, group));
+          this.sync.Items.Add(new Addon(this.sync, this.addonCheckBoxes[index], this.addonNameLabels[index], this.addonVersionLabels[index], this.addonProgressBars[index], array[i + 2], array[i], array[i + 4], optional, preselected, group));
         }
         i++;
       }
@@ -581,7 +581,7 @@ namespace A
         }
         else if (!this.sync.HasWriteAccess || MessageBox.Show(this, this.sync.Texts[33], string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
         {
-          Form8 startDialog = new Form8(this.sync);
+          GameStartDialog startDialog = new GameStartDialog(this.sync);
           startDialog.MinimizeBox = false;
           startDialog.TopMost = true;
           startDialog.isvalid = false;
@@ -643,7 +643,7 @@ namespace A
             {
               if (this.sync.Items[addonIndex].IsSelected && this.sync.Items[addonIndex].ModFolders.Count > 0)
               {
-                B addon = this.sync.Items[addonIndex];
+                Addon addon = this.sync.Items[addonIndex];
                 ParallelOptions options = new ParallelOptions();
                 options.MaxDegreeOfParallelism = addon.ModFolders.Count;
                 Parallel.For(0, addon.ModFolders.Count, options, delegate(int folderIndex)
@@ -722,7 +722,7 @@ namespace A
     {
       try
       {
-        Form8 startDialog = new Form8(this.sync);
+        GameStartDialog startDialog = new GameStartDialog(this.sync);
         startDialog.MinimizeBox = false;
         startDialog.TopMost = true;
         startDialog.isvalid = false;
@@ -777,7 +777,7 @@ namespace A
           {
             if (this.sync.Items[addonIndex].IsSelected && this.sync.Items[addonIndex].ModFolders.Count > 0)
             {
-              B addon = this.sync.Items[addonIndex];
+              Addon addon = this.sync.Items[addonIndex];
               ParallelOptions options = new ParallelOptions();
               options.MaxDegreeOfParallelism = addon.ModFolders.Count;
               Parallel.For(0, addon.ModFolders.Count, options, delegate(int folderIndex)
@@ -1266,7 +1266,7 @@ namespace A
     private void InitializeComponent()
     {
       this.components = new Container();
-      ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(JC));
+      ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(MainWindow));
       comPathText = new TextBox();
       gamePathText = new TextBox();
       styleManager = new MetroStyleManager(components);
@@ -2371,7 +2371,7 @@ namespace A
 
     private void ShowAddon(int index)
     {
-      B addon = this.sync.Items[index];
+      Addon addon = this.sync.Items[index];
       MetroLabel nameLabel = addon.NameLabel;
       nameLabel.Invoke(new Action<bool>(value => nameLabel.Visible = value), new object[] { true });
       nameLabel.Invoke(new Action<string>(value => nameLabel.Text = value), new object[] { addon.Name });
@@ -2387,7 +2387,7 @@ namespace A
 
     private void DownloadChecksums(int index)
     {
-      B addon = this.sync.Items[index];
+      Addon addon = this.sync.Items[index];
       DirectoryInfo directory = Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder);
       FileDescriptor download = new FileDescriptor(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, "MD5.7z");
       download.Url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/MD5.7z";
@@ -2401,7 +2401,7 @@ namespace A
 
     private void ParseChecksums(int index)
     {
-      B addon = this.sync.Items[index];
+      Addon addon = this.sync.Items[index];
       // DownloadChecksums has reported a list that could not be downloaded: the addon gets no files
       if (!File.Exists(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder + "\\MD5.txt"))
       {
@@ -2492,7 +2492,7 @@ namespace A
 
     private void ProcessFile(int addonIndex, List<string[]> files, List<string[]> archives, int fileIndex)
     {
-      B addon = this.sync.Items[addonIndex];
+      Addon addon = this.sync.Items[addonIndex];
       long size = long.Parse(files[fileIndex][2]);
       if (size < 524288000L)
       {
@@ -2522,16 +2522,16 @@ namespace A
 
     private void ProcessArchive(int addonIndex, List<string[]> archives, int archiveIndex)
     {
-      B addon = this.sync.Items[addonIndex];
+      Addon addon = this.sync.Items[addonIndex];
       string[] archive = archives[archiveIndex];
       if (string.Equals(archive[1], "TS332.j7z", StringComparison.OrdinalIgnoreCase) || string.Equals(archive[1], "Com32.j7z", StringComparison.OrdinalIgnoreCase))
       {
-        bool added = addon.SetPackage(new CD(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "32Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
+        bool added = addon.SetPackage(new PluginPackage(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "32Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
         return;
       }
       if (string.Equals(archive[1], "TS364.j7z", StringComparison.OrdinalIgnoreCase) || string.Equals(archive[1], "Com64.j7z", StringComparison.OrdinalIgnoreCase))
       {
-        bool added = addon.SetPackage(new CD(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "64Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
+        bool added = addon.SetPackage(new PluginPackage(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "64Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
       }
     }
 
@@ -2543,7 +2543,7 @@ namespace A
       {
         if (string.Equals(archive[0], file[0]))
         {
-          B addon = this.sync.Items[addonIndex];
+          Addon addon = this.sync.Items[addonIndex];
           string url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + this.sync.RestoreSanitizedText((file[0] + "/" + file[1]).Replace("\\", "/"), true);
           string localPath = string.Concat(new string[]
           {
@@ -2562,7 +2562,7 @@ namespace A
 
     private void RegisterFolder(int addonIndex, int entryIndex, int part)
     {
-      B addon = this.sync.Items[addonIndex];
+      Addon addon = this.sync.Items[addonIndex];
       bool found = false;
       if (part != 0)
       {
@@ -2612,7 +2612,7 @@ namespace A
         {
           '\\'
         })[0];
-        bool registered = addon.AddModFolder(new C(this.sync, folder, localFolder, addon.Files[entryIndex]));
+        bool registered = addon.AddModFolder(new AddonFolder(this.sync, folder, localFolder, addon.Files[entryIndex]));
         return;
       }
       if (addon.Folders.Count > 0)
@@ -2631,7 +2631,7 @@ namespace A
       }
       if (!found)
       {
-        bool added = addon.AddFolder(new C(this.sync, ((FileDescriptor)addon.Files[entryIndex]).RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
+        bool added = addon.AddFolder(new AddonFolder(this.sync, ((FileDescriptor)addon.Files[entryIndex]).RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
       }
     }
 
@@ -2647,7 +2647,7 @@ namespace A
 
     private void LayoutAddon(int index)
     {
-      B addon = this.sync.Items[index];
+      Addon addon = this.sync.Items[index];
       MetroLabel nameLabel = addon.NameLabel;
       nameLabel.Invoke(new Action<string>(value => nameLabel.Text = value), new object[]
       {

@@ -9,7 +9,7 @@ namespace A
     using System.Drawing;
     using System.Windows.Forms;
 
-    public class QC : MetroForm
+    public class ProgressWindow : MetroForm
     {
         private QB startupInfo;
         private IContainer components;
@@ -20,7 +20,7 @@ namespace A
         private MetroLabel label2;
         private MetroProgressSpinner progressSpinner1;
 
-        internal QC(QB startup)
+        internal ProgressWindow(QB startup)
         {
             this.startupInfo = startup;
             this.InitializeComponent();
@@ -207,7 +207,7 @@ namespace A
             try
             {
                 this.components = new Container();
-                resources = new ComponentResourceManager(typeof(QC));
+                resources = new ComponentResourceManager(typeof(ProgressWindow));
                 this.timer1 = new System.Windows.Forms.Timer(this.components);
                 this.metroStyleManager1 = new MetroStyleManager(this.components);
                 this.metroStyleExtender1 = new MetroStyleExtender(this.components);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace A {
-    internal class DD : FileDescriptor {
+    internal class ConfigFile : FileDescriptor {
         // 引用
         private QB owner;
 
@@ -15,7 +15,7 @@ namespace A {
 
         private bool isValid;
 
-        internal DD(QB owner, string firstValue, string secondValue) : base(firstValue, secondValue) {
+        internal ConfigFile(QB owner, string firstValue, string secondValue) : base(firstValue, secondValue) {
             this.owner = owner;
             this.isValid = VD.A(52548) != 0;
             this.configs = new List<ServerConfig>();

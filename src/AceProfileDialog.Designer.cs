@@ -9,7 +9,7 @@ namespace A
     using System.Drawing;
     using System.Windows.Forms;
 
-    public partial class PC : MetroForm
+    public partial class AceProfileDialog : MetroForm
     {
         protected override void Dispose(bool disposing)
         {
@@ -38,7 +38,7 @@ namespace A
             try
             {
                 this.components = new Container();
-                resources = new ComponentResourceManager(typeof(PC));
+                resources = new ComponentResourceManager(typeof(AceProfileDialog));
                 this.nameTextBox = new TextBox();
                 this.styleManager = new MetroStyleManager(this.components);
                 this.styleExtender = new MetroStyleExtender(this.components);

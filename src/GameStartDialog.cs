@@ -10,7 +10,7 @@ using MetroFramework.Controls;
 
 namespace A
 {
-    public class Form8 : MetroForm
+    public class GameStartDialog : MetroForm
     {
         private QB _mainstuff;
         public bool UserSelectedArmADir;
@@ -35,7 +35,7 @@ namespace A
         private MetroButton CustomParameterAddButton;
         private MetroButton CustomParameterRemoveButton;
 
-        internal Form8(QB refmain)
+        internal GameStartDialog(QB refmain)
         {
             _mainstuff = refmain;
             CustomTextUsed = false;
@@ -470,7 +470,7 @@ namespace A
         private void InitializeComponent()
         {
             components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(Form8));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(GameStartDialog));
             metroStyleExtender = new MetroStyleExtender(components);
             metroStyleManager = new MetroStyleManager(components);
             CustomParameterLabel = new Label();

@@ -15,7 +15,7 @@ using MetroFramework.Forms;
 
 namespace A
 {
-    public class VC : MetroForm
+    public class ServerChooser : MetroForm
     {
         private QB settings;
         private bool switched;
@@ -30,7 +30,7 @@ namespace A
         private MetroButton deleteButton;
         private MetroLabel infoLabel;
 
-        internal VC(QB settings)
+        internal ServerChooser(QB settings)
         {
             this.settings = settings;
             switched = false;
@@ -109,7 +109,7 @@ namespace A
         {
             bool enabled = this.ApplyLanguage();
             TreeNode unassignedNode = LU.A(BU.A(this.configTreeView), this.settings.Texts[67]);
-            List<DD> descriptors = NU.A();
+            List<ConfigFile> descriptors = NU.A();
             string[] files = VG.A(this.settings.AppDataPath, "*.conf", SearchOption.AllDirectories);
             if (files.Length != 0)
             {
@@ -117,7 +117,7 @@ namespace A
                 parallelOptions.MaxDegreeOfParallelism = files.Length;
                 ParallelLoopResult parallelLoopResult = PG.A(0, files.Length, parallelOptions, new Action<int>(index =>
                 {
-                    DD descriptor = new DD(this.settings, WG.A(files[index]), DI.A(files[index]));
+                    ConfigFile descriptor = new ConfigFile(this.settings, WG.A(files[index]), DI.A(files[index]));
                     bool loaded = descriptor.Load();
                     if (!descriptor.HasErrors)
                     {
@@ -130,17 +130,17 @@ namespace A
                     descriptor.ComputeSignatures();
                 }));
             }
-            descriptors = Enumerable.ToList<DD>(Enumerable.OrderBy<DD, string>(descriptors, item => item.FileName));
+            descriptors = Enumerable.ToList<ConfigFile>(Enumerable.OrderBy<ConfigFile, string>(descriptors, item => item.FileName));
             for (int i = 0; i < IU.A(descriptors); i++)
             {
-                DD group = JU.A(descriptors, i);
+                ConfigFile group = JU.A(descriptors, i);
                 group.Configs = Enumerable.ToList<ServerConfig>(Enumerable.ThenBy<ServerConfig, string>(Enumerable.OrderBy<ServerConfig, string>(group.Configs, item => item.DisplayName), item => item.FileName));
                 if (GH.A(group.Configs) > 0)
                 {
                     for (int j = 0; j < GH.A(group.Configs); j++)
                     {
                         ServerConfig config = HH.A(group.Configs, j);
-                        if (!((DD)config).HasErrors)
+                        if (!((ConfigFile)config).HasErrors)
                         {
                             TreeNode parentNode = null;
                             if (SF.A(config.GroupName) > 0)
@@ -370,7 +370,7 @@ namespace A
         private void InitializeComponent()
         {
             components = ES.A();
-            ComponentResourceManager resources = DS.A(typeof(VC));
+            ComponentResourceManager resources = DS.A(typeof(ServerChooser));
             configTreeView = ZU.A();
             this.styleManager = BS.A(this.components);
             this.styleExtender = AS.A(this.components);

@@ -12,7 +12,7 @@ using MetroFramework.Controls;
 using MetroFramework.Forms;
 namespace A
 {
-    public class OC : MetroForm
+    public class VersionsDialog : MetroForm
     {
         private object lockObject;
         private QB core;
@@ -109,7 +109,7 @@ namespace A
         private MetroLabel label61;
         private MetroButton userconfigResetButton;
         private MetroLabel declarationLabel;
-        internal OC(QB core)
+        internal VersionsDialog(QB core)
         {
             this.core = core;
             this.lockObject = new object();
@@ -524,7 +524,7 @@ namespace A
         private void InitializeComponent()
         {
             this.components = new Container();
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OC));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(VersionsDialog));
             this.styleManager = new MetroStyleManager(this.components);
             this.styleExtender = new MetroStyleExtender(this.components);
             this.updateSizeButton = new MetroButton();

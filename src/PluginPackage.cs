@@ -1,12 +1,12 @@
 namespace A {
-    internal sealed class CD : FileDescriptor {
+    internal sealed class PluginPackage : FileDescriptor {
         // 游戏相关 ------------------------------
         // 游戏位数
         private string bitness;
 
         private long size;
 
-        internal CD(long id, string name, string displayName, string bitness, string firstValue,
+        internal PluginPackage(long id, string name, string displayName, string bitness, string firstValue,
                     string secondValue) :
             base(firstValue, secondValue) {
             this.fileSize = id;
