@@ -31,7 +31,7 @@ namespace A
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = System.Windows.Forms.MessageBox.Show("Class#6 Method#1:\n" + Logging.getErrorLogMsg(ex));
+                System.Windows.Forms.MessageBox.Show("Class#6 Method#1:\n" + ex.Message);
                 throw;
             }
             return result;
@@ -64,7 +64,7 @@ namespace A
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = System.Windows.Forms.MessageBox.Show("Class#6 Method#2:\n" + Logging.getErrorLogMsg(ex));
+                System.Windows.Forms.MessageBox.Show("Class#6 Method#2:\n" + ex.Message);
                 throw;
             }
             return result;
@@ -89,7 +89,7 @@ namespace A
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = System.Windows.Forms.MessageBox.Show("Class#6 Method#3:\n" + Logging.getErrorLogMsg(ex));
+                System.Windows.Forms.MessageBox.Show("Class#6 Method#3:\n" + ex.Message);
                 throw;
             }
         }
@@ -100,12 +100,12 @@ namespace A
             {
                 if (!this.success)
                 {
-                    Program.exit(0);
+                    Environment.Exit(0);
                 }
             }
             catch (Exception ex)
             {
-                DialogResult dialogResult = System.Windows.Forms.MessageBox.Show("Class#6 Method#5:\n" + Logging.getErrorLogMsg(ex));
+                System.Windows.Forms.MessageBox.Show("Class#6 Method#5:\n" + ex.Message);
                 throw;
             }
         }

@@ -13,11 +13,5 @@ namespace A
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainWindow());
         }
-
-        // Password.cs closes the program through Program.exit when the dialog ends without the right password.
-        internal static void exit(int exitCode)
-        {
-            Environment.Exit(exitCode);
-        }
     }
 }

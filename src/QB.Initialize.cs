@@ -601,7 +601,7 @@ namespace A
             }
             catch (Exception ex)
             {
-                ErrorLog.Write(ex, new object[]
+                QE.A(ex, new object[]
                 {
                     this,
                     owner,

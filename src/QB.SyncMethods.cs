@@ -40,7 +40,7 @@ namespace A
 					return PathToText;
 				}
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, PathToText, RestoreInvalidChars, Index1, Index2); throw; }
+			catch (Exception ex) { QE.A(ex, this, PathToText, RestoreInvalidChars, Index1, Index2); throw; }
 		}
 
 		// Computes MD5 from string
@@ -54,7 +54,7 @@ namespace A
 				Hash = MD5.Create().ComputeHash(Buffer);
 				return BitConverter.ToString(Hash).Replace("-", string.Empty).ToLower(CultureInfo.InvariantCulture);
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, StringToHash, Buffer, Hash); throw; }
+			catch (Exception ex) { QE.A(ex, this, StringToHash, Buffer, Hash); throw; }
 		}
 
 		// Computes MD5 from binary
@@ -69,7 +69,7 @@ namespace A
 				FStream.Close();
 				return BitConverter.ToString(Hash).Replace("-", string.Empty).ToLower(CultureInfo.InvariantCulture);
 			}
-			catch (Exception ex) { if (FStream != null) { FStream.Close(); } Main_CS.DetectPreRelease(ex, this, FilePath, FStream, Hash); throw; }
+			catch (Exception ex) { if (FStream != null) { FStream.Close(); } QE.A(ex, this, FilePath, FStream, Hash); throw; }
 		}
 
 		public string SanitizePath(string PathToSanitize)
@@ -78,7 +78,7 @@ namespace A
 			{
 				return PathToSanitize.Replace("\\", string.Empty).Replace("/", string.Empty).Replace(":", string.Empty).Replace("*", string.Empty).Replace("?", string.Empty).Replace('"', '\'').Replace("<", string.Empty).Replace(">", string.Empty).Replace("|", string.Empty);
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, PathToSanitize); throw; }
+			catch (Exception ex) { QE.A(ex, this, PathToSanitize); throw; }
 		}
 
 		public string[] SanitizeInvalidCharachtersInPath(string[] PathParts)
@@ -93,7 +93,7 @@ namespace A
 				}
 				return PathParts;
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, PathParts, Index); throw; }
+			catch (Exception ex) { QE.A(ex, this, PathParts, Index); throw; }
 		}
 
 		private static string StripQuotes(string Value)
@@ -165,7 +165,7 @@ namespace A
 				}
 				CopyLocalFile(File);
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, Buffer, SourceStream, TargetStream, BytesRead, FileInformation); throw; }
+			catch (Exception ex) { QE.A(ex, this, File, Buffer, SourceStream, TargetStream, BytesRead, FileInformation); throw; }
 		}
 #endregion
 
@@ -181,7 +181,7 @@ namespace A
 				NewClient = new WebClient();
 				NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", AssemblyVersionText));
 				NewClient.Headers.Add("Accept", "*/*");
-				NewClient.Proxy = ProxySettings.Proxy;
+				NewClient.Proxy = WebRequest.DefaultWebProxy;
 
 				try
 				{
@@ -214,7 +214,7 @@ namespace A
 				}
 				return false;
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, NewClient, FileInformation, ReturnValue); throw; }
+			catch (Exception ex) { QE.A(ex, this, File, NewClient, FileInformation, ReturnValue); throw; }
 		}
 #endregion
 
@@ -244,7 +244,7 @@ namespace A
 					NewClient = new WebClient();
 					NewClient.Headers.Add("User-Agent", string.Format("JustSyncArmA Version: {0}", AssemblyVersionText));
 					NewClient.Headers.Add("Accept", "*/*");
-					NewClient.Proxy = ProxySettings.Proxy;
+					NewClient.Proxy = WebRequest.DefaultWebProxy;
 
 					if (IsTestingSpeed == false)
 					{
@@ -369,24 +369,24 @@ namespace A
 					ex = ex2;
 					if (IsTestingSpeed)
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + Node.Url);
+						MessageBox.Show(ex.Message + "\n" + Node.Url);
 					}
 					else if (File.ExpectedSize < 1048576 || IsDeltaDownload && File.ExpectedSize < 5242880)
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.Url);
+						MessageBox.Show(ex.Message + "\n" + File.Url);
 					}
 					else if (IsDeltaDownload && File.ExpectedSize > 5242880)
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.PatchUrl);
+						MessageBox.Show(ex.Message + "\n" + File.PatchUrl);
 					}
 					else
 					{
-						var WindowResult = MessageBox.Show(ex.Walk() + "\n" + File.ArchiveUrl);
+						MessageBox.Show(ex.Message + "\n" + File.ArchiveUrl);
 					}
 					throw;
 				}
 			}
-			catch (Exception ex3) { Main_CS.DetectPreRelease(ex3, this, File, Node, IsTestingSpeed, IsDeltaDownload, NewClient, RequiredMemory, FilePath, ReDownload, ExtractionProcessInfo, ExtractionProcess, FileInformation, ex); throw; }
+			catch (Exception ex3) { QE.A(ex3, this, File, Node, IsTestingSpeed, IsDeltaDownload, NewClient, RequiredMemory, FilePath, ReDownload, ExtractionProcessInfo, ExtractionProcess, FileInformation, ex); throw; }
 		}
 
 
@@ -408,7 +408,7 @@ namespace A
 					}
 				}
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, sender, e, File, NewValue); throw; }
+			catch (Exception ex) { QE.A(ex, this, sender, e, File, NewValue); throw; }
 		}
 
 		private void HandlerProgressChanged(DownloadProgressChangedEventArgs e, FileDescriptorInt File, PluginPackage Node, bool IsTestingSpeed)
@@ -434,7 +434,7 @@ namespace A
 				}
 				File.DownloadedBytes = NewValue;
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, e, File, Node, IsTestingSpeed, NewValueTestSpeed, NewValue); throw; }
+			catch (Exception ex) { QE.A(ex, this, e, File, Node, IsTestingSpeed, NewValueTestSpeed, NewValue); throw; }
 		}
 
 		private void HandlerDownloadCompleted(System.ComponentModel.AsyncCompletedEventArgs e, FileDescriptorInt File, PluginPackage Node, bool IsTestingSpeed)
@@ -493,7 +493,7 @@ namespace A
 				}
 				DownloadFile(File, Node, IsTestingSpeed, false);
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, File, Node, IsTestingSpeed); throw; }
+			catch (Exception ex) { QE.A(ex, this, File, Node, IsTestingSpeed); throw; }
 		}
 #endregion
 
@@ -566,7 +566,7 @@ namespace A
 				catch { }
 				return false;
 			}
-			catch (Exception ex) { Main_CS.DetectPreRelease(ex, this, SpeedTestDirectory, SpeedTestPath, SpeedTestResult, Randomizer, Counter, Speed, FStream, Buffer); throw; }
+			catch (Exception ex) { QE.A(ex, this, SpeedTestDirectory, SpeedTestPath, SpeedTestResult, Randomizer, Counter, Speed, FStream, Buffer); throw; }
 		}
 #endregion
 	}
