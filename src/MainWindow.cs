@@ -1185,7 +1185,7 @@ namespace A
         this.addonProgressBars[17] = this.progressBar18;
         this.addonProgressBars[18] = this.progressBar19;
         this.addonProgressBars[19] = this.progressBar20;
-        bool visible = this.sync.Initialize((Form)this);
+        bool visible = this.sync.Initialize(this);
         bool translated = this.ApplyTranslations();
         this.UpdateLayoutTexts();
         this.separateInstall.Text = string.Format(this.sync.Texts[3], this.sync.CurrentConfig.FolderSuffix);
@@ -2393,7 +2393,7 @@ namespace A
       download.Url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/MD5.7z";
       if (this.sync.DownloadFile(download))
       {
-        bool extracted = this.sync.ExtractArchive(download.AbsolutePath, download.AbsolutePath, (FileDescriptorInt)null, true, false);
+        bool extracted = this.sync.ExtractArchive(download.AbsolutePath, download.AbsolutePath, null, true, false);
         return;
       }
       DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[54], download.Url));
@@ -2573,7 +2573,7 @@ namespace A
       }
       else
       {
-        if (!((FileDescriptor)addon.Files[entryIndex]).RelativePath.StartsWith("\\"))
+        if (!addon.Files[entryIndex].RelativePath.StartsWith("\\"))
         {
           return;
         }
@@ -2582,7 +2582,7 @@ namespace A
           int num = 0;
           while (num < addon.ModFolders.Count)
           {
-            if (string.Equals(addon.ModFolders[num].Folder, ((FileDescriptor)addon.Files[entryIndex]).RelativePath.Substring(1).Split(new char[]
+            if (string.Equals(addon.ModFolders[num].Folder, addon.Files[entryIndex].RelativePath.Substring(1).Split(new char[]
             {
               '\\'
             })[0]))
@@ -2597,14 +2597,14 @@ namespace A
         {
           return;
         }
-        if (string.Equals(((FileDescriptor)addon.Files[entryIndex]).RelativePath.Substring(1).Split(new char[]
+        if (string.Equals(addon.Files[entryIndex].RelativePath.Substring(1).Split(new char[]
         {
           '\\'
         })[0], "userconfig", StringComparison.OrdinalIgnoreCase))
         {
           return;
         }
-        string folder = ((FileDescriptor)addon.Files[entryIndex]).RelativePath.Substring(1).Split(new char[]
+        string folder = addon.Files[entryIndex].RelativePath.Substring(1).Split(new char[]
         {
           '\\'
         })[0];
@@ -2620,7 +2620,7 @@ namespace A
         int num2 = 0;
         while (num2 < addon.Folders.Count)
         {
-          if (string.Equals(addon.Folders[num2].Folder, ((FileDescriptor)addon.Files[entryIndex]).RelativePath, StringComparison.OrdinalIgnoreCase))
+          if (string.Equals(addon.Folders[num2].Folder, addon.Files[entryIndex].RelativePath, StringComparison.OrdinalIgnoreCase))
           {
             bool merged = addon.Folders[num2].AddFile(addon.Files[entryIndex]);
             found = true;
@@ -2631,7 +2631,7 @@ namespace A
       }
       if (!found)
       {
-        bool added = addon.AddFolder(new AddonFolder(this.sync, ((FileDescriptor)addon.Files[entryIndex]).RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
+        bool added = addon.AddFolder(new AddonFolder(this.sync, addon.Files[entryIndex].RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
       }
     }
 
@@ -2651,12 +2651,12 @@ namespace A
       MetroLabel nameLabel = addon.NameLabel;
       nameLabel.Invoke(new Action<string>(value => nameLabel.Text = value), new object[]
       {
-        this.sync.FitText(addon.NameLabel, (MetroButton)null, addon.VersionLabel.Location.X - addon.NameLabel.Location.X - 10, false)
+        this.sync.FitText(addon.NameLabel, null, addon.VersionLabel.Location.X - addon.NameLabel.Location.X - 10, false)
       });
       MetroLabel versionLabel = addon.VersionLabel;
       versionLabel.Invoke(new Action<string>(value => versionLabel.Text = value), new object[]
       {
-        this.sync.FitText(addon.VersionLabel, (MetroButton)null, this.Size.Width - addon.VersionLabel.Location.X, false)
+        this.sync.FitText(addon.VersionLabel, null, this.Size.Width - addon.VersionLabel.Location.X, false)
       });
       if (addon.NameLabel.FontSize == MetroLabelSize.Small)
       {
@@ -2698,8 +2698,8 @@ namespace A
       });
       if (selected > 0)
       {
-        bool downloaded = this.sync.CheckUserconfig((Form)this);
-        bool installed = this.sync.ScanLocalFiles((Form)this);
+        bool downloaded = this.sync.CheckUserconfig(this);
+        bool installed = this.sync.ScanLocalFiles(this);
         bool finished = this.sync.Synchronize(this.installButton);
         this.installButton.Invoke(new Action<bool>(value => this.installButton.Enabled = value), new object[] { true });
         this.connectButton.Invoke(new Action<bool>(value => this.connectButton.Enabled = value), new object[] { true });

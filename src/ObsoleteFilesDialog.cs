@@ -556,7 +556,7 @@ namespace A
 					while (fileIndex < HF.A(files))
 					{
 						object[] deleteArgs = ZZ.A(VD.A(49840));
-						deleteArgs[VD.A(49844)] = (object)(AU.A(BU.A(addonFileView)) + fileIndex + VD.A(49848));
+						deleteArgs[VD.A(49844)] = AU.A(BU.A(addonFileView)) + fileIndex + VD.A(49848);
 						VE.A(progressBar, new System.Action<int>(SetDeleteProgress), deleteArgs);
 						try
 						{
@@ -572,7 +572,7 @@ namespace A
 					while (folderIndex < HF.A(files))
 					{
 						object[] cleanupArgs = ZZ.A(VD.A(49860));
-						cleanupArgs[VD.A(49864)] = (object)(AU.A(BU.A(addonFileView)) + HF.A(files) + folderIndex + VD.A(49868));
+						cleanupArgs[VD.A(49864)] = AU.A(BU.A(addonFileView)) + HF.A(files) + folderIndex + VD.A(49868);
 						VE.A(progressBar, new System.Action<int>(SetCleanupProgress), cleanupArgs);
 						if (HI.A(WG.A(KF.A(files, folderIndex))))
 						{

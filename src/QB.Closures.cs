@@ -48,7 +48,7 @@ namespace A
             {
                 try
                 {
-                    if(!((ConfigFile)HH.A(this.sd.Configs, A)).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
+                    if(!HH.A(this.sd.Configs, A).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
                 }
                 catch(Exception on)
                 {
@@ -170,7 +170,7 @@ namespace A
                     QG.A(auw, UJ.A(this.ss.Items));
                     ParallelLoopResult ava = PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
                     {
-                        try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); ((FileDescriptor)OF.A(JX.A(this.sr, e.tf).Items, by)).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
+                        try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = OF.A(JX.A(this.sr, e.tf).Items, by).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); OF.A(JX.A(this.sr, e.tf).Items, by).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
                         catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @is = this.ss.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
                     }
                     else if(JX.A(this.sr, e.tf).Counter > VD.A(53160)) { try { @or = JI.A(JX.A(this.sr, e.tf).Source); ZK.A(LL.A(JX.A(this.sr, e.tf).Source, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @add = this.ss.syncRoot; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(@and) { AF.A(@add); } } } } }
@@ -193,7 +193,7 @@ namespace A
 
                 try
                 {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = (int)CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, (int)CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
                 }
                 catch(Exception auz)
                 {
@@ -337,7 +337,7 @@ namespace A
                     e = new QB.y();
                     e.tr = this;
                     e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = (int)CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, (int)CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
                 }
                 catch(Exception avh)
                 {
@@ -611,7 +611,7 @@ namespace A
             {
                 try
                 {
-                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), (PluginPackage)null, VD.A(53332) != 0, VD.A(53336) != 0);
+                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), null, VD.A(53332) != 0, VD.A(53336) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -629,7 +629,7 @@ namespace A
             {
                 try
                 {
-                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), (PluginPackage)null, VD.A(53340) != 0, VD.A(53344) != 0);
+                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), null, VD.A(53340) != 0, VD.A(53344) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -647,7 +647,7 @@ namespace A
             {
                 try
                 {
-                    this.uk.ti.tx.DownloadFile((FileDescriptorInt)null, FK.A(this.uk.ti.tx.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
+                    this.uk.ti.tx.DownloadFile(null, FK.A(this.uk.ti.tx.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
                 }
                 catch(Exception @do)
                 {

@@ -140,7 +140,7 @@ namespace A
                     for (int j = 0; j < GH.A(group.Configs); j++)
                     {
                         ServerConfig config = HH.A(group.Configs, j);
-                        if (!((ConfigFile)config).HasErrors)
+                        if (!config.HasErrors)
                         {
                             TreeNode parentNode = null;
                             if (SF.A(config.GroupName) > 0)

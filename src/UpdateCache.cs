@@ -636,7 +636,7 @@ namespace A
 			char[] separators = BAB.A(separatorCount);
 			separators[separatorSlot] = (char)separator;
 
-			return ZF.A(owner.AppDataPath, "\\UpdateCache\\", owner.ComputeStringMD5(SJ.A(NF.A(owner.CurrentConfig.FileName, separators)[partIndex], (object)owner.CurrentConfig.Id)), ".txt");
+			return ZF.A(owner.AppDataPath, "\\UpdateCache\\", owner.ComputeStringMD5(SJ.A(NF.A(owner.CurrentConfig.FileName, separators)[partIndex], owner.CurrentConfig.Id)), ".txt");
 		}
 
 		public void atj()
