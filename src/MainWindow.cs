@@ -176,7 +176,7 @@ namespace A
               {
                 this.sync.Items[num].IsSelected = false;
                 this.sync.Items[num].CheckBox.Checked = false;
-                DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
+                MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
                 ToolTip toolTipForm = new ToolTip();
                 toolTipForm.IsBalloon = true;
                 toolTipForm.UseAnimation = true;
@@ -282,7 +282,7 @@ namespace A
         if (dialogResult == DialogResult.OK)
         {
           this.sync.UserProfile.SelectedGamePath = folderBrowserDialog.SelectedPath;
-          bool saved = this.sync.UserProfile.Save();
+          this.sync.UserProfile.Save();
           this.sync.GameDirectory = folderBrowserDialog.SelectedPath;
           this.gamePathText.Text = folderBrowserDialog.SelectedPath;
           int num = 0;
@@ -302,7 +302,7 @@ namespace A
               }
               catch
               {
-                DialogResult writeResult = MessageBox.Show(this.sync.Texts[25]);
+                MessageBox.Show(this.sync.Texts[25]);
               }
               num++;
               continue;
@@ -351,7 +351,7 @@ namespace A
           if (File.Exists(selectedPath + "\\" + this.sync.CurrentConfig.ComExecutables[0]) || File.Exists(selectedPath + "\\" + this.sync.CurrentConfig.ComExecutables[1]))
           {
             this.sync.UserProfile.SelectedComPath = selectedPath;
-            bool saved = this.sync.UserProfile.Save();
+            this.sync.UserProfile.Save();
             this.comPathSet = true;
             this.installButton.Enabled = true;
             this.sync.ComPath = selectedPath;
@@ -361,7 +361,7 @@ namespace A
             this.comPathSet = false;
             this.installButton.Enabled = false;
             this.comPathText.Text = string.Empty;
-            DialogResult errorResult = MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
+            MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
             ToolTip toolTipForm = new ToolTip();
             toolTipForm.IsBalloon = true;
             toolTipForm.UseAnimation = true;
@@ -482,7 +482,7 @@ namespace A
           }
           if (index >= this.addonCheckBoxes.Length || array.Length - 1 < i + 4 || array[i + 1].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase) || array[i + 4].StartsWith("addon", StringComparison.CurrentCultureIgnoreCase))
           {
-            DialogResult dialogResult = this.sync.ShowMessage(this.sync.Texts[29], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+            this.sync.ShowMessage(this.sync.Texts[29], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
             Environment.Exit(-1);
           }
           else if (!optional)
@@ -517,7 +517,7 @@ namespace A
       Parallel.For(0, this.sync.Items.Count, parseOptions, new Action<int>(this.ParseChecksums));
       this.connectButton.Invoke(new Action<string>(value => this.connectButton.Text = value), new object[] { this.sync.Texts[79] });
       this.UpdateLayoutTexts();
-      bool refreshed = this.sync.LoadUpdateCache();
+      this.sync.LoadUpdateCache();
       int num4 = 0;
       while (num4 < this.sync.Items.Count)
       {
@@ -527,7 +527,7 @@ namespace A
           MetroCheckBox checkBox = this.sync.Items[num4].CheckBox;
           checkBox.Invoke(new Action<bool>(value => checkBox.Checked = value), new object[] { false });
           checkBox.Invoke(new Action<bool>(value => checkBox.Enabled = value), new object[] { false });
-          DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
+          MessageBox.Show(string.Format(this.sync.Texts[19], this.sync.CurrentConfig.ComName));
         }
         num4++;
       }
@@ -576,7 +576,7 @@ namespace A
           {
             Directory.Delete(this.sync.TempPath + "JustSyncArmA", true);
           }
-          DirectoryInfo directoryInfo = Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA");
+          Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA");
           new Thread(new ThreadStart(this.LoadAddons)).Start();
         }
         else if (!this.sync.HasWriteAccess || MessageBox.Show(this, this.sync.Texts[33], string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
@@ -881,7 +881,7 @@ namespace A
             try
             {
               streamWriter.Close();
-              DialogResult savedResult = MessageBox.Show(this.sync.Texts[59]);
+              MessageBox.Show(this.sync.Texts[59]);
             }
             catch
             {
@@ -933,11 +933,11 @@ namespace A
                 File.Delete(this.sync.UserProfile.SelectedShortcutPath + "\\" + this.sync.CurrentConfig.ShortcutName + ".lnk");
               }
               wshShortcut.Save();
-              DialogResult dialogResult2 = MessageBox.Show(this.sync.Texts[49]);
+              MessageBox.Show(this.sync.Texts[49]);
             }
             catch
             {
-              DialogResult failedResult = MessageBox.Show(this.sync.Texts[25]);
+              MessageBox.Show(this.sync.Texts[25]);
             }
           }
         }
@@ -1085,11 +1085,11 @@ namespace A
           }
           else if (string.Equals(text, this.sync.AssemblyLocation))
           {
-            DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[105], this.sync.CurrentConfig.GameName));
+            MessageBox.Show(string.Format(this.sync.Texts[105], this.sync.CurrentConfig.GameName));
           }
           else
           {
-            DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[60], text));
+            MessageBox.Show(string.Format(this.sync.Texts[60], text));
           }
         }
       }
@@ -1104,7 +1104,7 @@ namespace A
     {
       try
       {
-        bool loaded = this.sync.LoadLanguage();
+        this.sync.LoadLanguage();
         this.addonCheckBoxes[0] = this.checkBox1;
         this.addonCheckBoxes[1] = this.checkBox2;
         this.addonCheckBoxes[2] = this.checkBox3;
@@ -1185,7 +1185,7 @@ namespace A
         this.addonProgressBars[17] = this.progressBar18;
         this.addonProgressBars[18] = this.progressBar19;
         this.addonProgressBars[19] = this.progressBar20;
-        bool visible = this.sync.Initialize(this);
+        this.sync.Initialize(this);
         bool translated = this.ApplyTranslations();
         this.UpdateLayoutTexts();
         this.separateInstall.Text = string.Format(this.sync.Texts[3], this.sync.CurrentConfig.FolderSuffix);
@@ -1248,7 +1248,7 @@ namespace A
 
     private void Restart_Click(object sender, EventArgs e)
     {
-      bool restarted = this.sync.Restart();
+      this.sync.Restart();
     }
 
     protected override void Dispose(bool disposing)
@@ -2388,15 +2388,15 @@ namespace A
     private void DownloadChecksums(int index)
     {
       Addon addon = this.sync.Items[index];
-      DirectoryInfo directory = Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder);
+      Directory.CreateDirectory(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder);
       FileDescriptor download = new FileDescriptor(this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, "MD5.7z");
       download.Url = this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/MD5.7z";
       if (this.sync.DownloadFile(download))
       {
-        bool extracted = this.sync.ExtractArchive(download.AbsolutePath, download.AbsolutePath, null, true, false);
+        this.sync.ExtractArchive(download.AbsolutePath, download.AbsolutePath, null, true, false);
         return;
       }
-      DialogResult dialogResult = MessageBox.Show(string.Format(this.sync.Texts[54], download.Url));
+      MessageBox.Show(string.Format(this.sync.Texts[54], download.Url));
     }
 
     private void ParseChecksums(int index)
@@ -2506,7 +2506,7 @@ namespace A
           "\\",
           files[fileIndex][1]
         });
-        bool added = addon.AddFile(new FileDescriptorInt(files[fileIndex][3], string.Empty, this.sync, size, 0L, url, localPath, files[fileIndex][0], files[fileIndex][1]));
+        addon.AddFile(new FileDescriptorInt(files[fileIndex][3], string.Empty, this.sync, size, 0L, url, localPath, files[fileIndex][0], files[fileIndex][1]));
         return;
       }
       if (archives.Count > 0)
@@ -2526,12 +2526,12 @@ namespace A
       string[] archive = archives[archiveIndex];
       if (string.Equals(archive[1], "TS332.j7z", StringComparison.OrdinalIgnoreCase) || string.Equals(archive[1], "Com32.j7z", StringComparison.OrdinalIgnoreCase))
       {
-        bool added = addon.SetPackage(new PluginPackage(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "32Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
+        addon.SetPackage(new PluginPackage(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "32Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
         return;
       }
       if (string.Equals(archive[1], "TS364.j7z", StringComparison.OrdinalIgnoreCase) || string.Equals(archive[1], "Com64.j7z", StringComparison.OrdinalIgnoreCase))
       {
-        bool added = addon.SetPackage(new PluginPackage(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "64Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
+        addon.SetPackage(new PluginPackage(long.Parse(archive[2]), archive[3], this.sync.CurrentConfig.SourceUrls[0] + addon.ServerFolder + "/" + archive[1], "64Bit", this.sync.TempPath + "JustSyncArmA\\" + addon.ServerFolder, archive[1]));
       }
     }
 
@@ -2555,7 +2555,7 @@ namespace A
             file[1],
             ".j7z"
           });
-          bool added = addon.AddFile(new FileDescriptorInt(file[3], archive[3], this.sync, size, long.Parse(archive[2]), url, localPath, file[0], file[1]));
+          addon.AddFile(new FileDescriptorInt(file[3], archive[3], this.sync, size, long.Parse(archive[2]), url, localPath, file[0], file[1]));
         }
       }
     }
@@ -2612,7 +2612,7 @@ namespace A
         {
           '\\'
         })[0];
-        bool registered = addon.AddModFolder(new AddonFolder(this.sync, folder, localFolder, addon.Files[entryIndex]));
+        addon.AddModFolder(new AddonFolder(this.sync, folder, localFolder, addon.Files[entryIndex]));
         return;
       }
       if (addon.Folders.Count > 0)
@@ -2622,7 +2622,7 @@ namespace A
         {
           if (string.Equals(addon.Folders[num2].Folder, addon.Files[entryIndex].RelativePath, StringComparison.OrdinalIgnoreCase))
           {
-            bool merged = addon.Folders[num2].AddFile(addon.Files[entryIndex]);
+            addon.Folders[num2].AddFile(addon.Files[entryIndex]);
             found = true;
             break;
           }
@@ -2631,7 +2631,7 @@ namespace A
       }
       if (!found)
       {
-        bool added = addon.AddFolder(new AddonFolder(this.sync, addon.Files[entryIndex].RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
+        addon.AddFolder(new AddonFolder(this.sync, addon.Files[entryIndex].RelativePath, addon.Files[entryIndex].NormalizedPath, addon.Files[entryIndex]));
       }
     }
 
@@ -2698,9 +2698,9 @@ namespace A
       });
       if (selected > 0)
       {
-        bool downloaded = this.sync.CheckUserconfig(this);
-        bool installed = this.sync.ScanLocalFiles(this);
-        bool finished = this.sync.Synchronize(this.installButton);
+        this.sync.CheckUserconfig(this);
+        this.sync.ScanLocalFiles(this);
+        this.sync.Synchronize(this.installButton);
         this.installButton.Invoke(new Action<bool>(value => this.installButton.Enabled = value), new object[] { true });
         this.connectButton.Invoke(new Action<bool>(value => this.connectButton.Enabled = value), new object[] { true });
         if (!this.sync.CurrentConfig.NoShortcut)
@@ -2725,7 +2725,7 @@ namespace A
         }
         return;
       }
-      DialogResult dialogResult = MessageBox.Show(this.sync.Texts[37]);
+      MessageBox.Show(this.sync.Texts[37]);
     }
   }
 }

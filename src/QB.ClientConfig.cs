@@ -49,7 +49,7 @@ namespace A
 						DialogResult dialogResult = ShowMessage(string.Format(Texts[90], "NewClientConfig"), MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 						if (dialogResult == DialogResult.Yes)
 						{
-							bool saved = this.Restart();
+							this.Restart();
 						}
 						// A configuration from a server outside DownloadServers is not downloaded
 						continue;
@@ -68,12 +68,12 @@ namespace A
 					if (DownloadFile(clientConfig))
 					{
 						ConfigFile repository = new ConfigFile(this, clientConfig.RelativePath, clientConfig.FileName);
-						bool updated = repository.Load();
+						repository.Load();
 						if (!repository.HasErrors)
 						{
 							if (File.ReadAllText(CurrentConfig.AbsolutePath) != File.ReadAllText(repository.AbsolutePath))
 							{
-								bool settingsSaved = UserProfile.Save();
+								UserProfile.Save();
 								File.WriteAllText(CurrentConfig.AbsolutePath, File.ReadAllText(repository.AbsolutePath));
 								for (int j = 0; j < repository.Configs.Count; j++)
 								{
@@ -83,8 +83,8 @@ namespace A
 										return true;
 									}
 								}
-								DialogResult dialogResult2 = ShowMessage(Texts[91], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-								bool saved = this.Restart();
+								ShowMessage(Texts[91], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+								this.Restart();
 							}
 						}
 						else
@@ -101,14 +101,14 @@ namespace A
 				}
 				if (CurrentConfig.ExtraUrls.Count == 0)
 				{
-					DialogResult dialogResult3 = ShowMessage(string.Format(Texts[45] + "\n\"{0}\"", CurrentConfig.AbsolutePath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-					bool saved = this.Restart();
+					ShowMessage(string.Format(Texts[45] + "\n\"{0}\"", CurrentConfig.AbsolutePath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+					this.Restart();
 				}
 			}
 			catch (Exception ex)
 			{
-				DialogResult dialogResult4 = ShowMessage(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
-				bool saved = this.Restart();
+				ShowMessage(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+				this.Restart();
 			}
 			return true;
 		}
@@ -118,7 +118,7 @@ namespace A
 			ProgressWindow = new ProgressWindow(this);
 			ProgressWindow.MaximizeBox = false;
 			ProgressWindow.MinimizeBox = false;
-			DialogResult dialogResult = ProgressWindow.ShowDialog();
+			ProgressWindow.ShowDialog();
 		}
 
 		#endregion

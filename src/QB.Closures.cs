@@ -48,7 +48,7 @@ namespace A
             {
                 try
                 {
-                    if(!HH.A(this.sd.Configs, A).HasErrors) { long @do = XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
+                    if(!HH.A(this.sd.Configs, A).HasErrors) { XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
                 }
                 catch(Exception on)
                 {
@@ -100,8 +100,8 @@ namespace A
             {
                 try
                 {
-                    if(HI.A(KF.A(this.sk, A))) { bool @if = this.sm.ss.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
-                    else if(FF.A(KF.A(this.sk, A))) { bool @add = this.sm.ss.GrantFileAccess(KF.A(this.sk, A), this.sl); }
+                    if(HI.A(KF.A(this.sk, A))) { this.sm.ss.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
+                    else if(FF.A(KF.A(this.sk, A))) { this.sm.ss.GrantFileAccess(KF.A(this.sk, A), this.sl); }
                 }
                 catch(Exception @and)
                 {
@@ -118,8 +118,8 @@ namespace A
             {
                 try
                 {
-                    if(HI.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath())) { bool @and = this.so.ss.GrantDirectoryAccess(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
-                    if(EF.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.so.ss.ConvertedText)) { int aux = PK.A(ref this.so.sp); }
+                    if(HI.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath())) { this.so.ss.GrantDirectoryAccess(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
+                    if(EF.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.so.ss.ConvertedText)) { PK.A(ref this.so.sp); }
                 }
                 catch(Exception auy)
                 {
@@ -168,7 +168,7 @@ namespace A
                     int auv = UJ.A(this.ss.Items);
                     ParallelOptions auw = RG.A();
                     QG.A(auw, UJ.A(this.ss.Items));
-                    ParallelLoopResult ava = PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
+                    PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
                     {
                         try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = OF.A(JX.A(this.sr, e.tf).Items, by).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); OF.A(JX.A(this.sr, e.tf).Items, by).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
                         catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @is = this.ss.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
@@ -193,7 +193,7 @@ namespace A
 
                 try
                 {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); ParallelLoopResult auy = PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
                 }
                 catch(Exception auz)
                 {
@@ -213,7 +213,7 @@ namespace A
                 try
                 {
                     if(RI.A(this.sv[A], "issions", (StringComparison)VD.A(53240))) { string @do = this.sv[A]; char[] @if = BAB.A(VD.A(53244)); @if[VD.A(53248)] = (char)VD.A(53252); if(!RF.A(System.Linq.Enumerable.Last<string>(NF.A(@do, @if)), "@")) { return; } }
-                    try { bool @or = this.sw.su.ss.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
+                    try { this.sw.su.ss.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
                 }
                 catch(Exception auu)
                 {
@@ -249,7 +249,7 @@ namespace A
 
                 try
                 {
-                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.sr, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.sr, this.ta.tb).Parent, JX.A(this.ta.tc.sr, this.ta.tb).Name); bool avh = OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } bool avp = JX.A(this.ta.tc.sr, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A)); JX.A(this.ta.tc.sr, this.ta.tb).Counter = VD.A(53284); }
+                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.sr, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.sr, this.ta.tb).Parent, JX.A(this.ta.tc.sr, this.ta.tb).Name); OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } JX.A(this.ta.tc.sr, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A)); JX.A(this.ta.tc.sr, this.ta.tb).Counter = VD.A(53284); }
                 }
                 catch(Exception avr)
                 {
@@ -314,7 +314,7 @@ namespace A
                     e = new QB.u();
                     e.te = this;
                     e.td = A;
-                    if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); ParallelLoopResult auw = PG.A(@if, @or, @add, new Action<int>(e.A)); }
+                    if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); PG.A(@if, @or, @add, new Action<int>(e.A)); }
                 }
                 catch(Exception aux)
                 {
@@ -337,7 +337,7 @@ namespace A
                     e = new QB.y();
                     e.tr = this;
                     e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); ParallelLoopResult avg = PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
                 }
                 catch(Exception avh)
                 {

@@ -67,7 +67,7 @@ namespace A
                 if (processes.Length > 1)
                 {
                     // Alert that the program is already running
-                    DialogResult dialogResult = this.ShowMessage(this.Texts[39], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    this.ShowMessage(this.Texts[39], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     Environment.Exit(0);
                 }
                 // Start Progress Window
@@ -83,7 +83,7 @@ namespace A
                 // Check That Enough Memory Exists on System
                 try
                 {
-                    System.Single ManagerMem = this.AvailableMemoryCounter.NextValue();
+                    this.AvailableMemoryCounter.NextValue();
                 }
                 // If PerformanceCounter Missing Create It
                 catch
@@ -106,7 +106,7 @@ namespace A
                     // Alert if Unable to Create PerformanceCounter
                     catch
                     {
-                        DialogResult dialogResult2 = this.ShowMessage(this.Texts[85], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        this.ShowMessage(this.Texts[85], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                 }
@@ -115,14 +115,14 @@ namespace A
                     // Check That Enough Free Memory Is Available
                     if (this.AvailableMemoryCounter.NextValue() < 3072f)
                     {
-                        DialogResult dialogResult3 = this.ShowMessage(this.Texts[80], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        this.ShowMessage(this.Texts[80], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                 }
                 // Unable to Check System Memory
                 catch
                 {
-                    DialogResult dialogResult4 = this.ShowMessage(this.Texts[103], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    this.ShowMessage(this.Texts[103], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                     Environment.Exit(0);
                 }
                 try
@@ -231,7 +231,7 @@ namespace A
                             }
                             else
                             {
-                                DialogResult dialogResult5 = this.ShowMessage(string.Format(this.Texts[31] + "\n\"{0}\"", mandatory.Substring(4, mandatory.Length - 9)), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                this.ShowMessage(string.Format(this.Texts[31] + "\n\"{0}\"", mandatory.Substring(4, mandatory.Length - 9)), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                 parameter = string.Empty;
                             }
                             if (parameter.Length > 0)
@@ -248,7 +248,7 @@ namespace A
                                         }
                                         else
                                         {
-                                            DialogResult dialogResult6 = this.ShowMessage(this.Texts[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                            this.ShowMessage(this.Texts[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                             parameter = string.Empty;
                                         }
                                     }
@@ -269,14 +269,14 @@ namespace A
 
                                         if (this.CurrentConfig == null)
                                         {
-                                            DialogResult dialogResult7 = this.ShowMessage(this.Texts[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                            this.ShowMessage(this.Texts[8], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                             parameter = string.Empty;
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    DialogResult dialogResult8 = this.ShowMessage(this.Texts[43], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                                    this.ShowMessage(this.Texts[43], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                                     parameter = string.Empty;
                                 }
                             }
@@ -286,12 +286,12 @@ namespace A
                 if (!Directory.Exists(this.AppDataPath))
                 {
                     // Create Directory
-                    DirectoryInfo directoryInfo = Directory.CreateDirectory(this.AppDataPath);
+                    Directory.CreateDirectory(this.AppDataPath);
                 }
                 if (!Directory.Exists(this.TempPath + "JustSyncArmA"))
                 {
                     // Create Directory
-                    DirectoryInfo directoryInfo2 = Directory.CreateDirectory(this.TempPath + "JustSyncArmA");
+                    Directory.CreateDirectory(this.TempPath + "JustSyncArmA");
                 }
                 if (File.Exists(this.AssemblyLocation + ".old"))
                 {
@@ -328,7 +328,7 @@ namespace A
                     array2 = Directory.GetFiles(this.AppDataPath, "*.conf", SearchOption.AllDirectories);
                     if (array2.Length == 0)
                     {
-                        DialogResult dialogResult9 = this.ShowMessage(string.Format(this.Texts[42], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        this.ShowMessage(string.Format(this.Texts[42], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                     else
@@ -363,14 +363,14 @@ namespace A
                         }
                         else if (serverCount == 0L)
                         {
-                            DialogResult dialogResult11 = this.ShowMessage(string.Format(this.Texts[42], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(string.Format(this.Texts[42], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
                 }
                 new Thread(new ThreadStart(this.ShowProgress)).Start();
                 this.Texts[26] = this.Texts[69];
-                var configurationLoaded = this.HandleClientConfig();
+                this.HandleClientConfig();
                 this.Texts[26] = this.Texts[70];
                 // Check Every Mirror and Drop Those That Fail
                 mirrorIndex = 0;
@@ -381,13 +381,13 @@ namespace A
                         this.ProgressWindow.DialogResult = DialogResult.OK;
                         if (singleConfigCopied)
                         {
-                            DialogResult dialogResult12 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
                         if (configsCopied)
                         {
-                            DialogResult dialogResult13 = this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
-                        DialogResult dialogResult14 = this.ShowMessage(this.Texts[44], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        this.ShowMessage(this.Texts[44], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                     var path = this.TempPath + "JustSyncArmA";
@@ -420,13 +420,13 @@ namespace A
                         this.ProgressWindow.DialogResult = DialogResult.OK;
                         if (singleConfigCopied)
                         {
-                            DialogResult dialogResult15 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
                         if (configsCopied)
                         {
-                            DialogResult dialogResult16 = this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         }
-                        DialogResult dialogResult17 = this.ShowMessage(string.Format(this.Texts[45] + "\n\"{0}\"", mirrorFile.AbsolutePath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        this.ShowMessage(string.Format(this.Texts[45] + "\n\"{0}\"", mirrorFile.AbsolutePath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         Environment.Exit(0);
                     }
                     mirrorIndex++;
@@ -489,7 +489,7 @@ namespace A
                         }
                         else
                         {
-                            DialogResult dialogResult19 = this.ShowMessage(string.Format(this.Texts[87], this.CurrentConfig.LatestVersion), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(string.Format(this.Texts[87], this.CurrentConfig.LatestVersion), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
@@ -526,7 +526,7 @@ namespace A
                         }
                         else
                         {
-                            DialogResult dialogResult20 = this.ShowMessage(this.Texts[76], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(this.Texts[76], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
@@ -543,7 +543,7 @@ namespace A
                         }
                         else
                         {
-                            DialogResult dialogResult21 = this.ShowMessage(this.Texts[77], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                            this.ShowMessage(this.Texts[77], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             Environment.Exit(0);
                         }
                     }
@@ -564,7 +564,7 @@ namespace A
                     }
                     if (!flag2)
                     {
-                        DialogResult dialogResult22 = this.ShowMessage(string.Format(this.Texts[90], "ShowPicture"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                        this.ShowMessage(string.Format(this.Texts[90], "ShowPicture"), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                         var disabled = this.DisablePicture();
                     }
                     // Nothing to download once DisablePicture dropped the picture
@@ -591,11 +591,11 @@ namespace A
                 this.ProgressWindow.DialogResult = DialogResult.Abort;
                 if (singleConfigCopied)
                 {
-                    DialogResult dialogResult23 = this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    this.ShowMessage(string.Format(this.Texts[40], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 }
                 if (configsCopied)
                 {
-                    DialogResult dialogResult24 = this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+                    this.ShowMessage(string.Format(this.Texts[41], this.AppDataPath), MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                 }
                 return true;
             }

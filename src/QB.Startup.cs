@@ -46,12 +46,12 @@ namespace A
 			{
 				if (!this.DownloadFile(update))
 				{
-					DialogResult failed = this.ShowMessage(this.Texts[78], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+					this.ShowMessage(this.Texts[78], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 					Environment.Exit(0);
 				}
 				if (this.CurrentConfig.LatestVersion != null && !string.Equals(AssemblyName.GetAssemblyName(update.AbsolutePath).Version.ToString(), this.CurrentConfig.LatestVersion))
 				{
-					DialogResult wrongVersion = this.ShowMessage(this.Texts[86], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+					this.ShowMessage(this.Texts[86], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 					Environment.Exit(0);
 				}
 				// The old program is deleted at the next start (Initialize)
@@ -65,7 +65,7 @@ namespace A
 				{
 					File.Move(this.AssemblyLocation + ".old", this.AssemblyLocation);
 				}
-				DialogResult failed = this.ShowMessage(this.Texts[78], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
+				this.ShowMessage(this.Texts[78], MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
 				Environment.Exit(0);
 			}
 			return this.Restart();
@@ -140,7 +140,7 @@ namespace A
 		/// </summary>
 		public string DownloadAddonList()
 		{
-			bool downloaded = this.DownloadFile(this.MirrorFile);
+			this.DownloadFile(this.MirrorFile);
 			return File.ReadAllText(this.MirrorFile.AbsolutePath);
 		}
 	}

@@ -114,7 +114,7 @@ namespace A
 			{
 				if (Directory.Exists(Path.GetDirectoryName(File.GetExternalAbsolutePath())) == false)
 				{
-					DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetExternalAbsolutePath()));
+					Directory.CreateDirectory(Path.GetDirectoryName(File.GetExternalAbsolutePath()));
 				}
 
 				if (File.ExpectedSize < 1048576)
@@ -146,7 +146,7 @@ namespace A
 				if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 				{
 					FileInformation = new FileInfo(File.GetExternalAbsolutePath());
-					bool Registered = UpdateCache.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
+					UpdateCache.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 					Interlocked.Increment(ref cu);
 					Interlocked.Decrement(ref ct);
 					return;
@@ -187,7 +187,7 @@ namespace A
 				{
 					if (Directory.Exists(File.RelativePath) == false)
 					{
-						DirectoryInfo Dir = Directory.CreateDirectory(File.RelativePath);
+						Directory.CreateDirectory(File.RelativePath);
 					}
 					else if (System.IO.File.Exists(File.AbsolutePath))
 					{
@@ -237,7 +237,7 @@ namespace A
 					{
 						if (Directory.Exists(Path.GetDirectoryName(File.GetExternalAbsolutePath())) == false)
 						{
-							DirectoryInfo Dir = Directory.CreateDirectory(Path.GetDirectoryName(File.GetExternalAbsolutePath()));
+							Directory.CreateDirectory(Path.GetDirectoryName(File.GetExternalAbsolutePath()));
 						}
 					}
 
@@ -266,7 +266,7 @@ namespace A
 							if (File.DownloadFailures > 3)
 							{
 								Interlocked.Add(ref cr, 1);
-								DialogResult Result = ShowMessage(string.Format(Texts[54], File.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+								ShowMessage(string.Format(Texts[54], File.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 								Environment.Exit(0);
 								return;
 							}
@@ -318,7 +318,7 @@ namespace A
 								System.IO.File.Delete(File.CompressedOSPath + ".dus");
 							}
 							FileInformation = new FileInfo(FilePath);
-							bool Registered = UpdateCache.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
+							UpdateCache.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
 							Interlocked.Add(ref cq, File.PartSizes[0] % 1048576);
 							Interlocked.Decrement(ref cr);
 						}
@@ -453,8 +453,8 @@ namespace A
 						{
 							Directory.Delete(TempPath + "JustSyncArmA\\TS", true);
 						}
-						DirectoryInfo TestDirectory = Directory.CreateDirectory(TempPath + "JustSyncArmA\\TS");
-						bool Extracted = ExtractArchive(Node.AbsolutePath, TempPath + "JustSyncArmA\\TS\\1", File, false, false);
+						Directory.CreateDirectory(TempPath + "JustSyncArmA\\TS");
+						ExtractArchive(Node.AbsolutePath, TempPath + "JustSyncArmA\\TS\\1", File, false, false);
 						return;
 					}
 
@@ -462,7 +462,7 @@ namespace A
 					if (Node.DownloadFailures > 3)
 					{
 						Interlocked.Add(ref cr, 1);
-						DialogResult Result = ShowMessage(string.Format(Texts[54], Node.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+						ShowMessage(string.Format(Texts[54], Node.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 						Environment.Exit(0);
 						return;
 					}
@@ -479,7 +479,7 @@ namespace A
 					{
 						System.IO.File.Delete(File.GetExternalAbsolutePath());
 					}
-					bool Extracted = ExtractArchive(File.CompressedOSPath, File.GetExternalAbsolutePath(), File, false, false);
+					ExtractArchive(File.CompressedOSPath, File.GetExternalAbsolutePath(), File, false, false);
 					return;
 				}
 
@@ -487,7 +487,7 @@ namespace A
 				if (File.DownloadFailures > 3)
 				{
 					Interlocked.Add(ref cr, 1);
-					DialogResult Result = ShowMessage(string.Format(Texts[54], File.ArchiveUrl), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
+					ShowMessage(string.Format(Texts[54], File.ArchiveUrl), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 					Environment.Exit(0);
 					return;
 				}

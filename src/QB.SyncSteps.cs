@@ -41,7 +41,7 @@ namespace A
                 if (extracted && file != null)
                 {
                     FileInfo fileInformation = new FileInfo(file.GetExternalAbsolutePath());
-                    bool registered = UpdateCache.RegisterSyncedFile(file.GetExternalAbsolutePath(), file.GetOutgoingPath(), fileInformation.Length, ComputeStringMD5(fileInformation.CreationTime.ToString() + fileInformation.LastWriteTime.ToString()), file.Hash, file);
+                    UpdateCache.RegisterSyncedFile(file.GetExternalAbsolutePath(), file.GetOutgoingPath(), fileInformation.Length, ComputeStringMD5(fileInformation.CreationTime.ToString() + fileInformation.LastWriteTime.ToString()), file.Hash, file);
                 }
             }
             catch
@@ -230,7 +230,7 @@ namespace A
             entry.NeedsCopy = false;
             entry.NeedsUpdate = false;
             entry.NeedsDownload = false;
-            long[] sizes = entry.GetDownloadTimes();
+            entry.GetDownloadTimes();
         }
 
         /// <summary>
@@ -327,8 +327,8 @@ namespace A
         public bool LoadUpdateCache()
         {
             SetStatusText(Texts[93]);
-            bool loaded = UpdateCache.Load();
-            bool matched = UpdateCache.MatchAll();
+            UpdateCache.Load();
+            UpdateCache.MatchAll();
             SetStatusText(string.Empty);
             return true;
         }

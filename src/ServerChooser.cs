@@ -118,7 +118,7 @@ namespace A
                 ParallelLoopResult parallelLoopResult = PG.A(0, files.Length, parallelOptions, new Action<int>(index =>
                 {
                     ConfigFile descriptor = new ConfigFile(this.settings, WG.A(files[index]), DI.A(files[index]));
-                    bool loaded = descriptor.Load();
+                    descriptor.Load();
                     if (!descriptor.HasErrors)
                     {
                         lock (this.listLock)
@@ -242,8 +242,8 @@ namespace A
             }
             if (YJ.A(duplicates) == 0 || YJ.A(duplicates) > 0 && VO.A(this, YF.A(this.settings.Texts[104], JG.A(duplicates)), string.Empty, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
-                bool deleted = selected.Delete();
-                bool removed = this.RemoveNodes(selected.AbsolutePath);
+                selected.Delete();
+                this.RemoveNodes(selected.AbsolutePath);
             }
         }
 
@@ -352,7 +352,7 @@ namespace A
             this.settings.UserProfile.ConfigWindowSize[0] = ZG.A(ref size);
             size = HO.A(this);
             this.settings.UserProfile.ConfigWindowSize[1] = GO.A(ref size);
-            bool saved = this.settings.UserProfile.Save();
+            this.settings.UserProfile.Save();
             this.switched = true;
             US.A(this);
         }

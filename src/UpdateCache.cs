@@ -441,11 +441,11 @@ namespace A
 					{
 						if (useOwnerGroups)
 						{
-							bool matched = entries.Last().A(owner.Items, owner.ConvertedText);
+							entries.Last().A(owner.Items, owner.ConvertedText);
 						}
 						else
 						{
-							bool matched = entries.Last().A(definition, owner.ConvertedText);
+							entries.Last().A(definition, owner.ConvertedText);
 						}
 
 						GN.A(this, VD.A(5880) != 0);
@@ -657,7 +657,7 @@ namespace A
 		{
 			try
 			{
-				bool matched = KK.A(entries, index).A(owner.Items, owner.ConvertedText);
+				KK.A(entries, index).A(owner.Items, owner.ConvertedText);
 			}
 
 			catch (Exception ex)
@@ -1296,7 +1296,7 @@ namespace A
 					{
 						matchedDefinition = definition;
 
-						bool added = definition.SetState(this, VD.A(6064) != 0);
+						definition.SetState(this, VD.A(6064) != 0);
 
 						Matched = VD.A(6068) != 0;
 					}
@@ -1305,7 +1305,7 @@ namespace A
 					{
 						matchedDefinition = definition;
 
-						bool added = definition.SetState(this, VD.A(6072) != 0);
+						definition.SetState(this, VD.A(6072) != 0);
 
 						Matched = VD.A(6076) != 0;
 					}
@@ -1349,7 +1349,7 @@ namespace A
 									{
 										matchedDefinition = OF.A(FK.A(groups, groupIndex).Files, index);
 
-										bool added = OF.A(FK.A(groups, groupIndex).Files, index).SetState(this, VD.A(53464) != 0);
+										OF.A(FK.A(groups, groupIndex).Files, index).SetState(this, VD.A(53464) != 0);
 
 										Matched = VD.A(53468) != 0;
 									}
@@ -1358,7 +1358,7 @@ namespace A
 									{
 										matchedDefinition = OF.A(FK.A(groups, groupIndex).Files, index);
 
-										bool added = OF.A(FK.A(groups, groupIndex).Files, index).SetState(this, VD.A(53472) != 0);
+										OF.A(FK.A(groups, groupIndex).Files, index).SetState(this, VD.A(53472) != 0);
 
 										Matched = VD.A(53476) != 0;
 									}

@@ -305,7 +305,7 @@ namespace A
                 }
                 else
                 {
-                    DialogResult dialogResult = MessageBox.Show(string.Format(this.core.Texts[VD.A(12816)], text));
+                    MessageBox.Show(string.Format(this.core.Texts[VD.A(12816)], text));
                 }
             }
             catch (Exception ex)
@@ -324,7 +324,7 @@ namespace A
                 {
                     "0%"
                 });
-                bool flag = this.core.ScanLocalFiles(this);
+                this.core.ScanLocalFiles(this);
                 this.core.StatusLabel.Invoke(new Action<string>(this.SetStatusText), new object[]
                 {
                     string.Empty
@@ -339,7 +339,7 @@ namespace A
                         int addonIndex = index;
                         new Thread(new ThreadStart(delegate
                         {
-                            long[] sizes = this.core.Items[addonIndex].ComputeSizes();
+                            this.core.Items[addonIndex].ComputeSizes();
                         })).Start();
                         while (this.core.CalculatingSizes)
                         {
@@ -361,7 +361,7 @@ namespace A
                         }
                         num += this.core.Items[index].DownloadSize;
                         num2 += this.core.Items[index].UpdateSize;
-                        bool flag2 = this.ShowSizes(this.sizeLabels[index], this.core.Items[index].DownloadSize, this.core.Items[index].UpdateSize);
+                        this.ShowSizes(this.sizeLabels[index], this.core.Items[index].DownloadSize, this.core.Items[index].UpdateSize);
                         bool flag3 = this.ShowSizes(((MetroLabel[])this.updateSizeButton.Tag)[VD.A(12884)], num, num2);
                     }
                     else
@@ -497,7 +497,7 @@ namespace A
                 try
                 {
                     File.Delete(this.core.AppDataPath + "\\Userprofile\\Userprofile.conf");
-                    DialogResult dialogResult = MessageBox.Show(this.core.Texts[VD.A(13072)]);
+                    MessageBox.Show(this.core.Texts[VD.A(13072)]);
                 }
                 catch (Exception ex)
                 {
