@@ -16,7 +16,7 @@ namespace A
 {
 	public partial class AceProfileDialog : MetroForm
 	{
-		private QB owner;
+		private SyncManager owner;
 		private List<string> profiles;
 		private string[] nameEscapes;
 		private IContainer components;
@@ -29,7 +29,7 @@ namespace A
 		private MetroLabel titleLabel;
 		private MetroComboBox profileComboBox;
 
-		internal AceProfileDialog(QB owner)
+		internal AceProfileDialog(SyncManager owner)
 		{
 			this.owner = owner;
 			this.profiles = new List<string>();
@@ -243,7 +243,7 @@ namespace A
 			this.TopMost = false;
 		}
 
-		// Pairs (decoded, encoded) of the escapes used in ArmA profile folder names: QB's table, "%" last.
+		// Pairs (decoded, encoded) of the escapes used in ArmA profile folder names: SyncManager's table, "%" last.
 		private string[] GetNameEscapes()
 		{
 			return this.owner.urlEscapesPercentLast;

@@ -237,7 +237,7 @@ namespace A
 			return new long[] { download, copy };
 		}
 
-		private QB owner;
+		private SyncManager owner;
 
 		private MetroCheckBox checkBox;
 
@@ -277,7 +277,7 @@ namespace A
 
 		private object syncRoot;
 
-		internal Addon(QB owner, MetroCheckBox checkBox, MetroLabel nameLabel, MetroLabel versionLabel, MetroProgressBar progressBar, string name, string serverFolder, string version, bool isOptional, bool isPreselected, int group)
+		internal Addon(SyncManager owner, MetroCheckBox checkBox, MetroLabel nameLabel, MetroLabel versionLabel, MetroProgressBar progressBar, string name, string serverFolder, string version, bool isOptional, bool isPreselected, int group)
 		{
 			this.owner = owner;
 			this.checkBox = checkBox;

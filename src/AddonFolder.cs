@@ -40,7 +40,7 @@ namespace A
 			return this.owner.GameDirectory + (this.owner.SeparateInstall ? this.localFolder : this.folder);
 		}
 
-		// Lower-case GetAbsolutePath(), compared with QB.ConvertedText and SyncEntry.ParentKey (a Path.GetDirectoryName
+		// Lower-case GetAbsolutePath(), compared with SyncManager.ConvertedText and SyncEntry.ParentKey (a Path.GetDirectoryName
 		// result); taken through Path.GetFullPath so that it has the same separators as those (under Mono '/').
 		public string GetAbsolutePathKey()
 		{
@@ -54,7 +54,7 @@ namespace A
 			return path.TrimStart('\\').Split('\\')[0];
 		}
 
-		private QB owner;
+		private SyncManager owner;
 
 		private string folder;
 
@@ -64,7 +64,7 @@ namespace A
 
 		private object syncRoot;
 
-		internal AddonFolder(QB owner, string folder, string localFolder, FileDescriptorInt firstFile)
+		internal AddonFolder(SyncManager owner, string folder, string localFolder, FileDescriptorInt firstFile)
 		{
 			this.owner = owner;
 			this.folder = folder;

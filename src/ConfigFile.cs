@@ -5,7 +5,7 @@ using System.Linq;
 namespace A {
     internal class ConfigFile : FileDescriptor {
         // 引用
-        private QB owner;
+        private SyncManager owner;
 
         // 列表
         private List<ServerConfig> configs;
@@ -15,7 +15,7 @@ namespace A {
 
         private bool isValid;
 
-        internal ConfigFile(QB owner, string firstValue, string secondValue) : base(firstValue, secondValue) {
+        internal ConfigFile(SyncManager owner, string firstValue, string secondValue) : base(firstValue, secondValue) {
             this.owner = owner;
             this.isValid = VD.A(52548) != 0;
             this.configs = new List<ServerConfig>();

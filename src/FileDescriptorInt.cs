@@ -16,9 +16,9 @@ namespace A
         private UpdateCacheEntry[] threadStates;
         private List<FileDescriptor> subFiles;
         private FileDescriptor reference;
-        private QB owner;
+        private SyncManager owner;
 
-        internal FileDescriptorInt(string hashValue, string secondHashValue, QB manager, long size, long downloadSize, string source, string shortName, string relativeDirectory, string file) : base(relativeDirectory, file)
+        internal FileDescriptorInt(string hashValue, string secondHashValue, SyncManager manager, long size, long downloadSize, string source, string shortName, string relativeDirectory, string file) : base(relativeDirectory, file)
         {
             //Si el nombre de archivo viene con la ruta, es una Url. Se debe compartimentar.
             //Aplicar los ajustes necesarios para recuperar los datos correctos
@@ -685,7 +685,7 @@ namespace A
             try
             {
                 fileInfo = JI.A(this.GetExternalAbsolutePath());
-                QB qb = owner;
+                SyncManager qb = owner;
                 date = FL.A(fileInfo);
                 string created = DL.A(ref date);
                 date = EL.A(fileInfo);
@@ -745,9 +745,9 @@ namespace A
                             }
                             else
                             {
-                                while(BM.A(ref owner.cs) > owner.co - VD.A(51264))
+                                while(BM.A(ref owner.RunningJobs) > owner.MaxRunningJobs - VD.A(51264))
                                     UF.A(VD.A(51260));
-                                XF.A(ref owner.cs);
+                                XF.A(ref owner.RunningJobs);
                                 localHash = owner.ComputeBinaryMD5(GetExternalAbsolutePath());
                                 if(hash != localHash)
                                     needsUpdate = VD.A(51268) != 0;
@@ -756,12 +756,12 @@ namespace A
                                 string path = GetExternalAbsolutePath();
                                 string outgoing = GetOutgoingPath();
                                 long length = II.B(localFile);
-                                QB qb = owner;
+                                SyncManager qb = owner;
                                 date = FL.A(localFile);
                                 string created = DL.A(ref date);
                                 date = EL.A(localFile);
                                 register.RegisterSyncedFile(path, outgoing, length, qb.ComputeStringMD5(JF.A(created, DL.A(ref date))), localHash, this);
-                                DG.A(ref owner.cs);
+                                DG.A(ref owner.RunningJobs);
                             }
                         }
                     }
@@ -773,9 +773,9 @@ namespace A
                         }
                         else
                         {
-                            while(BM.A(ref owner.cs) > owner.co - VD.A(51280))
+                            while(BM.A(ref owner.RunningJobs) > owner.MaxRunningJobs - VD.A(51280))
                                 UF.A(VD.A(51276));
-                            XF.A(ref owner.cs);
+                            XF.A(ref owner.RunningJobs);
                             newHash = owner.ComputeBinaryMD5(GetExternalAbsolutePath());
                             if(hash != newHash)
                                 needsUpdate = VD.A(51284) != 0;
@@ -784,12 +784,12 @@ namespace A
                             string path = GetExternalAbsolutePath();
                             string outgoing = GetOutgoingPath();
                             long length = II.B(newFile);
-                            QB qb = owner;
+                            SyncManager qb = owner;
                             date = FL.A(newFile);
                             string created = DL.A(ref date);
                             date = EL.A(newFile);
                             register.RegisterSyncedFile(path, outgoing, length, qb.ComputeStringMD5(JF.A(created, DL.A(ref date))), newHash, this);
-                            DG.A(ref owner.cs);
+                            DG.A(ref owner.RunningJobs);
                         }
                     }
                 }
@@ -807,21 +807,21 @@ namespace A
                                 archive = JI.A(subFiles[index].AbsolutePath);
                                 if(II.B(archive) == expectedSize)
                                 {
-                                    while(BM.A(ref owner.cs) > owner.co - VD.A(51300))
+                                    while(BM.A(ref owner.RunningJobs) > owner.MaxRunningJobs - VD.A(51300))
                                         UF.A(VD.A(51296));
-                                    XF.A(ref owner.cs);
+                                    XF.A(ref owner.RunningJobs);
                                     if(owner.ComputeBinaryMD5(subFiles[index].AbsolutePath) == hash)
                                     {
                                         reference = subFiles[index];
                                         downloadTimes[VD.A(51304)] = expectedSize;
 
                                         recreateReference = VD.A(51308) != 0;
-                                        PK.A(ref owner.cp);
-                                        DG.A(ref owner.cs);
+                                        PK.A(ref owner.PlannedFiles);
+                                        DG.A(ref owner.RunningJobs);
                                         result = downloadTimes;
                                         return result;
                                     }
-                                    DG.A(ref owner.cs);
+                                    DG.A(ref owner.RunningJobs);
                                 }
                             }
                             finally
@@ -887,7 +887,7 @@ namespace A
                             downloadTimes[VD.A(51360)] = archiveSize;
 
                         replaceAuthorized = VD.A(51364) != 0;
-                        PK.A(ref owner.cp);
+                        PK.A(ref owner.PlannedFiles);
                         return downloadTimes;
                     }
                 }
@@ -905,21 +905,21 @@ namespace A
                                 deltaArchive = JI.A(subFiles[deltaIndex].AbsolutePath);
                                 if(II.B(deltaArchive) == expectedSize)
                                 {
-                                    while(BM.A(ref owner.cs) > owner.co - VD.A(51380))
+                                    while(BM.A(ref owner.RunningJobs) > owner.MaxRunningJobs - VD.A(51380))
                                         UF.A(VD.A(51376));
-                                    XF.A(ref owner.cs);
+                                    XF.A(ref owner.RunningJobs);
                                     if(owner.ComputeBinaryMD5(subFiles[deltaIndex].AbsolutePath) == hash)
                                     {
                                         reference = subFiles[deltaIndex];
                                         downloadTimes[VD.A(51384)] = expectedSize;
 
                                         recreateReference = VD.A(51388) != 0;
-                                        PK.A(ref owner.cp);
-                                        DG.A(ref owner.cs);
+                                        PK.A(ref owner.PlannedFiles);
+                                        DG.A(ref owner.RunningJobs);
                                         result = downloadTimes;
                                         return result;
                                     }
-                                    DG.A(ref owner.cs);
+                                    DG.A(ref owner.RunningJobs);
                                 }
                             }
                             finally
@@ -935,10 +935,10 @@ namespace A
                     if(owner.CurrentConfig.UseDeltaUpdate && expectedSize > VD.A(51396) && expectedSize < VD.A(51400))
                     {
                         patchEnabled = VD.A(51404) != 0;
-                        PK.A(ref owner.cp);
-                        while(BM.A(ref owner.cr) > owner.CurrentConfig.ThreadCount - VD.A(51412))
+                        PK.A(ref owner.PlannedFiles);
+                        while(BM.A(ref owner.RunningDownloads) > owner.CurrentConfig.ThreadCount - VD.A(51412))
                             UF.A(VD.A(51408));
-                        XF.A(ref owner.cr);
+                        XF.A(ref owner.RunningDownloads);
                         //Usar espacio equivalente a la mitad del archivo de parche
                         requiredSpace = ExpectedSize / VD.A(51416) + VD.A(51420);
                         if(requiredSpace >= VD.A(51424))
@@ -953,7 +953,7 @@ namespace A
                         {
                             if(signature.DownloadFailures > VD.A(51440))
                             {
-                                XL.A(ref owner.cr, VD.A(51444));
+                                XL.A(ref owner.RunningDownloads, VD.A(51444));
                                 owner.ShowMessage(YF.A(owner.Texts[VD.A(51448)], PatchUrl),(MessageBoxButtons)VD.A(51452),(MessageBoxIcon)VD.A(51456),(MessageBoxDefaultButton)VD.A(51460));
                                 QH.A(VD.A(51464));
                             }
@@ -987,7 +987,7 @@ namespace A
                             UF.A(VD.A(51512));
                         deltaBuilder.WaitForExit();
                         deltaBuilder.Dispose();
-                        DG.A(ref owner.cr);
+                        DG.A(ref owner.RunningDownloads);
                         if(patchSize == VD.A(51516) || archiveSize <= patchSize + patchSize / VD.A(51520))
                         {
                             replaceAuthorized = VD.A(51524) != 0;
@@ -1000,7 +1000,7 @@ namespace A
                     else
                     {
                         replaceAuthorized = VD.A(51540) != 0;
-                        PK.A(ref owner.cp);
+                        PK.A(ref owner.PlannedFiles);
                         if(expectedSize < VD.A(51544))
                             downloadTimes[VD.A(51548)] = expectedSize;
                         else

@@ -12,7 +12,7 @@ namespace A
 {
     public class GameStartDialog : MetroForm
     {
-        private QB _mainstuff;
+        private SyncManager _mainstuff;
         public bool UserSelectedArmADir;
         public bool ArmAModUsed;
         public bool CustomTextUsed;
@@ -35,7 +35,7 @@ namespace A
         private MetroButton CustomParameterAddButton;
         private MetroButton CustomParameterRemoveButton;
 
-        internal GameStartDialog(QB refmain)
+        internal GameStartDialog(SyncManager refmain)
         {
             _mainstuff = refmain;
             CustomTextUsed = false;

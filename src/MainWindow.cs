@@ -19,7 +19,7 @@ namespace A
 {
   public class MainWindow : MetroForm
   {
-    private QB sync;
+    private SyncManager sync;
     private bool comPathSet;
     private MetroCheckBox[] addonCheckBoxes;
     private MetroLabel[] addonNameLabels;
@@ -134,7 +134,7 @@ namespace A
       this.addonProgressBars = new MetroProgressBar[20];
       this.syncRoot = new object();
       this.InitializeComponent();
-      this.sync = new QB(this.actionText);
+      this.sync = new SyncManager(this.actionText);
     }
 
     private void SeparateInstall_CheckedChanged(object sender, EventArgs e)
@@ -2676,7 +2676,7 @@ namespace A
 
     private void WaitForDownloads()
     {
-      while (this.sync.cr > 0 || this.sync.ct > 0)
+      while (this.sync.RunningDownloads > 0 || this.sync.RunningCopies > 0)
       {
         Thread.Sleep(5000);
       }

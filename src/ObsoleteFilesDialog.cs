@@ -3,7 +3,7 @@ namespace A
 	public class ObsoleteFilesDialog
 		: MetroFramework.Forms.MetroForm
 	{
-		private QB config;
+		private SyncManager config;
 		private System.Collections.Generic.List<string> files;
 		private System.Windows.Forms.TreeNodeCollection currentNodes;
 		private bool questionMode;
@@ -19,7 +19,7 @@ namespace A
 		private System.Windows.Forms.ImageList ioImageList;
 		private System.Windows.Forms.Label questionLabel;
 
-		internal ObsoleteFilesDialog(QB config, System.Collections.Generic.List<string> files)
+		internal ObsoleteFilesDialog(SyncManager config, System.Collections.Generic.List<string> files)
 		{
 			this.config = config;
 			this.files = files;

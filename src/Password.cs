@@ -11,7 +11,7 @@ namespace A
 {
     public class Password : MetroForm
     {
-        internal Password(QB conf)
+        internal Password(SyncManager conf)
         {
             this.conf = conf;
             this.success = false;
@@ -203,7 +203,7 @@ namespace A
             this.PerformLayout();
         }
 
-        private QB conf;
+        private SyncManager conf;
 
         private bool success;
 

@@ -11,7 +11,7 @@ namespace A
 
     public class ProgressWindow : MetroForm
     {
-        private QB startupInfo;
+        private SyncManager startupInfo;
         private IContainer components;
         private System.Windows.Forms.Timer timer1;
         private MetroStyleManager metroStyleManager1;
@@ -20,7 +20,7 @@ namespace A
         private MetroLabel label2;
         private MetroProgressSpinner progressSpinner1;
 
-        internal ProgressWindow(QB startup)
+        internal ProgressWindow(SyncManager startup)
         {
             this.startupInfo = startup;
             this.InitializeComponent();

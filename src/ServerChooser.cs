@@ -17,7 +17,7 @@ namespace A
 {
     public class ServerChooser : MetroForm
     {
-        private QB settings;
+        private SyncManager settings;
         private bool switched;
 
         private object listLock;
@@ -30,7 +30,7 @@ namespace A
         private MetroButton deleteButton;
         private MetroLabel infoLabel;
 
-        internal ServerChooser(QB settings)
+        internal ServerChooser(SyncManager settings)
         {
             this.settings = settings;
             switched = false;

@@ -360,7 +360,7 @@ namespace A
             }
         }
 
-        internal ServerConfig(int id, QB program, string name, string file) : base(program, name, file)
+        internal ServerConfig(int id, SyncManager program, string name, string file) : base(program, name, file)
         {
             this.program = program;
             string[] urls = new string[VD.A(52640)];
@@ -426,7 +426,7 @@ namespace A
             }
         }
 
-        private QB program;
+        private SyncManager program;
 
         private string[] primaryEntries;
 

@@ -12,7 +12,7 @@ using Microsoft.Win32;
 
 namespace A
 {
-	internal sealed partial class QB
+	internal sealed partial class SyncManager
 	{
 		private sealed partial class RegistrySearch
 		{
@@ -301,12 +301,12 @@ namespace A
 
 	internal sealed class UpdateCache
 	{
-		private QB owner;
+		private SyncManager owner;
 		private object syncRoot;
 		private List<UpdateCacheEntry> entries;
 		private bool assigned;
 
-		internal UpdateCache(QB owner)
+		internal UpdateCache(SyncManager owner)
 		{
 			this.owner = owner;
 			syncRoot = new Object();

@@ -276,11 +276,11 @@ namespace A
 
 		private int lastSelectedConfigFileId;
 
-		private QB program;
+		private SyncManager program;
 
 		private int lastSelectedCustomGameParameterIndex;
 
-		internal UserProfile(QB program, string name, string file) : base(name, file)
+		internal UserProfile(SyncManager program, string name, string file) : base(name, file)
 		{
 			this.program = program;
 			this.lastSelectedConfigFileName = string.Empty;

@@ -15,7 +15,7 @@ namespace A
     public class VersionsDialog : MetroForm
     {
         private object lockObject;
-        private QB core;
+        private SyncManager core;
         private MetroLabel[] addonLabels;
         private MetroLabel[] installedVersionLabels;
         private MetroLabel[] currentVersionLabels;
@@ -109,7 +109,7 @@ namespace A
         private MetroLabel label61;
         private MetroButton userconfigResetButton;
         private MetroLabel declarationLabel;
-        internal VersionsDialog(QB core)
+        internal VersionsDialog(SyncManager core)
         {
             this.core = core;
             this.lockObject = new object();

@@ -2,7 +2,7 @@ using System.IO;
 
 namespace A.Properties
 {
-    // The embedded 7za.exe that start-up writes to the app-data folder (QB.Initialize.cs); one build serves 32 and 64 bit.
+    // The embedded 7za.exe that start-up writes to the app-data folder (SyncManager.Initialize.cs); one build serves 32 and 64 bit.
     internal static class Resources
     {
         internal static byte[] SevenZip32 => Read("7za.exe");

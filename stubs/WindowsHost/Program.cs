@@ -1,5 +1,5 @@
 // Stand-in for the Windows host's performance counters: Mono has no "Memory" category, so
-// JustSyncArmA's start-up memory check (QB.Initialize.cs, "Memory" / "Available MBytes", < 3072 MB -> exit)
+// JustSyncArmA's start-up memory check (SyncManager.Initialize.cs, "Memory" / "Available MBytes", < 3072 MB -> exit)
 // would read 0. This launcher creates that category with an "Available MBytes" counter in its
 // own process, sets it to MemAvailable from /proc/meminfo (in MB, refreshed every 5 s), and then
 // runs JustSyncArmA.exe from its own folder in a new AppDomain with the same arguments, so that

@@ -43,11 +43,11 @@ LABEL, CONFIG_ID, CONF_NAME = "Sample", 1, "sample.conf"   # records "Sample-1~k
 BASE_DIR = "jsa"                 # the mirror's folder below the server root
 LIST_NAME = "addons.txt"         # the downloadservers file
 PACKAGE_NAMES = ("TS332", "TS364", "Com32", "Com64")  # plug-in packages, MainWindow.MatchArchive
-ARCHIVE_MIN = 1048576            # files of 1 MiB or more are fetched as <file>.j7z (QB.DownloadFile)
+ARCHIVE_MIN = 1048576            # files of 1 MiB or more are fetched as <file>.j7z (SyncManager.DownloadFile)
 
 # One block of the addon list per addon (read by JC.LoadAddons):
 # ServerFolder, optional ('+'), preselected, display name, group, version.
-# The display name "ace" is what the ACE profile-name dialog looks for (QB.Synchronize).
+# The display name "ace" is what the ACE profile-name dialog looks for (SyncManager.Synchronize).
 ADDONS = [
     ("addon_ace", False, "true", "ace", "0", "3.12.6"),
     ("addon_maps_a", True, "false", "Maps A (optional)", "50", "1.2"),
@@ -174,7 +174,7 @@ def build(args):
     base = "http://%s:%d/%s/" % (HOST, args.port, BASE_DIR)
 
     if args.big:
-        # one file of 1 MiB or more, so that the <file>.j7z path is used (QB.DownloadFile)
+        # one file of 1 MiB or more, so that the <file>.j7z path is used (SyncManager.DownloadFile)
         big_dir = os.path.join(out, "generated", "addon_ace", "@ace", "addons")
         os.makedirs(big_dir, exist_ok=True)
         line = "JustSyncArmA sample: generated file above 1 MiB, fetched as .j7z\n"

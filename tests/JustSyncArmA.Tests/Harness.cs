@@ -209,7 +209,7 @@ namespace JustSyncArmA.Tests
             ready.Wait(TimeSpan.FromSeconds(60));
         }
 
-        internal QB Sync => (QB)typeof(MainWindow).GetField("sync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
+        internal SyncManager Sync => (SyncManager)typeof(MainWindow).GetField("sync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
 
         internal T Field<T>(string name) => (T)typeof(MainWindow).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Window);
 
@@ -302,7 +302,7 @@ namespace JustSyncArmA.Tests
         }
 
         // The windows are hidden, not closed: closing the main window ends the program (JC_FormClosed). A progress
-        // window still open on its own thread (QB.ShowProgress) is ended, as start-up ends it, so that its thread ends.
+        // window still open on its own thread (SyncManager.ShowProgress) is ended, as start-up ends it, so that its thread ends.
         public void Dispose()
         {
             watcher.Dispose();

@@ -91,8 +91,8 @@ namespace JustSyncArmA.Tests
                 using (var app = new App(user))
                 {
                     VersionsDialog dialog = OpenVersions(app);
-                    // QB.co (VD 5396) limits the parallel hash jobs; 0 makes every hash of GetDownloadTimes wait forever
-                    Assert.True(app.Sync.co > 0, "QB.co is " + app.Sync.co + ": the size calculation would never end");
+                    // MaxRunningJobs (VD 5396) limits the parallel hash jobs; 0 makes every hash of GetDownloadTimes wait forever
+                    Assert.True(app.Sync.MaxRunningJobs > 0, "MaxRunningJobs is " + app.Sync.MaxRunningJobs + ": the size calculation would never end");
                     Button sizeButton = Get<Button>(dialog, "updateSizeButton");
                     app.Do(() => sizeButton.PerformClick());
                     Assert.True(App.WaitFor(() => sizeButton.Enabled, 30));

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 namespace A
 {
-    internal sealed partial class QB
+    internal sealed partial class SyncManager
     {
         /// <summary>
         /// Result of RegLocationRecursive when no folder was found (GameStartDialog compares against it).
@@ -19,7 +19,7 @@ namespace A
 
         /// <summary>
         /// Unpacks an archive with 7za.exe (AppDataPath) into the folder of target.
-        /// The download completions count the unpack job in cs before they call this; the MD5 list (MainWindow) is not counted.
+        /// The download completions count the unpack job in RunningJobs before they call this; the MD5 list (MainWindow) is not counted.
         /// </summary>
         public bool ExtractArchive(string archive, string target, FileDescriptorInt file, bool checksumList, bool option)
         {
@@ -50,7 +50,7 @@ namespace A
             }
             if (!checksumList)
             {
-                Interlocked.Decrement(ref cs);
+                Interlocked.Decrement(ref RunningJobs);
             }
             if (!extracted)
             {
@@ -72,8 +72,8 @@ namespace A
                 {
                     continue;
                 }
-                QB.l check = new QB.l();
-                check.sj = new QB.k();
+                SyncManager.l check = new SyncManager.l();
+                check.sj = new SyncManager.k();
                 check.sj.sg = this;
                 check.sj.A = addon;
                 check.sh = new object();
@@ -102,7 +102,7 @@ namespace A
         public bool ScanLocalFiles(Form owner)
         {
             SetStatusText(string.Format(Texts[30], CurrentConfig.GameName));
-            QB.o scan = new QB.o();
+            SyncManager.o scan = new SyncManager.o();
             scan.ss = this;
             scan.sq = new List<string>();
             scan.sr = new List<SyncEntry>();
@@ -111,7 +111,7 @@ namespace A
             if (HasWriteAccess && File.Exists(neededAccessFile))
             {
                 SetStatusText(Texts[53]);
-                QB.m repair = new QB.m();
+                SyncManager.m repair = new SyncManager.m();
                 repair.sm = scan;
                 repair.sl = null;
                 repair.sk = new List<string>(File.ReadAllText(neededAccessFile).Split('|'));
@@ -122,19 +122,19 @@ namespace A
             }
             for (int addon = 0; addon < Items.Count; addon++)
             {
-                QB.r reset = new QB.r();
+                SyncManager.r reset = new SyncManager.r();
                 reset.sy = this;
                 reset.sx = addon;
                 RunParallel(Items[addon].Files.Count, new Action<int>(reset.A));
                 if (Items[addon].IsSelected)
                 {
-                    QB.n folders = new QB.n();
+                    SyncManager.n folders = new SyncManager.n();
                     folders.so = scan;
                     folders.sn = addon;
                     RunParallel(Items[addon].Folders.Count, new Action<int>(folders.A));
                 }
             }
-            QB.p search = new QB.p();
+            SyncManager.p search = new SyncManager.p();
             search.su = scan;
             search.st = Directory.GetDirectories(Path.GetDirectoryName(GameDirectory));
             RunParallel(search.st.Length, index =>
@@ -148,7 +148,7 @@ namespace A
                     // a sibling folder that cannot be listed (e.g. System Volume Information beside a game in a drive root)
                 }
             });
-            QB.q gameFolders = new QB.q();
+            SyncManager.q gameFolders = new SyncManager.q();
             gameFolders.sw = search;
             gameFolders.sv = Directory.GetDirectories(GameDirectory);
             RunParallel(gameFolders.sv.Length, new Action<int>(gameFolders.A));
@@ -246,7 +246,7 @@ namespace A
 
         public void CopyLocalFile(int addon, int file)
         {
-            QB.ac copy = new QB.ac();
+            SyncManager.ac copy = new SyncManager.ac();
             copy.ud = CreateAddonScope(addon);
             copy.uc = addon;
             copy.B = file;
@@ -255,7 +255,7 @@ namespace A
 
         public void UpdateFile(int addon, int file)
         {
-            QB.ad update = new QB.ad();
+            SyncManager.ad update = new SyncManager.ad();
             update.uf = CreateAddonScope(addon);
             update.ue = addon;
             update.B = file;
@@ -264,7 +264,7 @@ namespace A
 
         public void DownloadFile(int addon, int file)
         {
-            QB.ae download = new QB.ae();
+            SyncManager.ae download = new SyncManager.ae();
             download.uh = CreateAddonScope(addon);
             download.ug = addon;
             download.B = file;
@@ -273,7 +273,7 @@ namespace A
 
         public void DownloadPackage(int addon)
         {
-            QB.af download = new QB.af();
+            SyncManager.af download = new SyncManager.af();
             download.uk = CreateAddonScope(addon);
             download.ui = addon;
             download.A();
@@ -281,7 +281,7 @@ namespace A
 
         public void DeleteTrashFile(string path)
         {
-            QB.ag trash = new QB.ag();
+            SyncManager.ag trash = new SyncManager.ag();
             trash.ul = new string[] { path };
             trash.A(0);
         }
@@ -292,8 +292,8 @@ namespace A
         /// </summary>
         public void InstallPluginFile(string path, bool useTrash, object state)
         {
-            QB.IB install = new QB.IB();
-            install.uo = new QB.af();
+            SyncManager.IB install = new SyncManager.IB();
+            install.uo = new SyncManager.af();
             install.uo.uk = CreateAddonScope(0);
             install.uo.uj = new string[] { path };
             install.um = useTrash;
@@ -314,7 +314,7 @@ namespace A
         /// </summary>
         public void WriteModVersions(int addon)
         {
-            QB.w scope = CreateAddonScope(addon);
+            SyncManager.w scope = CreateAddonScope(addon);
             for (int folder = 0; folder < Items[addon].ModFolders.Count; folder++)
             {
                 scope.K(folder);
@@ -346,7 +346,7 @@ namespace A
         /// </summary>
         public string RegLocationRecursive(string key, string valueName, string[] files, bool searchSubKeys, bool allFilesRequired)
         {
-            QB.RegistrySearch search = new QB.RegistrySearch();
+            SyncManager.RegistrySearch search = new SyncManager.RegistrySearch();
             search.uz = key;
             search.B = valueName;
             search.vc = files;
@@ -359,10 +359,10 @@ namespace A
             return search.C;
         }
 
-        private QB.w CreateAddonScope(int addon)
+        private SyncManager.w CreateAddonScope(int addon)
         {
-            QB.w scope = new QB.w();
-            scope.ti = new QB.ab();
+            SyncManager.w scope = new SyncManager.w();
+            scope.ti = new SyncManager.ab();
             scope.ti.tx = this;
             scope.th = addon;
             return scope;

@@ -16,12 +16,12 @@ using System.Xml.Serialization;
 
 namespace A
 {
-    internal sealed partial class QB
+    internal sealed partial class SyncManager
     {
         private sealed partial class g
         {
             public ConfigFile sa;
-            public QB.h sb;
+            public SyncManager.h sb;
             internal void A(int A)
             {
                 try
@@ -38,12 +38,12 @@ namespace A
         private sealed class h
         {
             public int A;
-            public QB sc;
+            public SyncManager sc;
         }
         private sealed class i
         {
             public ConfigFile sd;
-            public QB.j se;
+            public SyncManager.j se;
             internal void A(int A)
             {
                 try
@@ -60,18 +60,18 @@ namespace A
         private sealed class j
         {
             public long A;
-            public QB sf;
+            public SyncManager sf;
         }
         private sealed class k
         {
             public int A;
-            public QB sg;
+            public SyncManager sg;
         }
         private sealed class l
         {
             public object sh;
             public bool si;
-            public QB.k sj;
+            public SyncManager.k sj;
             internal void A(int A)
             {
                 object e = default; bool @as = default; object by = default; bool @do = default;
@@ -95,7 +95,7 @@ namespace A
         {
             public List<string> sk;
             public string sl;
-            public QB.o sm;
+            public SyncManager.o sm;
             internal void A(int A)
             {
                 try
@@ -113,7 +113,7 @@ namespace A
         private sealed class n
         {
             public int sn;
-            public QB.o so;
+            public SyncManager.o so;
             internal void A(int A)
             {
                 try
@@ -133,14 +133,14 @@ namespace A
             public int sp;
             public List<string> sq;
             public List<SyncEntry> sr;
-            public QB ss;
+            public SyncManager ss;
             internal void A(int A)
             {
-                QB.t e = default;
+                SyncManager.t e = default;
 
                 try
                 {
-                    e = new QB.t();
+                    e = new SyncManager.t();
                     e.tc = this;
                     e.tb = A;
                     int @as = VD.A(53128);
@@ -157,11 +157,11 @@ namespace A
             }
             internal void B(int A)
             {
-                QB.v e = default; FileInfo @as = default; int by = default; object @do = default; bool @if = default; DateTime @in = default; object @is = default; bool on = default; FileInfo @or = default; object @add = default; bool @and = default;
+                SyncManager.v e = default; FileInfo @as = default; int by = default; object @do = default; bool @if = default; DateTime @in = default; object @is = default; bool on = default; FileInfo @or = default; object @add = default; bool @and = default;
 
                 try
                 {
-                    e = new QB.v();
+                    e = new SyncManager.v();
                     e.tg = this;
                     e.tf = A;
                     int aut = VD.A(53132);
@@ -186,14 +186,14 @@ namespace A
         private sealed class p
         {
             public string[] st;
-            public QB.o su;
+            public SyncManager.o su;
             internal void A(int A)
             {
-                QB.q e = default;
+                SyncManager.q e = default;
 
                 try
                 {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new QB.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new SyncManager.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
                 }
                 catch(Exception auz)
                 {
@@ -205,7 +205,7 @@ namespace A
         private sealed class q
         {
             public string[] sv;
-            public QB.p sw;
+            public SyncManager.p sw;
             internal void A(int A)
             {
                 object e = default; bool @as = default;
@@ -225,7 +225,7 @@ namespace A
         private sealed class r
         {
             public int sx;
-            public QB sy;
+            public SyncManager sy;
             internal void A(int A)
             {
                 try
@@ -242,7 +242,7 @@ namespace A
         private sealed class s
         {
             public int sz;
-            public QB.t ta;
+            public SyncManager.t ta;
             internal void A(int A)
             {
                 FileDescriptor e = default; int @as = default;
@@ -261,14 +261,14 @@ namespace A
         private sealed class t
         {
             public int tb;
-            public QB.o tc;
+            public SyncManager.o tc;
             internal void A(int A)
             {
-                QB.s e = default;
+                SyncManager.s e = default;
 
                 try
                 {
-                    e = new QB.s();
+                    e = new SyncManager.s();
                     e.ta = this;
                     e.sz = A;
                     int @as = VD.A(53288);
@@ -287,7 +287,7 @@ namespace A
         private sealed class u
         {
             public int td;
-            public QB.v te;
+            public SyncManager.v te;
             internal void A(int A)
             {
                 try
@@ -304,14 +304,14 @@ namespace A
         private sealed class v
         {
             public int tf;
-            public QB.o tg;
+            public SyncManager.o tg;
             internal void A(int A)
             {
-                QB.u e = default;
+                SyncManager.u e = default;
 
                 try
                 {
-                    e = new QB.u();
+                    e = new SyncManager.u();
                     e.te = this;
                     e.td = A;
                     if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); PG.A(@if, @or, @add, new Action<int>(e.A)); }
@@ -326,18 +326,18 @@ namespace A
         private sealed class w
         {
             public int th;
-            public QB.ab ti;
+            public SyncManager.ab ti;
             public Action<int> tj; public Action<int> tk; public Action<int> tl; public Action<int> tm; public Action<int> tn; public Action<int> to;
             internal void A(int A)
             {
-                QB.y e = default; QB.x @as = default;
+                SyncManager.y e = default; SyncManager.x @as = default;
 
                 try
                 {
-                    e = new QB.y();
+                    e = new SyncManager.y();
                     e.tr = this;
                     e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new QB.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new SyncManager.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
                 }
                 catch(Exception avh)
                 {
@@ -472,18 +472,18 @@ namespace A
         private sealed class x
         {
             public string[] tp;
-            public QB.y tq;
+            public SyncManager.y tq;
             internal void A(int A)
             {
-                QB.z e = default; QB.aa @as = default;
+                SyncManager.z e = default; SyncManager.aa @as = default;
 
                 try
                 {
-                    e = new QB.z();
+                    e = new SyncManager.z();
                     e.ts = this;
                     e.A = A;
                     if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.tq.tr.ti.tx.ConvertedText, (StringComparison)VD.A(53308))) { return; } }
-                    @as = new QB.aa();
+                    @as = new SyncManager.aa();
                     @as.tv = e;
                     @as.tu = VD.A(53312) != 0;
                     @as.tt = FN.A();
@@ -503,18 +503,18 @@ namespace A
         private sealed class y
         {
             public int A;
-            public QB.w tr;
+            public SyncManager.w tr;
         }
         private sealed class z
         {
             public int A;
-            public QB.x ts;
+            public SyncManager.x ts;
         }
         private sealed class aa
         {
             public object tt;
             public bool tu;
-            public QB.z tv;
+            public SyncManager.z tv;
             internal void A(int A)
             {
                 object e = default; bool @as = default;
@@ -533,7 +533,7 @@ namespace A
         private sealed class ab
         {
             public MetroButton tw;
-            public QB tx;
+            public SyncManager tx;
             public Action<bool> ty; public Action<string> tz; public Action<bool> ua; public Action<string> ub;
             internal void A(bool A)
             {
@@ -588,7 +588,7 @@ namespace A
         {
             public int uc;
             public int B;
-            public QB.w ud;
+            public SyncManager.w ud;
             internal void A()
             {
                 try
@@ -606,7 +606,7 @@ namespace A
         {
             public int ue;
             public int B;
-            public QB.w uf;
+            public SyncManager.w uf;
             internal void A()
             {
                 try
@@ -624,7 +624,7 @@ namespace A
         {
             public int ug;
             public int B;
-            public QB.w uh;
+            public SyncManager.w uh;
             internal void A()
             {
                 try
@@ -642,7 +642,7 @@ namespace A
         {
             public int ui;
             public string[] uj;
-            public QB.w uk;
+            public SyncManager.w uk;
             internal void A()
             {
                 try
@@ -676,7 +676,7 @@ namespace A
         {
             public bool um;
             public Random un;
-            public QB.af uo;
+            public SyncManager.af uo;
             internal void A(int A)
             {
                 bool e = default; double @as = default; object by = default; bool @do = default;
@@ -703,7 +703,7 @@ namespace A
             public MessageBoxButtons ur;
             public MessageBoxIcon us;
             public MessageBoxDefaultButton ut;
-            public QB uu;
+            public SyncManager uu;
             internal void A()
             {
                 try
@@ -722,7 +722,7 @@ namespace A
             public FileDescriptorInt uv;
             public PluginPackage uw;
             public bool ux;
-            public QB uy;
+            public SyncManager uy;
             internal void A(object A, DataReceivedEventArgs B)
             {
                 try

@@ -11,9 +11,9 @@ using MetroFramework.Controls;
 
 namespace A
 {
-	internal sealed partial class QB
+	internal sealed partial class SyncManager
 	{
-		internal QB(MetroLabel statusLabel)
+		internal SyncManager(MetroLabel statusLabel)
 		{
 			this.statusLabel = statusLabel;
 			this.appDataPath = JF.A(MG.A((Environment.SpecialFolder)VD.A(5372)), "\\JustSyncArmA");
@@ -22,11 +22,11 @@ namespace A
 			this.specialFolderPath = MG.A((Environment.SpecialFolder)VD.A(5376));
 			this.assemblyVersionText = JG.A(KG.A(LG.A(IG.A())));
 			this.assemblyLocation = HG.A(IG.A());
-			this.cr = VD.A(5380);
-			this.cs = VD.A(5384);
-			this.ct = VD.A(5388);
-			this.cq = VD.A(5392);
-			this.co = VD.A(5396);
+			this.RunningDownloads = VD.A(5380);
+			this.RunningJobs = VD.A(5384);
+			this.RunningCopies = VD.A(5388);
+			this.ProcessedBytes = VD.A(5392);
+			this.MaxRunningJobs = VD.A(5396);
 			this.firstOption = (VD.A(5400) != 0);
 			this.secondOption = (VD.A(5404) != 0);
 			this.thirdOption = (VD.A(5408) != 0);
@@ -446,7 +446,7 @@ namespace A
 
 		public bool LoadLanguage()
 		{
-			QB.b languageState = new QB.b();
+			SyncManager.b languageState = new SyncManager.b();
 			languageState.rq = this;
 			this.texts[VD.A(312)] = "{0} Pfad:";
 			this.texts[VD.A(316)] = "";
@@ -576,7 +576,7 @@ namespace A
 			}
 			if (FF.A(ZF.A(this.AppDataPath, "\\", language, ".lng")))
 			{
-				QB.c lineState = new QB.c();
+				SyncManager.c lineState = new SyncManager.c();
 				lineState.ru = languageState;
 				string content = IF.A(ZF.A(this.AppDataPath, "\\", language, ".lng"));
 				content = SG.A(SG.A(content, "\r", string.Empty), "\n", string.Empty);
@@ -597,7 +597,7 @@ namespace A
 
 		public string FitText(MetroLabel label, MetroButton button, int maxWidth, bool useButton)
 		{
-			QB.f controls = new QB.f();
+			SyncManager.f controls = new SyncManager.f();
 			controls.rx = button;
 			controls.ry = label;
 			if (useButton)
@@ -657,7 +657,7 @@ namespace A
 
 		private sealed class b
 		{
-			public QB rq;
+			public SyncManager rq;
 
 			public string[] rp;
 
@@ -674,7 +674,7 @@ namespace A
 
 		private sealed class c
 		{
-			public QB.b ru;
+			public SyncManager.b ru;
 
 			public string[] rt;
 
@@ -721,19 +721,19 @@ namespace A
 			}
 		}
 
-		public int co;
+		public int MaxRunningJobs;
 
-		public int cp;
+		public int PlannedFiles;
 
-		public long cq;
+		public long ProcessedBytes;
 
-		public long cr;
+		public long RunningDownloads;
 
-		public long cs;
+		public long RunningJobs;
 
-		public long ct;
+		public long RunningCopies;
 
-		private int cu;
+		private int startedFiles;
 
 		private bool firstOption;
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace A
 {
-	internal sealed partial class QB
+	internal sealed partial class SyncManager
 	{
 		// Registry keys holding the game folder (value "MAIN"), searched like GameStartDialog does for the additional ArmA folder
 		private static readonly string[] gameRegistryKeys = new string[]
@@ -92,15 +92,15 @@ namespace A
 			if (index < 4)
 			{
 				string[] gameFiles = this.CurrentConfig.PrimaryEntries;
-				if (QB.ContainsFiles(this.UserProfile.SelectedGamePath, gameFiles, true))
+				if (SyncManager.ContainsFiles(this.UserProfile.SelectedGamePath, gameFiles, true))
 				{
 					this.GameDirectory = this.UserProfile.SelectedGamePath;
 					return;
 				}
-				string found = this.RegLocationRecursive(QB.gameRegistryKeys[index], "MAIN", gameFiles, index < 2, index % 2 == 0);
+				string found = this.RegLocationRecursive(SyncManager.gameRegistryKeys[index], "MAIN", gameFiles, index < 2, index % 2 == 0);
 				lock (this.syncRoot)
 				{
-					if (this.GameDirectory.Length == 0 && QB.ContainsFiles(found, gameFiles, true))
+					if (this.GameDirectory.Length == 0 && SyncManager.ContainsFiles(found, gameFiles, true))
 					{
 						this.GameDirectory = found;
 					}
@@ -109,15 +109,15 @@ namespace A
 			else
 			{
 				string[] comFiles = this.CurrentConfig.ComExecutables;
-				if (QB.ContainsFiles(this.UserProfile.SelectedComPath, comFiles, false))
+				if (SyncManager.ContainsFiles(this.UserProfile.SelectedComPath, comFiles, false))
 				{
 					this.ComPath = this.UserProfile.SelectedComPath;
 					return;
 				}
-				string found = this.RegLocationRecursive(QB.comRegistryKeys[index - 4], string.Empty, comFiles, false, false);
+				string found = this.RegLocationRecursive(SyncManager.comRegistryKeys[index - 4], string.Empty, comFiles, false, false);
 				lock (this.syncRoot)
 				{
-					if (this.ComPath.Length == 0 && QB.ContainsFiles(found, comFiles, false))
+					if (this.ComPath.Length == 0 && SyncManager.ContainsFiles(found, comFiles, false))
 					{
 						this.ComPath = found;
 					}

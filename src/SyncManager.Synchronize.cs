@@ -9,7 +9,7 @@ using MetroFramework.Controls;
 
 namespace A
 {
-  internal sealed partial class QB
+  internal sealed partial class SyncManager
   {
     public string Title { get; set; }
 
@@ -26,9 +26,9 @@ namespace A
           ParallelOptions checkOptions = new ParallelOptions();
           checkOptions.MaxDegreeOfParallelism = Math.Max(1, mod.Files.Count);
           Parallel.For(0, mod.Files.Count, checkOptions, index => CheckFile(modIndex, index));
-          cq = 0;
-          cu = 0;
-          cp = 0;
+          ProcessedBytes = 0;
+          startedFiles = 0;
+          PlannedFiles = 0;
           mod.ComputeSizes();
           if (mod.DownloadSize + mod.UpdateSize > 0)
           {
@@ -42,22 +42,22 @@ namespace A
               int currentFile = fileIndex;
               if (mod.Files[fileIndex].NeedsCopy)
               {
-                Interlocked.Increment(ref ct);
+                Interlocked.Increment(ref RunningCopies);
                 new Thread(() => CopyLocalFile(currentMod, currentFile)).Start();
               }
               else if (mod.Files[fileIndex].NeedsUpdate)
               {
-                Interlocked.Increment(ref cr);
-                Interlocked.Increment(ref cu);
+                Interlocked.Increment(ref RunningDownloads);
+                Interlocked.Increment(ref startedFiles);
                 new Thread(() => UpdateFile(currentMod, currentFile)).Start();
               }
               else if (mod.Files[fileIndex].NeedsDownload)
               {
-                Interlocked.Increment(ref cr);
-                Interlocked.Increment(ref cu);
+                Interlocked.Increment(ref RunningDownloads);
+                Interlocked.Increment(ref startedFiles);
                 new Thread(() => DownloadFile(currentMod, currentFile)).Start();
               }
-              while (cr > CurrentConfig.ThreadCount - 1 || !RealSpeed && ct > 0 || RealSpeed && ct > 3 || Paused)
+              while (RunningDownloads > CurrentConfig.ThreadCount - 1 || !RealSpeed && RunningCopies > 0 || RealSpeed && RunningCopies > 3 || Paused)
               {
                 try
                 {
@@ -69,11 +69,11 @@ namespace A
                 Thread.Sleep(100);
               }
             }
-            while (cr != 0L || cs != 0L || ct != 0L || Paused)
+            while (RunningDownloads != 0L || RunningJobs != 0L || RunningCopies != 0L || Paused)
             {
               try
               {
-                if (cr != 0L || ct != 0L)
+                if (RunningDownloads != 0L || RunningCopies != 0L)
                   ShowFileProgress(mod);
                 else
                   ShowPendingStatus();
@@ -89,9 +89,9 @@ namespace A
           if (mod.IsPackage)
           {
             int packageMod = modIndex;
-            Interlocked.Increment(ref cr);
+            Interlocked.Increment(ref RunningDownloads);
             new Thread(() => DownloadPackage(packageMod)).Start();
-            while (cr > 0)
+            while (RunningDownloads > 0)
             {
               long total = mod.Package.FileSize;
               long received = mod.Package.DownloadedBytes;
@@ -108,7 +108,7 @@ namespace A
                 mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), mod.ProgressBar.Maximum);
               Thread.Sleep(100);
             }
-            while (cs > 0)
+            while (RunningJobs > 0)
               ShowPendingStatus();
             string[] pluginFiles = Directory.GetFiles(TempPath + "JustSyncArmA\\TS", "*", SearchOption.AllDirectories);
             if (pluginFiles.Length != 0)
@@ -220,11 +220,11 @@ namespace A
       long total = mod.DownloadSize + mod.UpdateSize;
       string text;
       if (total > 1048576)
-        text = string.Format(Texts[51] + " {0}/{1}   {2}MB/{3}MB", cu, cp, cq / 1048576, total / 1048576);
+        text = string.Format(Texts[51] + " {0}/{1}   {2}MB/{3}MB", startedFiles, PlannedFiles, ProcessedBytes / 1048576, total / 1048576);
       else
-        text = string.Format(Texts[51] + " {0}/{1}   {2}KB/{3}KB", cu, cp, cq / 1024, total / 1024);
+        text = string.Format(Texts[51] + " {0}/{1}   {2}KB/{3}KB", startedFiles, PlannedFiles, ProcessedBytes / 1024, total / 1024);
       StatusLabel.Invoke(new Action<string>(value => StatusLabel.Text = value), text);
-      int percent = Convert.ToInt32(Math.Round(100.0 / Convert.ToDouble(total) * cq, 0));
+      int percent = Convert.ToInt32(Math.Round(100.0 / Convert.ToDouble(total) * ProcessedBytes, 0));
       if (percent <= mod.ProgressBar.Maximum)
         mod.ProgressBar.Invoke(new Action<int>(value => mod.ProgressBar.Value = value), percent);
       else
@@ -233,20 +233,20 @@ namespace A
 
     private void ShowPendingStatus()
     {
-      StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs));
-      if (cs != 0L)
+      StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], RunningJobs));
+      if (RunningJobs != 0L)
       {
         Thread.Sleep(300);
-        StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs) + ".");
-        if (cs != 0L)
+        StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], RunningJobs) + ".");
+        if (RunningJobs != 0L)
         {
           Thread.Sleep(300);
-          StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs) + "..");
-          if (cs != 0L)
+          StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], RunningJobs) + "..");
+          if (RunningJobs != 0L)
           {
             Thread.Sleep(300);
-            StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], cs) + "...");
-            if (cs != 0L)
+            StatusLabel.Invoke(new Action<string>(text => StatusLabel.Text = text), string.Format(Texts[46], RunningJobs) + "...");
+            if (RunningJobs != 0L)
               Thread.Sleep(300);
           }
         }

@@ -13,7 +13,7 @@ using Microsoft.Win32;
 namespace A
 {
 
-    internal sealed partial class QB
+    internal sealed partial class SyncManager
     {
 
 

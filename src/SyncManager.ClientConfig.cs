@@ -13,7 +13,7 @@ using System.Linq;
 
 namespace A
 {
-	internal sealed partial class QB
+	internal sealed partial class SyncManager
 	{
 		#region Public Properties
 

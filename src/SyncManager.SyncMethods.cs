@@ -11,7 +11,7 @@ namespace A
 	using System.Threading.Tasks;
 	using System.Windows.Forms;
 
-	internal sealed partial class QB
+	internal sealed partial class SyncManager
 	{
 		public string XmlURL_FolderName { get; }
 		public string SyncPath { get; set; }
@@ -120,7 +120,7 @@ namespace A
 				if (File.ExpectedSize < 1048576)
 				{
 					System.IO.File.Copy(File.CopySource.AbsolutePath, File.GetExternalAbsolutePath(), true);
-					Interlocked.Add(ref cq, File.ExpectedSize);
+					Interlocked.Add(ref ProcessedBytes, File.ExpectedSize);
 				}
 				else
 				{
@@ -136,7 +136,7 @@ namespace A
 							TargetStream.SetLength(SourceStream.Length);
 							while ((BytesRead = SourceStream.Read(Buffer, 0, Buffer.Length)) > 0)
 							{
-								Interlocked.Add(ref cq, BytesRead);
+								Interlocked.Add(ref ProcessedBytes, BytesRead);
 								TargetStream.Write(Buffer, 0, BytesRead);
 							}
 						}
@@ -147,19 +147,19 @@ namespace A
 				{
 					FileInformation = new FileInfo(File.GetExternalAbsolutePath());
 					UpdateCache.RegisterSyncedFile(File.GetExternalAbsolutePath(), File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
-					Interlocked.Increment(ref cu);
-					Interlocked.Decrement(ref ct);
+					Interlocked.Increment(ref startedFiles);
+					Interlocked.Decrement(ref RunningCopies);
 					return;
 				}
 				// A copy that does not match is taken back from the progress and tried again; after the fourth the file is downloaded
-				Interlocked.Add(ref cq, File.ExpectedSize < 1048576 ? -File.ExpectedSize : -new FileInfo(File.GetExternalAbsolutePath()).Length);
+				Interlocked.Add(ref ProcessedBytes, File.ExpectedSize < 1048576 ? -File.ExpectedSize : -new FileInfo(File.GetExternalAbsolutePath()).Length);
 				File.DownloadFailures += 1;
 				if (File.DownloadFailures > 3)
 				{
 					File.DownloadFailures = 0;
-					Interlocked.Decrement(ref ct);
-					Interlocked.Increment(ref cr);
-					Interlocked.Increment(ref cu);
+					Interlocked.Decrement(ref RunningCopies);
+					Interlocked.Increment(ref RunningDownloads);
+					Interlocked.Increment(ref startedFiles);
 					DownloadFile(File, null, false, false);
 					return;
 				}
@@ -258,14 +258,14 @@ namespace A
 							NewClient.Dispose();
 							if (ComputeBinaryMD5(File.GetExternalAbsolutePath()) == File.Hash)
 							{
-								Interlocked.Decrement(ref cr);
+								Interlocked.Decrement(ref RunningDownloads);
 								return;
 							}
 
 							File.DownloadFailures += 1;
 							if (File.DownloadFailures > 3)
 							{
-								Interlocked.Add(ref cr, 1);
+								Interlocked.Add(ref RunningDownloads, 1);
 								ShowMessage(string.Format(Texts[54], File.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 								Environment.Exit(0);
 								return;
@@ -319,8 +319,8 @@ namespace A
 							}
 							FileInformation = new FileInfo(FilePath);
 							UpdateCache.RegisterSyncedFile(FilePath, File.GetOutgoingPath(), FileInformation.Length, ComputeStringMD5(FileInformation.CreationTime.ToString() + FileInformation.LastWriteTime.ToString()), File.Hash, File);
-							Interlocked.Add(ref cq, File.PartSizes[0] % 1048576);
-							Interlocked.Decrement(ref cr);
+							Interlocked.Add(ref ProcessedBytes, File.PartSizes[0] % 1048576);
+							Interlocked.Decrement(ref RunningDownloads);
 						}
 						else
 						{
@@ -402,7 +402,7 @@ namespace A
 						if (e.Data.Contains(" 0 ") == false)
 						{
 							NewValue = int.Parse(e.Data.Split(new string[] { " of " }, StringSplitOptions.RemoveEmptyEntries)[0].Split(new string[] { ": " }, StringSplitOptions.RemoveEmptyEntries)[1]);
-							Interlocked.Add(ref cq, NewValue - File.DownloadedBytes);
+							Interlocked.Add(ref ProcessedBytes, NewValue - File.DownloadedBytes);
 							File.DownloadedBytes = NewValue;
 						}
 					}
@@ -421,7 +421,7 @@ namespace A
 					NewValueTestSpeed = e.BytesReceived;
 					if (NewValueTestSpeed > Node.DownloadedBytes)
 					{
-						Interlocked.Add(ref cq, NewValueTestSpeed - Node.DownloadedBytes);
+						Interlocked.Add(ref ProcessedBytes, NewValueTestSpeed - Node.DownloadedBytes);
 					}
 					Node.DownloadedBytes = NewValueTestSpeed;
 					return;
@@ -430,7 +430,7 @@ namespace A
 				NewValue = e.BytesReceived;
 				if (NewValue > File.DownloadedBytes)
 				{
-					Interlocked.Add(ref cq, NewValue - File.DownloadedBytes);
+					Interlocked.Add(ref ProcessedBytes, NewValue - File.DownloadedBytes);
 				}
 				File.DownloadedBytes = NewValue;
 			}
@@ -446,8 +446,8 @@ namespace A
 					// A download that ended with an error counts as one whose hash does not match
 					if (e.Error == null && ComputeBinaryMD5(Node.AbsolutePath) == Node.Md5)
 					{
-						Interlocked.Decrement(ref cr);
-						Interlocked.Increment(ref cs);
+						Interlocked.Decrement(ref RunningDownloads);
+						Interlocked.Increment(ref RunningJobs);
 						Node.DownloadFailures = 0;
 						if (Directory.Exists(TempPath + "JustSyncArmA\\TS"))
 						{
@@ -461,7 +461,7 @@ namespace A
 					Node.DownloadFailures += 1;
 					if (Node.DownloadFailures > 3)
 					{
-						Interlocked.Add(ref cr, 1);
+						Interlocked.Add(ref RunningDownloads, 1);
 						ShowMessage(string.Format(Texts[54], Node.Url), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 						Environment.Exit(0);
 						return;
@@ -472,8 +472,8 @@ namespace A
 
 				if (e.Error == null && (File.SecondHash == null || ComputeBinaryMD5(File.CompressedOSPath) == File.SecondHash))
 				{
-					Interlocked.Decrement(ref cr);
-					Interlocked.Increment(ref cs);
+					Interlocked.Decrement(ref RunningDownloads);
+					Interlocked.Increment(ref RunningJobs);
 					File.DownloadFailures = 0;
 					if (System.IO.File.Exists(File.GetExternalAbsolutePath()))
 					{
@@ -486,7 +486,7 @@ namespace A
 				File.DownloadFailures += 1;
 				if (File.DownloadFailures > 3)
 				{
-					Interlocked.Add(ref cr, 1);
+					Interlocked.Add(ref RunningDownloads, 1);
 					ShowMessage(string.Format(Texts[54], File.ArchiveUrl), MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button2);
 					Environment.Exit(0);
 					return;
