@@ -18,7 +18,7 @@ namespace A
 			this.statusLabel = statusLabel;
 			this.appDataPath = JF.A(MG.A((Environment.SpecialFolder)VD.A(5372)), "\\JustSyncArmA");
 			this.windowsPath = OG.A("windir");
-			this.environmentText = NG.A();
+			this.tempPath = NG.A();
 			this.specialFolderPath = MG.A((Environment.SpecialFolder)VD.A(5376));
 			this.assemblyVersionText = JG.A(KG.A(LG.A(IG.A())));
 			this.assemblyLocation = HG.A(IG.A());
@@ -27,26 +27,26 @@ namespace A
 			this.RunningCopies = VD.A(5388);
 			this.ProcessedBytes = VD.A(5392);
 			this.MaxRunningJobs = VD.A(5396);
-			this.firstOption = (VD.A(5400) != 0);
+			this.separateInstall = (VD.A(5400) != 0);
 			this.secondOption = (VD.A(5404) != 0);
 			this.thirdOption = (VD.A(5408) != 0);
 			this.fourthOption = (VD.A(5412) != 0);
-			this.fifthOption = (VD.A(5416) != 0);
+			this.anythingUpdated = (VD.A(5416) != 0);
 			this.sixthOption = (VD.A(5420) != 0);
-			this.lastOption = (VD.A(5424) != 0);
-			this.inputText = string.Empty;
+			this.calculatingSizes = (VD.A(5424) != 0);
+			this.gameDirectory = string.Empty;
 			this.convertedText = string.Empty;
-			this.parameter = string.Empty;
+			this.comPath = string.Empty;
 			this.secondaryParameter = string.Empty;
-			this.checkedValue = string.Empty;
-			this.extraText = string.Empty;
+			this.passwordHash = string.Empty;
+			this.pictureFile = string.Empty;
 			this.additionalText = string.Empty;
-			this.state = PAB.A;
-			this.defaultMode = QAB.A;
-			this.helper = RAB.A;
-			this.settings = SAB.A;
+			this.currentConfig = PAB.A;
+			this.mirrorFile = QAB.A;
+			this.updateCache = RAB.A;
+			this.progressWindow = SAB.A;
 			this.texts = FAB.A(VD.A(5428));
-			this.performanceCounter = new PerformanceCounter();
+			this.availableMemoryCounter = new PerformanceCounter();
 			this.syncRoot = new object();
 			this.builder = new StringBuilder();
 			this.urlEscapes = FAB.A(VD.A(5432));
@@ -153,7 +153,7 @@ namespace A
 			this.urlEscapesPercentLast[VD.A(5836)] = "%25";
 			this.userProfile = new UserProfile(this, JF.A(this.AppDataPath, "\\Userprofile"), "Userprofile.conf");
 			this.items = new List<Addon>();
-			this.helper = new UpdateCache(this);
+			this.updateCache = new UpdateCache(this);
 		}
 
 		public string AppDataPath
@@ -176,7 +176,7 @@ namespace A
 		{
 			get
 			{
-				return this.environmentText;
+				return this.tempPath;
 			}
 		}
 
@@ -208,11 +208,11 @@ namespace A
 		{
 			get
 			{
-				return this.inputText;
+				return this.gameDirectory;
 			}
 			set
 			{
-				this.inputText = value;
+				this.gameDirectory = value;
 				this.convertedText = YE.A(value, ZE.A());
 			}
 		}
@@ -229,11 +229,11 @@ namespace A
 		{
 			get
 			{
-				return this.parameter;
+				return this.comPath;
 			}
 			set
 			{
-				this.parameter = value;
+				this.comPath = value;
 			}
 		}
 
@@ -241,13 +241,13 @@ namespace A
 		{
 			get
 			{
-				return this.checkedValue;
+				return this.passwordHash;
 			}
 			set
 			{
 				if (SF.A(value) == VD.A(308))
 				{
-					this.checkedValue = value;
+					this.passwordHash = value;
 				}
 			}
 		}
@@ -256,11 +256,11 @@ namespace A
 		{
 			get
 			{
-				return this.extraText;
+				return this.pictureFile;
 			}
 			set
 			{
-				this.extraText = value;
+				this.pictureFile = value;
 			}
 		}
 
@@ -280,11 +280,11 @@ namespace A
 		{
 			get
 			{
-				return this.firstOption;
+				return this.separateInstall;
 			}
 			set
 			{
-				this.firstOption = value;
+				this.separateInstall = value;
 			}
 		}
 
@@ -328,11 +328,11 @@ namespace A
 		{
 			get
 			{
-				return this.lastOption;
+				return this.calculatingSizes;
 			}
 			set
 			{
-				this.lastOption = value;
+				this.calculatingSizes = value;
 			}
 		}
 
@@ -368,11 +368,11 @@ namespace A
 		{
 			get
 			{
-				return this.state;
+				return this.currentConfig;
 			}
 			set
 			{
-				this.state = value;
+				this.currentConfig = value;
 			}
 		}
 
@@ -388,11 +388,11 @@ namespace A
 		{
 			get
 			{
-				return this.performanceCounter;
+				return this.availableMemoryCounter;
 			}
 			set
 			{
-				this.performanceCounter = value;
+				this.availableMemoryCounter = value;
 			}
 		}
 
@@ -400,11 +400,11 @@ namespace A
 		{
 			get
 			{
-				return this.helper;
+				return this.updateCache;
 			}
 			set
 			{
-				this.helper = value;
+				this.updateCache = value;
 			}
 		}
 
@@ -412,11 +412,11 @@ namespace A
 		{
 			get
 			{
-				return this.fifthOption;
+				return this.anythingUpdated;
 			}
 			set
 			{
-				this.fifthOption = value;
+				this.anythingUpdated = value;
 			}
 		}
 
@@ -424,11 +424,11 @@ namespace A
 		{
 			get
 			{
-				return this.defaultMode;
+				return this.mirrorFile;
 			}
 			set
 			{
-				this.defaultMode = value;
+				this.mirrorFile = value;
 			}
 		}
 
@@ -436,11 +436,11 @@ namespace A
 		{
 			get
 			{
-				return this.settings;
+				return this.progressWindow;
 			}
 			set
 			{
-				this.settings = value;
+				this.progressWindow = value;
 			}
 		}
 
@@ -735,7 +735,7 @@ namespace A
 
 		private int startedFiles;
 
-		private bool firstOption;
+		private bool separateInstall;
 
 		private bool secondOption;
 
@@ -743,17 +743,17 @@ namespace A
 
 		private bool fourthOption;
 
-		private bool fifthOption;
+		private bool anythingUpdated;
 
 		private bool sixthOption;
 
-		private bool lastOption;
+		private bool calculatingSizes;
 
 		private string appDataPath;
 
 		private string windowsPath;
 
-		private string environmentText;
+		private string tempPath;
 
 		private string specialFolderPath;
 
@@ -761,17 +761,17 @@ namespace A
 
 		private string assemblyLocation;
 
-		private string inputText;
+		private string gameDirectory;
 
 		private string convertedText;
 
-		private string parameter;
+		private string comPath;
 
 		private string secondaryParameter;
 
-		private string checkedValue;
+		private string passwordHash;
 
-		private string extraText;
+		private string pictureFile;
 
 		private string additionalText;
 
@@ -781,21 +781,21 @@ namespace A
 
 		internal string[] urlEscapesPercentLast;
 
-		private ServerConfig state;
+		private ServerConfig currentConfig;
 
-		private FileDescriptor defaultMode;
+		private FileDescriptor mirrorFile;
 
 		private UserProfile userProfile;
 
-		private PerformanceCounter performanceCounter;
+		private PerformanceCounter availableMemoryCounter;
 
 		private object syncRoot;
 
 		private StringBuilder builder;
 
-		private UpdateCache helper;
+		private UpdateCache updateCache;
 
-		private ProgressWindow settings;
+		private ProgressWindow progressWindow;
 
 		private Form form;
 
