@@ -20,13 +20,13 @@ namespace A
     {
         private sealed partial class g
         {
-            public ConfigFile sa;
-            public SyncManager.h sb;
+            public ConfigFile file;
+            public SyncManager.h link;
             internal void A(int A)
             {
                 try
                 {
-                    if(HH.A(this.sa.Configs, A).Id == this.sb.A) { this.sb.sc.CurrentConfig = HH.A(this.sa.Configs, A); }
+                    if(HH.A(this.file.Configs, A).Id == this.link.A) { this.link.owner.CurrentConfig = HH.A(this.file.Configs, A); }
                 }
                 catch(Exception @is)
                 {
@@ -38,17 +38,17 @@ namespace A
         private sealed class h
         {
             public int A;
-            public SyncManager sc;
+            public SyncManager owner;
         }
         private sealed class i
         {
-            public ConfigFile sd;
-            public SyncManager.j se;
+            public ConfigFile file;
+            public SyncManager.j servers;
             internal void A(int A)
             {
                 try
                 {
-                    if(!HH.A(this.sd.Configs, A).HasErrors) { XF.A(ref this.se.A); this.se.sf.CurrentConfig = HH.A(this.sd.Configs, A); }
+                    if(!HH.A(this.file.Configs, A).HasErrors) { XF.A(ref this.servers.A); this.servers.owner.CurrentConfig = HH.A(this.file.Configs, A); }
                 }
                 catch(Exception on)
                 {
@@ -60,25 +60,25 @@ namespace A
         private sealed class j
         {
             public long A;
-            public SyncManager sf;
+            public SyncManager owner;
         }
         private sealed class k
         {
             public int A;
-            public SyncManager sg;
+            public SyncManager owner;
         }
         private sealed class l
         {
             public object sh;
             public bool si;
-            public SyncManager.k sj;
+            public SyncManager.k addon;
             internal void A(int A)
             {
                 object e = default; bool @as = default; object by = default; bool @do = default;
 
                 try
                 {
-                    if(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).BypassValidation) { if(FF.A(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath())) { try { if(!EF.A(this.sj.sg.ComputeBinaryMD5(OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).GetExternalAbsolutePath()), OF.A(FK.A(this.sj.sg.Items, this.sj.A).Files, A).Hash))
+                    if(OF.A(FK.A(this.addon.owner.Items, this.addon.A).Files, A).BypassValidation) { if(FF.A(OF.A(FK.A(this.addon.owner.Items, this.addon.A).Files, A).GetExternalAbsolutePath())) { try { if(!EF.A(this.addon.owner.ComputeBinaryMD5(OF.A(FK.A(this.addon.owner.Items, this.addon.A).Files, A).GetExternalAbsolutePath()), OF.A(FK.A(this.addon.owner.Items, this.addon.A).Files, A).Hash))
                                 {
                                     e = this.sh; @as = VD.A(53080) != 0; try { CF.A(e, ref @as); this.si = VD.A(53084) != 0; }
                                     finally { if(@as) { AF.A(e); } }
@@ -95,13 +95,13 @@ namespace A
         {
             public List<string> sk;
             public string sl;
-            public SyncManager.o sm;
+            public SyncManager.o scan;
             internal void A(int A)
             {
                 try
                 {
-                    if(HI.A(KF.A(this.sk, A))) { this.sm.ss.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
-                    else if(FF.A(KF.A(this.sk, A))) { this.sm.ss.GrantFileAccess(KF.A(this.sk, A), this.sl); }
+                    if(HI.A(KF.A(this.sk, A))) { this.scan.owner.GrantDirectoryAccess(KF.A(this.sk, A), VD.A(53096) != 0, VD.A(53100) != 0, VD.A(53104) != 0, VD.A(53108) != 0, this.sl); }
+                    else if(FF.A(KF.A(this.sk, A))) { this.scan.owner.GrantFileAccess(KF.A(this.sk, A), this.sl); }
                 }
                 catch(Exception @and)
                 {
@@ -113,13 +113,13 @@ namespace A
         private sealed class n
         {
             public int sn;
-            public SyncManager.o so;
+            public SyncManager.o scan;
             internal void A(int A)
             {
                 try
                 {
-                    if(HI.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath())) { this.so.ss.GrantDirectoryAccess(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
-                    if(EF.A(MS.A(FK.A(this.so.ss.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.so.ss.ConvertedText)) { PK.A(ref this.so.sp); }
+                    if(HI.A(MS.A(FK.A(this.scan.owner.Items, this.sn).Folders, A).GetAbsolutePath())) { this.scan.owner.GrantDirectoryAccess(MS.A(FK.A(this.scan.owner.Items, this.sn).Folders, A).GetAbsolutePath(), VD.A(53112) != 0, VD.A(53116) != 0, VD.A(53120) != 0, VD.A(53124) != 0, MAB.A); }
+                    if(EF.A(MS.A(FK.A(this.scan.owner.Items, this.sn).Folders, A).GetAbsolutePathKey(), this.scan.owner.ConvertedText)) { PK.A(ref this.scan.sp); }
                 }
                 catch(Exception auy)
                 {
@@ -132,8 +132,8 @@ namespace A
         {
             public int sp;
             public List<string> sq;
-            public List<SyncEntry> sr;
-            public SyncManager ss;
+            public List<SyncEntry> entries;
+            public SyncManager owner;
             internal void A(int A)
             {
                 SyncManager.t e = default;
@@ -144,9 +144,9 @@ namespace A
                     e.tc = this;
                     e.tb = A;
                     int @as = VD.A(53128);
-                    int @do = UJ.A(this.ss.Items);
+                    int @do = UJ.A(this.owner.Items);
                     ParallelOptions @if = RG.A();
-                    QG.A(@if, UJ.A(this.ss.Items));
+                    QG.A(@if, UJ.A(this.owner.Items));
                     ParallelLoopResult @or = PG.A(@as, @do, @if, new Action<int>(e.A));
                 }
                 catch(Exception @add)
@@ -165,15 +165,15 @@ namespace A
                     e.tg = this;
                     e.tf = A;
                     int aut = VD.A(53132);
-                    int auv = UJ.A(this.ss.Items);
+                    int auv = UJ.A(this.owner.Items);
                     ParallelOptions auw = RG.A();
-                    QG.A(auw, UJ.A(this.ss.Items));
-                    PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.sr, e.tf).Finished)
+                    QG.A(auw, UJ.A(this.owner.Items));
+                    PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.entries, e.tf).Finished)
                     {
-                        try { @as = JI.A(JX.A(this.sr, e.tf).Source); if(JX.A(this.sr, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.sr, e.tf).Items); by += VD.A(53148)) { @do = OF.A(JX.A(this.sr, e.tf).Items, by).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.sr, e.tf).Items, by).Fingerprint = this.ss.ComputeStringMD5(created + DL.A(ref @in)); OF.A(JX.A(this.sr, e.tf).Items, by).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.sr, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.sr, e.tf).Source, JX.A(this.sr, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.sr, e.tf).Source + ".JSAAccessTest", JX.A(this.sr, e.tf).Source); }
-                        catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @is = this.ss.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
+                        try { @as = JI.A(JX.A(this.entries, e.tf).Source); if(JX.A(this.entries, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.entries, e.tf).Items); by += VD.A(53148)) { @do = OF.A(JX.A(this.entries, e.tf).Items, by).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.entries, e.tf).Items, by).Fingerprint = this.owner.ComputeStringMD5(created + DL.A(ref @in)); OF.A(JX.A(this.entries, e.tf).Items, by).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.entries, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.entries, e.tf).Source, JX.A(this.entries, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.entries, e.tf).Source + ".JSAAccessTest", JX.A(this.entries, e.tf).Source); }
+                        catch { if(!this.owner.GrantFileAccess(JX.A(this.entries, e.tf).Source, MAB.A)) { @is = this.owner.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.owner.builder, JX.A(this.entries, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
                     }
-                    else if(JX.A(this.sr, e.tf).Counter > VD.A(53160)) { try { @or = JI.A(JX.A(this.sr, e.tf).Source); ZK.A(LL.A(JX.A(this.sr, e.tf).Source, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.ss.GrantFileAccess(JX.A(this.sr, e.tf).Source, MAB.A)) { @add = this.ss.syncRoot; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.ss.builder, JX.A(this.sr, e.tf).Source + "|"); } finally { if(@and) { AF.A(@add); } } } } }
+                    else if(JX.A(this.entries, e.tf).Counter > VD.A(53160)) { try { @or = JI.A(JX.A(this.entries, e.tf).Source); ZK.A(LL.A(JX.A(this.entries, e.tf).Source, (FileMode)VD.A(53164), (FileAccess)VD.A(53168))); } catch { if(!this.owner.GrantFileAccess(JX.A(this.entries, e.tf).Source, MAB.A)) { @add = this.owner.syncRoot; @and = VD.A(53172) != 0; try { CF.A(@add, ref @and); VJ.A(this.owner.builder, JX.A(this.entries, e.tf).Source + "|"); } finally { if(@and) { AF.A(@add); } } } } }
                 }
                 catch(Exception axt)
                 {
@@ -186,14 +186,14 @@ namespace A
         private sealed class p
         {
             public string[] st;
-            public SyncManager.o su;
+            public SyncManager.o scan;
             internal void A(int A)
             {
                 SyncManager.q e = default;
 
                 try
                 {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.su.ss.GameDirectory)) { e = new SyncManager.q(); e.sw = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.scan.owner.GameDirectory)) { e = new SyncManager.q(); e.roots = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
                 }
                 catch(Exception auz)
                 {
@@ -205,7 +205,7 @@ namespace A
         private sealed class q
         {
             public string[] sv;
-            public SyncManager.p sw;
+            public SyncManager.p roots;
             internal void A(int A)
             {
                 object e = default; bool @as = default;
@@ -213,7 +213,7 @@ namespace A
                 try
                 {
                     if(RI.A(this.sv[A], "issions", (StringComparison)VD.A(53240))) { string @do = this.sv[A]; char[] @if = BAB.A(VD.A(53244)); @if[VD.A(53248)] = (char)VD.A(53252); if(!RF.A(System.Linq.Enumerable.Last<string>(NF.A(@do, @if)), "@")) { return; } }
-                    try { this.sw.su.ss.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.sw.su.ss.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.sw.su.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
+                    try { this.roots.scan.owner.GrantDirectoryAccess(this.sv[A], VD.A(53256) != 0, VD.A(53260) != 0, VD.A(53264) != 0, VD.A(53268) != 0, MAB.A); e = this.roots.scan.owner.syncRoot; @as = VD.A(53272) != 0; try { CF.A(e, ref @as); GK.A(this.roots.scan.sq, System.Linq.Enumerable.ToList<string>(VG.A(this.sv[A], "*.*", (SearchOption)VD.A(53276)))); } finally { if(@as) { AF.A(e); } } } catch { }
                 }
                 catch(Exception auu)
                 {
@@ -225,12 +225,12 @@ namespace A
         private sealed class r
         {
             public int sx;
-            public SyncManager sy;
+            public SyncManager owner;
             internal void A(int A)
             {
                 try
                 {
-                    OF.A(FK.A(this.sy.Items, this.sx).Files, A).CopySource = QAB.A; WW.A(OF.A(FK.A(this.sy.Items, this.sx).Files, A).SubFiles);
+                    OF.A(FK.A(this.owner.Items, this.sx).Files, A).CopySource = QAB.A; WW.A(OF.A(FK.A(this.owner.Items, this.sx).Files, A).SubFiles);
                 }
                 catch(Exception on)
                 {
@@ -249,7 +249,7 @@ namespace A
 
                 try
                 {
-                    if(EF.A(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.sr, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.sr, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.sr, this.ta.tb).Parent, JX.A(this.ta.tc.sr, this.ta.tb).Name); OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.sr, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } JX.A(this.ta.tc.sr, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.ss.Items, this.sz).Files, A)); JX.A(this.ta.tc.sr, this.ta.tb).Counter = VD.A(53284); }
+                    if(EF.A(OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.entries, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.entries, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.entries, this.ta.tb).Parent, JX.A(this.ta.tc.entries, this.ta.tb).Name); OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.entries, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } JX.A(this.ta.tc.entries, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A)); JX.A(this.ta.tc.entries, this.ta.tb).Counter = VD.A(53284); }
                 }
                 catch(Exception avr)
                 {
@@ -272,9 +272,9 @@ namespace A
                     e.ta = this;
                     e.sz = A;
                     int @as = VD.A(53288);
-                    int @in = LF.A(FK.A(this.tc.ss.Items, e.sz).Files);
+                    int @in = LF.A(FK.A(this.tc.owner.Items, e.sz).Files);
                     ParallelOptions @is = RG.A();
-                    QG.A(@is, LF.A(FK.A(this.tc.ss.Items, e.sz).Files));
+                    QG.A(@is, LF.A(FK.A(this.tc.owner.Items, e.sz).Files));
                     ParallelLoopResult aut = PG.A(@as, @in, @is, new Action<int>(e.A));
                 }
                 catch(Exception auu)
@@ -292,7 +292,7 @@ namespace A
             {
                 try
                 {
-                    if(EF.A(MS.A(FK.A(this.te.tg.ss.Items, this.td).Folders, A).GetAbsolutePathKey(), JX.A(this.te.tg.sr, this.te.tf).ParentKey)) { JX.A(this.te.tg.sr, this.te.tf).Finished = VD.A(53292) != 0; }
+                    if(EF.A(MS.A(FK.A(this.te.tg.owner.Items, this.td).Folders, A).GetAbsolutePathKey(), JX.A(this.te.tg.entries, this.te.tf).ParentKey)) { JX.A(this.te.tg.entries, this.te.tf).Finished = VD.A(53292) != 0; }
                 }
                 catch(Exception @add)
                 {
@@ -314,7 +314,7 @@ namespace A
                     e = new SyncManager.u();
                     e.te = this;
                     e.td = A;
-                    if(FK.A(this.tg.ss.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.ss.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.ss.Items, e.td).Folders)); PG.A(@if, @or, @add, new Action<int>(e.A)); }
+                    if(FK.A(this.tg.owner.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.owner.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.owner.Items, e.td).Folders)); PG.A(@if, @or, @add, new Action<int>(e.A)); }
                 }
                 catch(Exception aux)
                 {
@@ -326,7 +326,7 @@ namespace A
         private sealed class w
         {
             public int th;
-            public SyncManager.ab ti;
+            public SyncManager.ab sync;
             public Action<int> tj; public Action<int> tk; public Action<int> tl; public Action<int> tm; public Action<int> tn; public Action<int> to;
             internal void A(int A)
             {
@@ -337,7 +337,7 @@ namespace A
                     e = new SyncManager.y();
                     e.tr = this;
                     e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.ti.tx.ConvertedText)) { if(HI.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new SyncManager.x(); @as.tq = e; @as.tp = VG.A(MS.A(FK.A(this.ti.tx.Items, this.th).Folders, @as.tq.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                    if(!EF.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.sync.owner.ConvertedText)) { if(HI.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new SyncManager.x(); @as.folder = e; @as.tp = VG.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, @as.folder.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
                 }
                 catch(Exception avh)
                 {
@@ -349,7 +349,7 @@ namespace A
             {
                 try
                 {
-                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EV.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -361,7 +361,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -373,7 +373,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -385,7 +385,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -397,7 +397,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -409,7 +409,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -421,7 +421,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -433,7 +433,7 @@ namespace A
             {
                 try
                 {
-                    EV.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EV.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -445,7 +445,7 @@ namespace A
             {
                 try
                 {
-                    EW.A(FK.A(this.ti.tx.Items, this.th).ProgressBar, A);
+                    EW.A(FK.A(this.sync.owner.Items, this.th).ProgressBar, A);
                 }
                 catch(Exception by)
                 {
@@ -459,8 +459,8 @@ namespace A
 
                 try
                 {
-                    e = GF.A(this.ti.tx.GameDirectory, "\\", MS.A(FK.A(this.ti.tx.Items, this.th).ModFolders, A).GetModName()); if(FF.A(JF.A(e, "\\jsa_version.txt"))) { JH.A(JF.A(e, "\\jsa_version.txt")); }
-                    IH.A(JF.A(e, "\\jsa_version.txt"), FK.A(this.ti.tx.Items, this.th).Version);
+                    e = GF.A(this.sync.owner.GameDirectory, "\\", MS.A(FK.A(this.sync.owner.Items, this.th).ModFolders, A).GetModName()); if(FF.A(JF.A(e, "\\jsa_version.txt"))) { JH.A(JF.A(e, "\\jsa_version.txt")); }
+                    IH.A(JF.A(e, "\\jsa_version.txt"), FK.A(this.sync.owner.Items, this.th).Version);
                 }
                 catch(Exception auv)
                 {
@@ -472,7 +472,7 @@ namespace A
         private sealed class x
         {
             public string[] tp;
-            public SyncManager.y tq;
+            public SyncManager.y folder;
             internal void A(int A)
             {
                 SyncManager.z e = default; SyncManager.aa @as = default;
@@ -482,15 +482,15 @@ namespace A
                     e = new SyncManager.z();
                     e.ts = this;
                     e.A = A;
-                    if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.tq.tr.ti.tx.ConvertedText, (StringComparison)VD.A(53308))) { return; } }
+                    if(EF.A(DI.A(this.tp[e.A]), "jsa_version.txt")) { if(TH.A(WG.A(WG.A(this.tp[e.A])), this.folder.tr.sync.owner.ConvertedText, (StringComparison)VD.A(53308))) { return; } }
                     @as = new SyncManager.aa();
                     @as.tv = e;
                     @as.tu = VD.A(53312) != 0;
                     @as.tt = FN.A();
                     int @add = VD.A(53316);
-                    int auv = LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files);
+                    int auv = LF.A(MS.A(FK.A(this.folder.tr.sync.owner.Items, this.folder.tr.th).Folders, this.folder.A).Files);
                     ParallelOptions auw = RG.A();
-                    QG.A(auw, LF.A(MS.A(FK.A(this.tq.tr.ti.tx.Items, this.tq.tr.th).Folders, this.tq.A).Files));
+                    QG.A(auw, LF.A(MS.A(FK.A(this.folder.tr.sync.owner.Items, this.folder.tr.th).Folders, this.folder.A).Files));
                     ParallelLoopResult avd = PG.A(@add, auv, auw, new Action<int>(@as.A)); if(!@as.tu) { JH.A(this.tp[@as.tv.A]); }
                 }
                 catch(Exception ave)
@@ -521,7 +521,7 @@ namespace A
 
                 try
                 {
-                    if(TH.A(this.tv.ts.tp[this.tv.A].Replace('\\', '/'), OF.A(MS.A(FK.A(this.tv.ts.tq.tr.ti.tx.Items, this.tv.ts.tq.tr.th).Folders, this.tv.ts.tq.A).Files, A).GetOutgoingPath().Replace('\\', '/'), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
+                    if(TH.A(this.tv.ts.tp[this.tv.A].Replace('\\', '/'), OF.A(MS.A(FK.A(this.tv.ts.folder.tr.sync.owner.Items, this.tv.ts.folder.tr.th).Folders, this.tv.ts.folder.A).Files, A).GetOutgoingPath().Replace('\\', '/'), (StringComparison)VD.A(53320))) { e = this.tt; @as = VD.A(53324) != 0; try { CF.A(e, ref @as); this.tu = VD.A(53328) != 0; } finally { if(@as) { AF.A(e); } } }
                 }
                 catch(Exception @and)
                 {
@@ -533,7 +533,7 @@ namespace A
         private sealed class ab
         {
             public MetroButton tw;
-            public SyncManager tx;
+            public SyncManager owner;
             public Action<bool> ty; public Action<string> tz; public Action<bool> ua; public Action<string> ub;
             internal void A(bool A)
             {
@@ -588,12 +588,12 @@ namespace A
         {
             public int uc;
             public int B;
-            public SyncManager.w ud;
+            public SyncManager.w addon;
             internal void A()
             {
                 try
                 {
-                    this.ud.ti.tx.CopyLocalFile(OF.A(FK.A(this.ud.ti.tx.Items, this.uc).Files, this.B));
+                    this.addon.sync.owner.CopyLocalFile(OF.A(FK.A(this.addon.sync.owner.Items, this.uc).Files, this.B));
                 }
                 catch(Exception @if)
                 {
@@ -606,12 +606,12 @@ namespace A
         {
             public int ue;
             public int B;
-            public SyncManager.w uf;
+            public SyncManager.w addon;
             internal void A()
             {
                 try
                 {
-                    this.uf.ti.tx.DownloadFile(OF.A(FK.A(this.uf.ti.tx.Items, this.ue).Files, this.B), null, VD.A(53332) != 0, VD.A(53336) != 0);
+                    this.addon.sync.owner.DownloadFile(OF.A(FK.A(this.addon.sync.owner.Items, this.ue).Files, this.B), null, VD.A(53332) != 0, VD.A(53336) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -624,12 +624,12 @@ namespace A
         {
             public int ug;
             public int B;
-            public SyncManager.w uh;
+            public SyncManager.w addon;
             internal void A()
             {
                 try
                 {
-                    this.uh.ti.tx.DownloadFile(OF.A(FK.A(this.uh.ti.tx.Items, this.ug).Files, this.B), null, VD.A(53340) != 0, VD.A(53344) != 0);
+                    this.addon.sync.owner.DownloadFile(OF.A(FK.A(this.addon.sync.owner.Items, this.ug).Files, this.B), null, VD.A(53340) != 0, VD.A(53344) != 0);
                 }
                 catch(Exception @if)
                 {
@@ -642,12 +642,12 @@ namespace A
         {
             public int ui;
             public string[] uj;
-            public SyncManager.w uk;
+            public SyncManager.w addon;
             internal void A()
             {
                 try
                 {
-                    this.uk.ti.tx.DownloadFile(null, FK.A(this.uk.ti.tx.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
+                    this.addon.sync.owner.DownloadFile(null, FK.A(this.addon.sync.owner.Items, this.ui).Package, VD.A(53348) != 0, VD.A(53352) != 0);
                 }
                 catch(Exception @do)
                 {
@@ -676,18 +676,18 @@ namespace A
         {
             public bool um;
             public Random un;
-            public SyncManager.af uo;
+            public SyncManager.af package;
             internal void A(int A)
             {
                 bool e = default; double @as = default; object by = default; bool @do = default;
 
                 try {
-                    this.uo.uj[A] = SG.A(this.uo.uj[A], JF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS"), string.Empty);
+                    this.package.uj[A] = SG.A(this.package.uj[A], JF.A(this.package.addon.sync.owner.TempPath, "JustSyncArmA\\TS"), string.Empty);
                     e = VD.A(53356)!=0;
-                    if(FF.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))) { try { if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53360), VD.A(53364))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53368), VD.A(53372)))); } } catch { if(!this.uo.uk.ti.tx.GrantFileAccess(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), MAB.A)) { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + this.uo.uj[A] + "|"); e = VD.A(53376)!=0; } else if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), this.uo.uk.ti.tx.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53380), VD.A(53384))); } else { @as = LX.A(this.un); EI.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.TempPath, CH.A(this.uo.uk.ti.tx.ComputeStringMD5(KX.A(ref @as)), VD.A(53388), VD.A(53392)))); } } }
-                    by = this.uo.uk.ti.tx.syncRoot; @do = VD.A(53396)!=0; try { CF.A(by, ref @do); if(!HI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])))) { try { GI.A(WG.A(JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A]))); } catch { VJ.A(this.uo.uk.ti.tx.builder, this.uo.uk.ti.tx.ComPath + "|"); e = VD.A(53400)!=0; } } }
+                    if(FF.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]))) { try { if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]), this.package.addon.sync.owner.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.package.addon.sync.owner.ComputeStringMD5(KX.A(ref @as)), VD.A(53360), VD.A(53364))); } else { @as = LX.A(this.un); EI.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]), JF.A(this.package.addon.sync.owner.TempPath, CH.A(this.package.addon.sync.owner.ComputeStringMD5(KX.A(ref @as)), VD.A(53368), VD.A(53372)))); } } catch { if(!this.package.addon.sync.owner.GrantFileAccess(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]), MAB.A)) { VJ.A(this.package.addon.sync.owner.builder, this.package.addon.sync.owner.ComPath + this.package.uj[A] + "|"); e = VD.A(53376)!=0; } else if(this.um) { @as = LX.A(this.un); EI.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]), this.package.addon.sync.owner.ComPath + "\\JustSyncArmATrash\\" + CH.A(this.package.addon.sync.owner.ComputeStringMD5(KX.A(ref @as)), VD.A(53380), VD.A(53384))); } else { @as = LX.A(this.un); EI.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]), JF.A(this.package.addon.sync.owner.TempPath, CH.A(this.package.addon.sync.owner.ComputeStringMD5(KX.A(ref @as)), VD.A(53388), VD.A(53392)))); } } }
+                    by = this.package.addon.sync.owner.syncRoot; @do = VD.A(53396)!=0; try { CF.A(by, ref @do); if(!HI.A(WG.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A])))) { try { GI.A(WG.A(JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A]))); } catch { VJ.A(this.package.addon.sync.owner.builder, this.package.addon.sync.owner.ComPath + "|"); e = VD.A(53400)!=0; } } }
                     finally { if(@do) { AF.A(by); } }
-                    if(!e) { EI.A(GF.A(this.uo.uk.ti.tx.TempPath, "JustSyncArmA\\TS", this.uo.uj[A]), JF.A(this.uo.uk.ti.tx.ComPath, this.uo.uj[A])); }
+                    if(!e) { EI.A(GF.A(this.package.addon.sync.owner.TempPath, "JustSyncArmA\\TS", this.package.uj[A]), JF.A(this.package.addon.sync.owner.ComPath, this.package.uj[A])); }
                 }
                 catch(Exception awv)
                 {
@@ -703,12 +703,12 @@ namespace A
             public MessageBoxButtons ur;
             public MessageBoxIcon us;
             public MessageBoxDefaultButton ut;
-            public SyncManager uu;
+            public SyncManager owner;
             internal void A()
             {
                 try
                 {
-                    this.up = VO.A(this.uu.form, this.uq, string.Empty, this.ur, this.us, this.ut);
+                    this.up = VO.A(this.owner.form, this.uq, string.Empty, this.ur, this.us, this.ut);
                 }
                 catch(Exception @by)
                 {
@@ -719,15 +719,15 @@ namespace A
         }
         private sealed class KB
         {
-            public FileDescriptorInt uv;
-            public PluginPackage uw;
+            public FileDescriptorInt file;
+            public PluginPackage package;
             public bool ux;
-            public SyncManager uy;
+            public SyncManager owner;
             internal void A(object A, DataReceivedEventArgs B)
             {
                 try
                 {
-                    this.uy.HandlerHandleHex(A, B, this.uv);
+                    this.owner.HandlerHandleHex(A, B, this.file);
                 }
                 catch(Exception e)
                 {
@@ -739,7 +739,7 @@ namespace A
             {
                 try
                 {
-                    this.uy.HandlerProgressChanged(B, this.uv, this.uw, this.ux);
+                    this.owner.HandlerProgressChanged(B, this.file, this.package, this.ux);
                 }
                 catch(Exception e)
                 {
@@ -751,7 +751,7 @@ namespace A
             {
                 try
                 {
-                    this.uy.HandlerDownloadCompleted(B, this.uv, this.uw, this.ux);
+                    this.owner.HandlerDownloadCompleted(B, this.file, this.package, this.ux);
                 }
                 catch(Exception e)
                 {

@@ -73,9 +73,9 @@ namespace A
                     continue;
                 }
                 SyncManager.l check = new SyncManager.l();
-                check.sj = new SyncManager.k();
-                check.sj.sg = this;
-                check.sj.A = addon;
+                check.addon = new SyncManager.k();
+                check.addon.owner = this;
+                check.addon.A = addon;
                 check.sh = new object();
                 check.si = false;
                 RunParallel(Items[addon].Files.Count, new Action<int>(check.A));
@@ -103,16 +103,16 @@ namespace A
         {
             SetStatusText(string.Format(Texts[30], CurrentConfig.GameName));
             SyncManager.o scan = new SyncManager.o();
-            scan.ss = this;
+            scan.owner = this;
             scan.sq = new List<string>();
-            scan.sr = new List<SyncEntry>();
+            scan.entries = new List<SyncEntry>();
             scan.sp = 0;
             string neededAccessFile = SpecialFolderPath + "\\JustSyncArmA\\NeededAccess.txt";
             if (HasWriteAccess && File.Exists(neededAccessFile))
             {
                 SetStatusText(Texts[53]);
                 SyncManager.m repair = new SyncManager.m();
-                repair.sm = scan;
+                repair.scan = scan;
                 repair.sl = null;
                 repair.sk = new List<string>(File.ReadAllText(neededAccessFile).Split('|'));
                 repair.sk.RemoveAt(repair.sk.Count - 1);
@@ -123,19 +123,19 @@ namespace A
             for (int addon = 0; addon < Items.Count; addon++)
             {
                 SyncManager.r reset = new SyncManager.r();
-                reset.sy = this;
+                reset.owner = this;
                 reset.sx = addon;
                 RunParallel(Items[addon].Files.Count, new Action<int>(reset.A));
                 if (Items[addon].IsSelected)
                 {
                     SyncManager.n folders = new SyncManager.n();
-                    folders.so = scan;
+                    folders.scan = scan;
                     folders.sn = addon;
                     RunParallel(Items[addon].Folders.Count, new Action<int>(folders.A));
                 }
             }
             SyncManager.p search = new SyncManager.p();
-            search.su = scan;
+            search.scan = scan;
             search.st = Directory.GetDirectories(Path.GetDirectoryName(GameDirectory));
             RunParallel(search.st.Length, index =>
             {
@@ -149,7 +149,7 @@ namespace A
                 }
             });
             SyncManager.q gameFolders = new SyncManager.q();
-            gameFolders.sw = search;
+            gameFolders.roots = search;
             gameFolders.sv = Directory.GetDirectories(GameDirectory);
             RunParallel(gameFolders.sv.Length, new Action<int>(gameFolders.A));
             if (scan.sp > 0)
@@ -158,10 +158,10 @@ namespace A
             }
             for (int i = 0; i < scan.sq.Count; i++)
             {
-                scan.sr.Add(new SyncEntry(ToProgramPath(scan.sq[i])));
+                scan.entries.Add(new SyncEntry(ToProgramPath(scan.sq[i])));
             }
-            RunParallel(scan.sr.Count, new Action<int>(scan.A));
-            RunParallel(scan.sr.Count, new Action<int>(scan.B));
+            RunParallel(scan.entries.Count, new Action<int>(scan.A));
+            RunParallel(scan.entries.Count, new Action<int>(scan.B));
             if (builder.Length > 0)
             {
                 ReportNeededAccess(Texts[47]);
@@ -247,7 +247,7 @@ namespace A
         public void CopyLocalFile(int addon, int file)
         {
             SyncManager.ac copy = new SyncManager.ac();
-            copy.ud = CreateAddonScope(addon);
+            copy.addon = CreateAddonScope(addon);
             copy.uc = addon;
             copy.B = file;
             copy.A();
@@ -256,7 +256,7 @@ namespace A
         public void UpdateFile(int addon, int file)
         {
             SyncManager.ad update = new SyncManager.ad();
-            update.uf = CreateAddonScope(addon);
+            update.addon = CreateAddonScope(addon);
             update.ue = addon;
             update.B = file;
             update.A();
@@ -265,7 +265,7 @@ namespace A
         public void DownloadFile(int addon, int file)
         {
             SyncManager.ae download = new SyncManager.ae();
-            download.uh = CreateAddonScope(addon);
+            download.addon = CreateAddonScope(addon);
             download.ug = addon;
             download.B = file;
             download.A();
@@ -274,7 +274,7 @@ namespace A
         public void DownloadPackage(int addon)
         {
             SyncManager.af download = new SyncManager.af();
-            download.uk = CreateAddonScope(addon);
+            download.addon = CreateAddonScope(addon);
             download.ui = addon;
             download.A();
         }
@@ -293,9 +293,9 @@ namespace A
         public void InstallPluginFile(string path, bool useTrash, object state)
         {
             SyncManager.IB install = new SyncManager.IB();
-            install.uo = new SyncManager.af();
-            install.uo.uk = CreateAddonScope(0);
-            install.uo.uj = new string[] { path };
+            install.package = new SyncManager.af();
+            install.package.addon = CreateAddonScope(0);
+            install.package.uj = new string[] { path };
             install.um = useTrash;
             install.un = new Random(Guid.NewGuid().GetHashCode());
             install.A(0);
@@ -362,8 +362,8 @@ namespace A
         private SyncManager.w CreateAddonScope(int addon)
         {
             SyncManager.w scope = new SyncManager.w();
-            scope.ti = new SyncManager.ab();
-            scope.ti.tx = this;
+            scope.sync = new SyncManager.ab();
+            scope.sync.owner = this;
             scope.th = addon;
             return scope;
         }

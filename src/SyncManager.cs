@@ -446,7 +446,7 @@ namespace A
 
 		public bool LoadLanguage()
 		{
-			SyncManager.b languageState = new SyncManager.b();
+			SyncManager.LanguageFiles languageState = new SyncManager.LanguageFiles();
 			languageState.rq = this;
 			this.texts[VD.A(312)] = "{0} Pfad:";
 			this.texts[VD.A(316)] = "";
@@ -576,7 +576,7 @@ namespace A
 			}
 			if (FF.A(ZF.A(this.AppDataPath, "\\", language, ".lng")))
 			{
-				SyncManager.c lineState = new SyncManager.c();
+				SyncManager.LanguageEntries lineState = new SyncManager.LanguageEntries();
 				lineState.ru = languageState;
 				string content = IF.A(ZF.A(this.AppDataPath, "\\", language, ".lng"));
 				content = SG.A(SG.A(content, "\r", string.Empty), "\n", string.Empty);
@@ -597,7 +597,7 @@ namespace A
 
 		public string FitText(MetroLabel label, MetroButton button, int maxWidth, bool useButton)
 		{
-			SyncManager.f controls = new SyncManager.f();
+			SyncManager.FitTextControls controls = new SyncManager.FitTextControls();
 			controls.rx = button;
 			controls.ry = label;
 			if (useButton)
@@ -655,7 +655,7 @@ namespace A
 			return labelText;
 		}
 
-		private sealed class b
+		private sealed class LanguageFiles
 		{
 			public SyncManager rq;
 
@@ -672,9 +672,9 @@ namespace A
 			}
 		}
 
-		private sealed class c
+		private sealed class LanguageEntries
 		{
-			public SyncManager.b ru;
+			public SyncManager.LanguageFiles ru;
 
 			public string[] rt;
 
@@ -694,7 +694,7 @@ namespace A
 			}
 		}
 
-		private sealed class f
+		private sealed class FitTextControls
 		{
 			public MetroButton rx;
 

@@ -441,11 +441,11 @@ namespace A
 					{
 						if (useOwnerGroups)
 						{
-							entries.Last().A(owner.Items, owner.ConvertedText);
+							entries.Last().Match(owner.Items, owner.ConvertedText);
 						}
 						else
 						{
-							entries.Last().A(definition, owner.ConvertedText);
+							entries.Last().Match(definition, owner.ConvertedText);
 						}
 
 						GN.A(this, VD.A(5880) != 0);
@@ -657,7 +657,7 @@ namespace A
 		{
 			try
 			{
-				KK.A(entries, index).A(owner.Items, owner.ConvertedText);
+				KK.A(entries, index).Match(owner.Items, owner.ConvertedText);
 			}
 
 			catch (Exception ex)
@@ -1286,7 +1286,7 @@ namespace A
 			}
 		}
 
-		public bool A(FileDescriptorInt definition, string folder)
+		public bool Match(FileDescriptorInt definition, string folder)
 		{
 			try
 			{
@@ -1321,7 +1321,7 @@ namespace A
 			}
 		}
 
-		public bool A(List<Addon> groups, string folder)
+		public bool Match(List<Addon> groups, string folder)
 		{
 			try
 			{
