@@ -727,7 +727,7 @@ namespace A
             {
                 try
                 {
-                    this.owner.HandlerHandleHex(A, B, this.file);
+                    this.owner.HandlerOutputDataReceived(A, B, this.file);
                 }
                 catch(Exception e)
                 {

@@ -306,7 +306,7 @@ namespace A
 						ExtractionProcessInfo.WorkingDirectory = AppDataPath;
 
 						ExtractionProcess = Process.Start(ExtractionProcessInfo);
-						ExtractionProcess.OutputDataReceived += (sender, args) => HandlerHandleHex(sender, args, File);
+						ExtractionProcess.OutputDataReceived += (sender, args) => HandlerOutputDataReceived(sender, args, File);
 						ExtractionProcess.BeginOutputReadLine();
 						ExtractionProcess.WaitForExit();
 						ExtractionProcess.Dispose();
@@ -390,7 +390,7 @@ namespace A
 		}
 
 
-		private void HandlerHandleHex(object sender, DataReceivedEventArgs e, FileDescriptorInt File)
+		private void HandlerOutputDataReceived(object sender, DataReceivedEventArgs e, FileDescriptorInt File)
 		{
 			int NewValue = default;
 			try

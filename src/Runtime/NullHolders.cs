@@ -14,7 +14,7 @@ namespace A
     internal static class TBB { internal static string[] A; }
     internal static class YBB { internal static RegistryKey A; }
 
-    // project-typed (canonical names)
+    // project types
     internal static class PAB { internal static ServerConfig A; }
     internal static class QAB { internal static FileDescriptor A; }
     internal static class RAB { internal static UpdateCache A; }
