@@ -685,11 +685,10 @@ namespace A
             try
             {
                 fileInfo = JI.A(this.GetExternalAbsolutePath());
-                SyncManager qb = owner;
                 date = FL.A(fileInfo);
                 string created = DL.A(ref date);
                 date = EL.A(fileInfo);
-                if(TH.A(qb.ComputeStringMD5(JF.A(created,DL.A(ref date))),value, (StringComparison)VD.A(51220)))
+                if(TH.A(owner.ComputeStringMD5(JF.A(created,DL.A(ref date))),value, (StringComparison)VD.A(51220)))
                     return VD.A(51224) != 0;
                 else
                     return VD.A(51228) != 0;
@@ -756,11 +755,10 @@ namespace A
                                 string path = GetExternalAbsolutePath();
                                 string outgoing = GetOutgoingPath();
                                 long length = II.B(localFile);
-                                SyncManager qb = owner;
                                 date = FL.A(localFile);
                                 string created = DL.A(ref date);
                                 date = EL.A(localFile);
-                                register.RegisterSyncedFile(path, outgoing, length, qb.ComputeStringMD5(JF.A(created, DL.A(ref date))), localHash, this);
+                                register.RegisterSyncedFile(path, outgoing, length, owner.ComputeStringMD5(JF.A(created, DL.A(ref date))), localHash, this);
                                 DG.A(ref owner.RunningJobs);
                             }
                         }
@@ -784,11 +782,10 @@ namespace A
                             string path = GetExternalAbsolutePath();
                             string outgoing = GetOutgoingPath();
                             long length = II.B(newFile);
-                            SyncManager qb = owner;
                             date = FL.A(newFile);
                             string created = DL.A(ref date);
                             date = EL.A(newFile);
-                            register.RegisterSyncedFile(path, outgoing, length, qb.ComputeStringMD5(JF.A(created, DL.A(ref date))), newHash, this);
+                            register.RegisterSyncedFile(path, outgoing, length, owner.ComputeStringMD5(JF.A(created, DL.A(ref date))), newHash, this);
                             DG.A(ref owner.RunningJobs);
                         }
                     }

@@ -165,10 +165,10 @@ namespace A
                     e.tg = this;
                     e.tf = A;
                     int aut = VD.A(53132);
-                    int auv = UJ.A(this.owner.Items);
+                    int addonCount = UJ.A(this.owner.Items);
                     ParallelOptions auw = RG.A();
                     QG.A(auw, UJ.A(this.owner.Items));
-                    PG.A(aut, auv, auw, new Action<int>(e.A)); if(JX.A(this.entries, e.tf).Finished)
+                    PG.A(aut, addonCount, auw, new Action<int>(e.A)); if(JX.A(this.entries, e.tf).Finished)
                     {
                         try { @as = JI.A(JX.A(this.entries, e.tf).Source); if(JX.A(this.entries, e.tf).Counter >= VD.A(53136)) { for(by = VD.A(53140); by < LF.A(JX.A(this.entries, e.tf).Items); by += VD.A(53148)) { @do = OF.A(JX.A(this.entries, e.tf).Items, by).SyncObject; @if = VD.A(53144) != 0; try { CF.A(@do, ref @if); @in = FL.A(@as); string created = DL.A(ref @in); @in = EL.A(@as); OF.A(JX.A(this.entries, e.tf).Items, by).Fingerprint = this.owner.ComputeStringMD5(created + DL.A(ref @in)); OF.A(JX.A(this.entries, e.tf).Items, by).FileSize = II.B(@as); } finally { if(@if) { AF.A(@do); } } } } IM.A(JX.A(this.entries, e.tf).Source, (FileAttributes)((int)JM.A(@as) & VD.A(53152))); EI.A(JX.A(this.entries, e.tf).Source, JX.A(this.entries, e.tf).Source + ".JSAAccessTest"); EI.A(JX.A(this.entries, e.tf).Source + ".JSAAccessTest", JX.A(this.entries, e.tf).Source); }
                         catch { if(!this.owner.GrantFileAccess(JX.A(this.entries, e.tf).Source, MAB.A)) { @is = this.owner.syncRoot; on = VD.A(53156) != 0; try { CF.A(@is, ref on); VJ.A(this.owner.builder, JX.A(this.entries, e.tf).Source + "|"); } finally { if(on) { AF.A(@is); } } } }
@@ -193,7 +193,7 @@ namespace A
 
                 try
                 {
-                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.scan.owner.GameDirectory)) { e = new SyncManager.q(); e.roots = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int aus = VD.A(53236); int auu = CAB.A(e.sv); ParallelOptions auv = RG.A(); QG.A(auv, CAB.A(e.sv)); PG.A(aus, auu, auv, new Action<int>(e.A)); } } }
+                    if(!RF.A(YE.A(this.st[A], ZE.A()), "other profiles")) { if(!RM.A(this.st[A], this.scan.owner.GameDirectory)) { e = new SyncManager.q(); e.roots = this; e.sv = DK.A(this.st[A], "*", (SearchOption)VD.A(53232)); if((nint)CAB.A(e.sv) != 0) { int from = VD.A(53236); int to = CAB.A(e.sv); ParallelOptions options = RG.A(); QG.A(options, CAB.A(e.sv)); PG.A(from, to, options, new Action<int>(e.A)); } } }
                 }
                 catch(Exception auz)
                 {
@@ -249,7 +249,7 @@ namespace A
 
                 try
                 {
-                    if(EF.A(OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.entries, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.entries, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.entries, this.ta.tb).Parent, JX.A(this.ta.tc.entries, this.ta.tb).Name); OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).AddSubFile(e); SyncEntry avi = JX.A(this.ta.tc.entries, this.ta.tb); @as = avi.Counter; avi.Counter = @as + VD.A(53280); return; } JX.A(this.ta.tc.entries, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A)); JX.A(this.ta.tc.entries, this.ta.tb).Counter = VD.A(53284); }
+                    if(EF.A(OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).ChunkId, JX.A(this.ta.tc.entries, this.ta.tb).NameKey)) { if(!EF.A(JX.A(this.ta.tc.entries, this.ta.tb).SourceKey, OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).GetOutgoingPath())) { e = new FileDescriptor(JX.A(this.ta.tc.entries, this.ta.tb).Parent, JX.A(this.ta.tc.entries, this.ta.tb).Name); OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A).AddSubFile(e); SyncEntry entry = JX.A(this.ta.tc.entries, this.ta.tb); @as = entry.Counter; entry.Counter = @as + VD.A(53280); return; } JX.A(this.ta.tc.entries, this.ta.tb).AddItem(OF.A(FK.A(this.ta.tc.owner.Items, this.sz).Files, A)); JX.A(this.ta.tc.entries, this.ta.tb).Counter = VD.A(53284); }
                 }
                 catch(Exception avr)
                 {
@@ -314,7 +314,7 @@ namespace A
                     e = new SyncManager.u();
                     e.te = this;
                     e.td = A;
-                    if(FK.A(this.tg.owner.Items, e.td).IsSelected) { int @if = VD.A(53296); int @or = EK.A(FK.A(this.tg.owner.Items, e.td).Folders); ParallelOptions @add = RG.A(); QG.A(@add, EK.A(FK.A(this.tg.owner.Items, e.td).Folders)); PG.A(@if, @or, @add, new Action<int>(e.A)); }
+                    if(FK.A(this.tg.owner.Items, e.td).IsSelected) { int from = VD.A(53296); int to = EK.A(FK.A(this.tg.owner.Items, e.td).Folders); ParallelOptions options = RG.A(); QG.A(options, EK.A(FK.A(this.tg.owner.Items, e.td).Folders)); PG.A(from, to, options, new Action<int>(e.A)); }
                 }
                 catch(Exception aux)
                 {
@@ -337,7 +337,7 @@ namespace A
                     e = new SyncManager.y();
                     e.tr = this;
                     e.A = A;
-                    if(!EF.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.sync.owner.ConvertedText)) { if(HI.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new SyncManager.x(); @as.folder = e; @as.tp = VG.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, @as.folder.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int ava = VD.A(53304); int avc = CAB.A(@as.tp); ParallelOptions avd = RG.A(); QG.A(avd, CAB.A(@as.tp)); PG.A(ava, avc, avd, new Action<int>(@as.A)); } } }
+                    if(!EF.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, e.A).GetAbsolutePathKey(), this.sync.owner.ConvertedText)) { if(HI.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, e.A).GetAbsolutePath())) { @as = new SyncManager.x(); @as.folder = e; @as.tp = VG.A(MS.A(FK.A(this.sync.owner.Items, this.th).Folders, @as.folder.A).GetAbsolutePath(), "*", (SearchOption)VD.A(53300)); if((nint)CAB.A(@as.tp) != 0) { int from = VD.A(53304); int to = CAB.A(@as.tp); ParallelOptions options = RG.A(); QG.A(options, CAB.A(@as.tp)); PG.A(from, to, options, new Action<int>(@as.A)); } } }
                 }
                 catch(Exception avh)
                 {
